@@ -1,0 +1,9 @@
+// Stand-in for Android.Util: called members only.
+using Android.Runtime;
+
+namespace Android.Util
+{
+    public interface IAttributeSet : IJavaObject
+    {
+    }
+}
