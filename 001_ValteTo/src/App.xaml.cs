@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using Xamarin.Forms;
 using Xamarin.Essentials;
-using XLabs.Ioc;
 
 using ValteTo.Views;
 using ValteTo.Services;

@@ -4,8 +4,6 @@ using System.Threading;
 using System.Security;
 using System.Threading.Tasks;
 using System.Net.Http;
-using Plugin.Permissions;
-using Plugin.Permissions.Abstractions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using ValteTo.Interfaces;

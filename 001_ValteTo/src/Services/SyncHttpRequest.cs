@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using ModernHttpClient;
 using Newtonsoft.Json;
-using Plugin.Permissions;
 using Xamarin.Essentials;
 
 //HttpClient State
@@ -23,9 +21,9 @@ using System.Net.Http.Headers;
 using ValteTo.Constants;
 using ValteTo.Models;
 using ValteTo.Interfaces;
-using ValteTo.Models.PTZAction;
+using static ValteTo.Models.PTZAction;
 using ValteTo.Helpers;
-using ValteTo.Models.PBAction;
+using static ValteTo.Models.PBAction;
 
 namespace ValteTo.Services
 {

@@ -84,7 +84,7 @@ namespace ValteTo.Views
                     if (Device.Idiom == TargetIdiom.Phone)
                     {
                         string deviceModel = DeviceInfo.Model;
-                        string[] modelArray = deviceModel.Split(",");
+                        string[] modelArray = deviceModel.Split(',');
                         int modelNumber;
                         if (!int.TryParse(modelArray[0].Replace("iPhone", ""), out modelNumber) || modelNumber >= 9)
                         {

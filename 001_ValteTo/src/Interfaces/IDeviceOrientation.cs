@@ -1,0 +1,9 @@
+using ValteTo.Constants;
+
+namespace ValteTo.Interfaces
+{
+    public interface IDeviceOrientation
+    {
+        UIConstant.DeviceOrientation GetOrientation();
+    }
+}

@@ -1,0 +1,8 @@
+namespace ValteTo.Interfaces
+{
+    public interface IDisplayInformation
+    {
+        int GetScreenWidthPixels();
+        int GetScreenHeightPixels();
+    }
+}

@@ -1,0 +1,6 @@
+namespace ValteTo.Interfaces
+{
+    public interface IPbActionCallback
+    {
+    }
+}

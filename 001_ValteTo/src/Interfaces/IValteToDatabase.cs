@@ -1,0 +1,7 @@
+namespace ValteTo.Interfaces
+{
+    public interface IValteToDatabase
+    {
+        SQLite.SQLiteConnection DbConnection();
+    }
+}

@@ -1,0 +1,10 @@
+namespace ValteTo.Models
+{
+    public enum ChannelSelectionResult
+    {
+        Non,
+        SelectChannel,
+        SelectAll,
+        UnselectAll,
+    }
+}

@@ -1,0 +1,10 @@
+namespace ValteTo.Views
+{
+    public class CarouselLayout
+    {
+        public enum IndicatorStyleEnum
+        {
+            None,
+        }
+    }
+}

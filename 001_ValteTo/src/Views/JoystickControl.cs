@@ -1,0 +1,41 @@
+using Xamarin.Forms;
+
+namespace ValteTo.Views
+{
+    // The joystick of the dome panel; the platform renderer sets the position it is moved to.
+    public class JoystickControl : View
+    {
+        public static readonly BindableProperty XpositionProperty =
+            BindableProperty.Create(nameof(Xposition), typeof(int), typeof(JoystickControl), 0);
+        public static readonly BindableProperty YpositionProperty =
+            BindableProperty.Create(nameof(Yposition), typeof(int), typeof(JoystickControl), 0);
+        public static readonly BindableProperty DistanceProperty =
+            BindableProperty.Create(nameof(Distance), typeof(double), typeof(JoystickControl), 0.0);
+        public static readonly BindableProperty AngleProperty =
+            BindableProperty.Create(nameof(Angle), typeof(double), typeof(JoystickControl), 0.0);
+
+        public int Xposition
+        {
+            get { return (int)GetValue(XpositionProperty); }
+            set { SetValue(XpositionProperty, value); }
+        }
+
+        public int Yposition
+        {
+            get { return (int)GetValue(YpositionProperty); }
+            set { SetValue(YpositionProperty, value); }
+        }
+
+        public double Distance
+        {
+            get { return (double)GetValue(DistanceProperty); }
+            set { SetValue(DistanceProperty, value); }
+        }
+
+        public double Angle
+        {
+            get { return (double)GetValue(AngleProperty); }
+            set { SetValue(AngleProperty, value); }
+        }
+    }
+}
