@@ -5,7 +5,272 @@ namespace ValteTo.Droid {
 	
 	public partial class Resource {
 		
+		public partial class Color {
+			
+			// aapt resource value: 0x7F050000
+			public const int MobbBlack = 2131034112;
+			
+			static Color() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Color() {
+			}
+		}
+		
+		public partial class Drawable {
+			
+			// aapt resource value: 0x7F07005E
+			public const int tab_playback_bookmark_active = 2131165278;
+			
+			// aapt resource value: 0x7F07005F
+			public const int tab_playback_bookmark_idle = 2131165279;
+			
+			// aapt resource value: 0x7F070077
+			public const int tab_live_bookmark_active = 2131165303;
+			
+			// aapt resource value: 0x7F070078
+			public const int tab_live_bookmark_idle = 2131165304;
+			
+			// aapt resource value: 0x7F070080
+			public const int draretia_logo_black = 2131165312;
+			
+			// aapt resource value: 0x7F070174
+			public const int tab_live_view_active = 2131165556;
+			
+			// aapt resource value: 0x7F070175
+			public const int tab_live_view_idle = 2131165557;
+			
+			// aapt resource value: 0x7F0701A4
+			public const int noimage = 2131165604;
+			
+			// aapt resource value: 0x7F0701BD
+			public const int tab_playback_active = 2131165629;
+			
+			// aapt resource value: 0x7F0701BE
+			public const int tab_playback_idle = 2131165630;
+			
+			static Drawable() {
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Drawable() {
+			}
+		}
+		
 		public partial class Styleable {
+			
+			public static int[] ActionBar;
+			
+			public static int[] ActionBarLayout;
+			
+			public static int[] ActionMenuItemView;
+			
+			public static int[] ActionMenuView;
+			
+			public static int[] ActionMode;
+			
+			public static int[] ActivityChooserView;
+			
+			public static int[] AlertDialog;
+			
+			public static int[] AnimatedStateListDrawableCompat;
+			
+			public static int[] AnimatedStateListDrawableItem;
+			
+			public static int[] AnimatedStateListDrawableTransition;
+			
+			public static int[] AppBarLayout;
+			
+			public static int[] AppBarLayoutStates;
+			
+			public static int[] AppBarLayout_Layout;
+			
+			public static int[] AppCompatImageView;
+			
+			public static int[] AppCompatSeekBar;
+			
+			public static int[] AppCompatTextHelper;
+			
+			public static int[] AppCompatTextView;
+			
+			public static int[] AppCompatTheme;
+			
+			public static int[] AVLoadingIndicatorView;
+			
+			public static int[] Badge;
+			
+			public static int[] BottomAppBar;
+			
+			public static int[] BottomNavigationView;
+			
+			public static int[] BottomSheetBehavior_Layout;
+			
+			public static int[] ButtonBarLayout;
+			
+			public static int[] CardView;
+			
+			public static int[] Chip;
+			
+			public static int[] ChipGroup;
+			
+			public static int[] CirclePageIndicator;
+			
+			public static int[] CollapsingToolbarLayout;
+			
+			public static int[] CollapsingToolbarLayout_Layout;
+			
+			public static int[] ColorStateListItem;
+			
+			public static int[] CompoundButton;
+			
+			public static int[] CoordinatorLayout;
+			
+			public static int[] CoordinatorLayout_Layout;
+			
+			public static int[] DrawerArrowToggle;
+			
+			public static int[] DrawerLayout;
+			
+			public static int[] ExtendedFloatingActionButton;
+			
+			public static int[] ExtendedFloatingActionButton_Behavior_Layout;
+			
+			public static int[] FloatingActionButton;
+			
+			public static int[] FloatingActionButton_Behavior_Layout;
+			
+			public static int[] FlowLayout;
+			
+			public static int[] FontFamily;
+			
+			public static int[] FontFamilyFont;
+			
+			public static int[] ForegroundLinearLayout;
+			
+			public static int[] Fragment;
+			
+			public static int[] FragmentContainerView;
+			
+			public static int[] GradientColor;
+			
+			public static int[] GradientColorItem;
+			
+			public static int[] Insets;
+			
+			public static int[] ItemsViewRendererTheme;
+			
+			public static int[] LinearLayoutCompat;
+			
+			public static int[] LinearLayoutCompat_Layout;
+			
+			public static int[] ListPopupWindow;
+			
+			public static int[] LoadingImageView;
+			
+			public static int[] MaterialAlertDialog;
+			
+			public static int[] MaterialAlertDialogTheme;
+			
+			public static int[] MaterialAutoCompleteTextView;
+			
+			public static int[] MaterialButton;
+			
+			public static int[] MaterialButtonToggleGroup;
+			
+			public static int[] MaterialCalendar;
+			
+			public static int[] MaterialCalendarItem;
+			
+			public static int[] MaterialCardView;
+			
+			public static int[] MaterialCheckBox;
+			
+			public static int[] MaterialRadioButton;
+			
+			public static int[] MaterialShape;
+			
+			public static int[] MaterialTextAppearance;
+			
+			public static int[] MaterialTextView;
+			
+			public static int[] MediaRouteButton;
+			
+			public static int[] MenuGroup;
+			
+			public static int[] MenuItem;
+			
+			public static int[] MenuView;
+			
+			public static int[] NavigationView;
+			
+			public static int[] PopupWindow;
+			
+			public static int[] PopupWindowBackgroundState;
+			
+			public static int[] RangeSlider;
+			
+			public static int[] RecycleListView;
+			
+			public static int[] RecyclerView;
+			
+			public static int[] ScrimInsetsFrameLayout;
+			
+			public static int[] ScrollingViewBehavior_Layout;
+			
+			public static int[] ScrollViewRendererTheme;
+			
+			public static int[] SearchView;
+			
+			public static int[] ShapeableImageView;
+			
+			public static int[] ShapeAppearance;
+			
+			public static int[] SignInButton;
+			
+			public static int[] Slider;
+			
+			public static int[] Snackbar;
+			
+			public static int[] SnackbarLayout;
+			
+			public static int[] Spinner;
+			
+			public static int[] StateListDrawable;
+			
+			public static int[] StateListDrawableItem;
+			
+			public static int[] SwipeRefreshLayout;
+			
+			public static int[] SwitchCompat;
+			
+			public static int[] SwitchMaterial;
+			
+			public static int[] TabItem;
+			
+			public static int[] TabLayout;
+			
+			public static int[] TextAppearance;
+			
+			public static int[] TextInputEditText;
+			
+			public static int[] TextInputLayout;
+			
+			public static int[] ThemeEnforcement;
+			
+			public static int[] Toolbar;
+			
+			public static int[] Tooltip;
+			
+			public static int[] View;
+			
+			public static int[] ViewBackgroundHelper;
+			
+			public static int[] ViewPager2;
+			
+			public static int[] ViewPagerIndicator;
+			
+			public static int[] ViewStubCompat;
 			
 			static Styleable() {
 				ActionBar = new int[] {

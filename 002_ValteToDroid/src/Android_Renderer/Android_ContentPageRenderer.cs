@@ -15,6 +15,7 @@ using Page = Xamarin.Forms.Page;
 using Java.Lang.Reflect;
 using Xamarin.Forms.Internals;
 
+[assembly: ExportRenderer(typeof(LiveViewPage), typeof(ValteTo.Droid.Android_Renderer.Android_ContentPageRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     class Android_ContentPageRenderer: PageRenderer

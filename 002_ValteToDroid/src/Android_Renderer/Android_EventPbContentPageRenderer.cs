@@ -12,11 +12,10 @@ using ValteTo.Views;
 using ValteTo.Interfaces;
 using Page = Xamarin.Forms.Page;
 using ValteTo.Models;
-using ValteTo.Models.HTTPResponse;
 using ValteTo.Constants;
 using ValteTo.Droid.Android_Services;
-using ValteTo.Exceptions;
 
+[assembly: ExportRenderer(typeof(EventPlaybackPage), typeof(ValteTo.Droid.Android_Renderer.Android_EventPbContentPageRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     class Android_EventPbContentPageRenderer : PageRenderer

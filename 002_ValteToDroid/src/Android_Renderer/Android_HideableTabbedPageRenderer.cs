@@ -10,6 +10,7 @@ using AndroidX.AppCompat.Widget;
 using Xamarin.Forms.Internals;
 using Android.Views;
 
+[assembly: ExportRenderer(typeof(HideableTabbedPage), typeof(ValteTo.Droid.Android_Renderer.Android_HideableTabbedPageRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     [Obsolete]

@@ -12,11 +12,10 @@ using ValteTo.Views;
 using ValteTo.Interfaces;
 using Page = Xamarin.Forms.Page;
 using ValteTo.Models;
-using ValteTo.Models.HTTPResponse;
 using ValteTo.Constants;
 using ValteTo.Droid.Android_Services;
-using ValteTo.Exceptions;
 
+[assembly: ExportRenderer(typeof(PlaybackPage), typeof(ValteTo.Droid.Android_Renderer.Android_PbContentPageRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     class Android_PbContentPageRenderer : PageRenderer

@@ -7,6 +7,8 @@ using Android.Content.Res;
 using ValteTo.Views;
 using ValteTo.Droid.Android_Services;
 using Android.OS;
+
+[assembly: ExportRenderer(typeof(JoystickControl), typeof(ValteTo.Droid.Android_Renderer.JoystickRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     class JoystickRenderer : ViewRenderer<JoystickControl, JoystickMainLayout>

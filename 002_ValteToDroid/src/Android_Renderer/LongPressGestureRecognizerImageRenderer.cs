@@ -7,7 +7,7 @@ using ValteTo.Views;
 using ValteTo.Droid.Android_Control.Renderer;
 
 
-[assembly : ExportRenderer(typeof(ImageWithLongPressGesture), typeof(LongPressGestureRecognizerImageRenderer))]
+[assembly : ExportRenderer(typeof(ImageWithLongPressGesture), typeof(ValteTo.Droid.Android_Renderer.LongPressGestureRecognizerImageRenderer))]
 namespace ValteTo.Droid.Android_Renderer
 {
     public class LongPressGestureRecognizerImageRenderer : ImageRenderer

@@ -11,7 +11,7 @@ using ValteTo.Constants;
 using ValteTo.Droid.Android_Services;
 using ValteTo.Interfaces;
 
-
+[assembly: Xamarin.Forms.Dependency(typeof(ValteTo.Droid.Android_Services.Android_Database))]
 namespace ValteTo.Droid.Android_Services
 {
    public class Android_Database :IValteToDatabase

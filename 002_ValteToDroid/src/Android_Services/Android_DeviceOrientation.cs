@@ -3,6 +3,7 @@ using Xamarin.Forms.Internals;
 using ValteTo.Droid.Android_Services;
 using ValteTo.Interfaces;
 
+[assembly: Xamarin.Forms.Dependency(typeof(ValteTo.Droid.Android_Services.Android_DeviceOrientation))]
 namespace ValteTo.Droid.Android_Services
 {
     public class Android_DeviceOrientation : IDeviceOrientation

@@ -26,6 +26,8 @@ using System.Text;
 using System.Text.RegularExpressions;
 using VideoView = LibVLCSharp.Platforms.Android.VideoView;
 
+[assembly: Dependency(typeof(ValteTo.Droid.Android_Services.ChannelCollectionController))]
+
 namespace ValteTo.Droid.Android_Services
 {
     /// <summary>

@@ -12,7 +12,6 @@ using Com.Wang.Avi;
 using Android.Graphics;
 using ValteTo.Constants;
 using ValteTo.Services;
-using ValteTo.Exceptions;
 using Android.Widget;
 using ValteTo.Droid.Android_Handler;
 using Xamarin.Essentials;
@@ -25,6 +24,9 @@ using Android.App;
 using Android.Util;
 using Android.Content;
 using Android.Runtime;
+using VideoView = LibVLCSharp.Platforms.Android.VideoView;
+
+[assembly: Dependency(typeof(ValteTo.Droid.Android_Services.PbChannelCollectionController))]
 
 namespace ValteTo.Droid.Android_Services
 {

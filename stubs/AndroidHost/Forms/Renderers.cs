@@ -151,11 +151,19 @@ namespace Xamarin.Forms.Platform.Android.AppCompat
 
         void OnCurrentPageChanged(object sender, EventArgs e) => _tabLayout.SelectedPosition = Element.Children.IndexOf(Element.CurrentPage);
 
+        void OnPagePropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == Page.TitleProperty.PropertyName || e.PropertyName == Page.IconImageSourceProperty.PropertyName)
+                SetupTabs();
+        }
+
         void SetupTabs()
         {
             _tabLayout.RemoveAllTabs();
             foreach (var page in Element.Children)
             {
+                page.PropertyChanged -= OnPagePropertyChanged;
+                page.PropertyChanged += OnPagePropertyChanged;
                 var tab = _tabLayout.AddTab(page.Title);
                 if (page.IconImageSource is FileImageSource icon)
                     tab.SetIcon(icon.File);
