@@ -78,7 +78,7 @@ namespace Android.App
         public void RequestPermissions(string[] permissions, int requestCode)
         {
             // The device asks the user; the answer comes back through OnRequestPermissionsResult.
-            HostDevice.Current.AskPermissions(this, permissions, requestCode);
+            HostDevice.Current.AskPermissions(permissions, results => OnRequestPermissionsResult(requestCode, permissions, results));
         }
 
         public void Finish()

@@ -73,10 +73,10 @@ namespace AndroidHost
         internal bool IsGranted(string permission) => _granted.Contains(permission);
 
         /// <summary>
-        /// Asks the user about each permission not yet granted, then answers the activity, as
+        /// Asks the user about each permission not yet granted, then gives the results, as
         /// Android's permission prompt does.
         /// </summary>
-        internal void AskPermissions(Android.App.Activity activity, string[] permissions, int requestCode)
+        internal void AskPermissions(string[] permissions, Action<Android.Content.PM.Permission[]> answer)
         {
             var pending = new Queue<string>();
             foreach (var p in permissions)
@@ -87,7 +87,7 @@ namespace AndroidHost
             void Answer()
             {
                 var results = Array.ConvertAll(permissions, p => _granted.Contains(p) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied);
-                Looper.Main.Post(() => activity.OnRequestPermissionsResult(requestCode, permissions, results));
+                Looper.Main.Post(() => answer(results));
             }
             void AskNext()
             {

@@ -78,7 +78,7 @@ namespace AndroidHost
                 done.Wait();
             }
             if (error != null)
-                throw new AggregateException(error);
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
             return result;
         }
 

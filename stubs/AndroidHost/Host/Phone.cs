@@ -40,6 +40,7 @@ namespace AndroidHost
             // takes that folder from XDG_DOCUMENTS_DIR.
             System.Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", _device.FilesDir);
             SetEssentialsDeviceInfo();
+            SetPermissionRequester();
             _looper = new Looper();
             _looper.UnhandledException = e =>
             {
@@ -80,6 +81,30 @@ namespace AndroidHost
                 info?.GetProperty("Model")?.SetValue(null, _device.Model);
                 info?.GetProperty("Name")?.SetValue(null, _device.Name);
             }
+        }
+
+        void SetPermissionRequester()
+        {
+            // Plugin.Permissions asks the device's permission prompt through its Requester.
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var cross = assembly.GetType("Plugin.Permissions.CrossPermissions");
+                var requester = cross?.GetProperty("Requester");
+                if (requester == null)
+                    continue;
+                var args = requester.PropertyType.GetGenericArguments();
+                var ask = typeof(Phone).GetMethod(nameof(AskPermission), BindingFlags.Instance | BindingFlags.NonPublic)
+                    .MakeGenericMethod(args[0], args[1].GetGenericArguments()[0]);
+                requester.SetValue(cross.GetProperty("Current").GetValue(null), Delegate.CreateDelegate(requester.PropertyType, this, ask));
+            }
+        }
+
+        System.Threading.Tasks.Task<TStatus> AskPermission<TPermission, TStatus>(TPermission permission) where TStatus : struct, Enum
+        {
+            var result = new System.Threading.Tasks.TaskCompletionSource<TStatus>();
+            var name = "android.permission." + permission.ToString().ToUpperInvariant();
+            _device.AskPermissions(new[] { name }, r => result.SetResult(Enum.Parse<TStatus>(r[0] == Android.Content.PM.Permission.Granted ? "Granted" : "Denied")));
+            return result.Task;
         }
 
         /// <summary>Waits until the app has been quiet a moment (at most a few seconds).</summary>
@@ -281,6 +306,8 @@ namespace AndroidHost
 
         static bool HasTap(Element e) => e is FormsView v && v.GestureRecognizers.OfType<TapGestureRecognizer>().Any();
 
+        string _lastLabel;
+
         void Walk(Element element, StringBuilder sb, int depth)
         {
             if (element is VisualElement ve && !ve.IsVisible)
@@ -294,6 +321,7 @@ namespace AndroidHost
                     WalkNative(wrapper.NativeView, sb, depth);
                     return;
                 case Label label:
+                    _lastLabel = label.Text;
                     sb.AppendLine(pad + tapRef + "label " + Quote(label.FormattedText?.ToString() ?? label.Text));
                     return;
                 case Button button:
@@ -303,7 +331,9 @@ namespace AndroidHost
                     sb.AppendLine(pad + Ref(SourceName(imageButton.Source), () => TapElement(imageButton), imageButton) + " image button " + SourceName(imageButton.Source));
                     return;
                 case Entry entry:
-                    sb.AppendLine(pad + Ref(entry.Placeholder, () => { }, entry) + " entry " + Quote(entry.Placeholder) + ": " + Quote(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text));
+                    // An entry without a placeholder goes by the label before it.
+                    var name = string.IsNullOrEmpty(entry.Placeholder) ? _lastLabel : entry.Placeholder;
+                    sb.AppendLine(pad + Ref(name, () => { }, entry) + " entry " + Quote(name) + ": " + Quote(entry.IsPassword ? new string('*', entry.Text?.Length ?? 0) : entry.Text));
                     return;
                 case Editor editor:
                     sb.AppendLine(pad + Ref(editor.Placeholder, () => { }, editor) + " editor " + Quote(editor.Text));
@@ -368,7 +398,6 @@ namespace AndroidHost
                 if (cell is ViewCell vc && vc.View != null)
                 {
                     var inner = new StringBuilder();
-                    int before = _targets.Count;
                     Walk(vc.View, inner, depth + 1);
                     // Rows show their own controls (buttons, switches, ...), not their labels again.
                     foreach (var line in inner.ToString().Split('\n').Where(l => l.Contains('[')))
