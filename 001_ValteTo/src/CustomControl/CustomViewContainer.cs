@@ -1,15 +1,26 @@
+using System.Collections.ObjectModel;
 using LibVLCSharp.Forms.Shared;
+using LibVLCSharp.Shared;
+using ValteTo.Interfaces;
+using ValteTo.Views;
 using Xamarin.Forms;
 using static ValteTo.Constants.UIConstant;
 
 namespace ValteTo.CustomControl
 {
-    // The grid of live tiles that LiveViewPage shows.
+    // The grid of live tiles that LiveViewPage shows: it has the platform controller build each
+    // page of tiles once, in page order, shows the current one and starts or stops its streams.
     public class CustomViewContainer : ContentView
     {
+        private const int TilesPerPage = 6;
         private readonly CustomViewType viewType;
+        // The controller keeps every tile it built, so the pages outlive a re-created container.
+        private static readonly ObservableCollection<ChannelViewTemplateItem> multiPages = new ObservableCollection<ChannelViewTemplateItem>();
+        private static readonly ObservableCollection<ChannelViewTemplateItem> singlePages = new ObservableCollection<ChannelViewTemplateItem>();
         private int pressViewIdx;
         private bool liveStreamFirstTime;
+        private int shownPage = -1;
+        private SplitMode shownMode = SplitMode.Multi;
 
         public StackLayout tapAndLongPressSelectionStack;
         public bool singleViewEnterBookmarkPage { get; set; }
@@ -19,9 +30,29 @@ namespace ValteTo.CustomControl
             viewType = type;
         }
 
+        private LiveViewPage Live
+        {
+            get { return ((App)Application.Current).LiveViewInstanse; }
+        }
+
+        public void LiveInitialSuccess()
+        {
+            LiveViewPage live = Live;
+            if (live._libvlc == null)
+            {
+                live._libvlc = new LibVLC();
+                live.Multiple_VLCMediaPlayerList = new ObservableCollection<MediaPlayer>();
+                live.Single_VLCMediaPlayerList = new ObservableCollection<MediaPlayer>();
+            }
+            IDisplayInformation display = DependencyService.Get<IDisplayInformation>();
+            live.PageController.SetDimension(display.GetScreenWidthPixels(), display.GetScreenHeightPixels() * 5 / 6);
+            ShowPage(live.CurSplitMode, live.CurrentPageIndex);
+        }
+
         public void cleanFlages()
         {
-            pressViewIdx = 0;
+            liveStreamFirstTime = false;
+            Live.DeleteViewFromLiveLayout(tapAndLongPressSelectionStack);
         }
 
         public int GetPressViewIdx()
@@ -31,30 +62,92 @@ namespace ValteTo.CustomControl
 
         public void switchToPortraitSingleLayout(int idx, bool connect)
         {
+            SwitchLayout(SplitMode.Single, idx, connect);
         }
 
         public void switchToLandscapeSingleLayout(int idx, bool connect)
         {
+            SwitchLayout(SplitMode.Single, idx, connect);
         }
 
         public void switchToPortraitMultiLayout(bool connect)
         {
+            SwitchLayout(SplitMode.Multi, Live.CurSplitMode == SplitMode.Single ? Live.CurrentPageIndex / TilesPerPage : Live.CurrentPageIndex, connect);
         }
 
         public void switchToLandscapeMultiLayout(bool connect)
         {
+            switchToPortraitMultiLayout(connect);
+        }
+
+        private void SwitchLayout(SplitMode mode, int page, bool connect)
+        {
+            Live.SetSplit(mode);
+            Live.CurrentPageIndex = page;
+            if (connect)
+                ViewPageStream();
+            else
+                ShowPage(mode, page);
         }
 
         public void ViewPageStream()
         {
+            LiveViewPage live = Live;
+            ShowPage(live.CurSplitMode, live.CurrentPageIndex);
+            if (live.CurSplitMode == SplitMode.Single)
+                live.PageController.LiveLSVPageStream();
+            else
+                live.PageController.LivePageStream();
+        }
+
+        // Stops the streams of the page shown before, builds the pages up to this one and shows it.
+        private void ShowPage(SplitMode mode, int page)
+        {
+            LiveViewPage live = Live;
+            if (live?._libvlc == null)
+                return;
+            if (shownPage >= 0 && (shownPage != page || shownMode != mode))
+                stopAllStream();
+            ObservableCollection<ChannelViewTemplateItem> pages = mode == SplitMode.Single ? singlePages : multiPages;
+            live.CarouselItemList = pages;
+            while (pages.Count <= page)
+            {
+                int number = pages.Count;
+                pages.Add(new ChannelViewTemplateItem());
+                if (mode == SplitMode.Single)
+                {
+                    live.Single_VLCMediaPlayerList.Add(null);
+                    live.PageController.SingleViewChannelViewInit(number);
+                }
+                else
+                {
+                    for (int i = 0; i < TilesPerPage; i++)
+                        live.Multiple_VLCMediaPlayerList.Add(null);
+                    live.PageController.MultiViewChannelCollectionInit(number);
+                }
+            }
+            if (mode == SplitMode.Single)
+                pressViewIdx = page;
+            shownPage = page;
+            shownMode = mode;
+            Content = pages[page].PageView as View;
         }
 
         public void switchAudioMute(bool mute)
         {
+            MediaPlayer player = CurrentSinglePlayer();
+            if (player != null)
+                player.Mute = mute;
         }
 
         public void stopAllStream()
         {
+            if (shownPage < 0)
+                return;
+            if (shownMode == SplitMode.Single)
+                Live.PageController.StopSVStream(shownPage, true);
+            else
+                Live.PageController.StopMultiPageStream(shownPage, true);
         }
 
         public void setLiveStreamFirstTimeFlag(bool flag)
@@ -62,13 +155,18 @@ namespace ValteTo.CustomControl
             liveStreamFirstTime = flag;
         }
 
-        public void LiveInitialSuccess()
-        {
-        }
-
         public VideoView GetCurrentView()
         {
-            return null;
+            MediaPlayer player = CurrentSinglePlayer();
+            return player == null ? null : new VideoView { MediaPlayer = player };
+        }
+
+        private MediaPlayer CurrentSinglePlayer()
+        {
+            LiveViewPage live = Live;
+            if (live.CurSplitMode != SplitMode.Single || live.Single_VLCMediaPlayerList == null || live.CurrentPageIndex >= live.Single_VLCMediaPlayerList.Count)
+                return null;
+            return live.Single_VLCMediaPlayerList[live.CurrentPageIndex];
         }
     }
 }

@@ -24,5 +24,12 @@ namespace ValteTo.Interfaces
         void ChangeDisplayRatio(int idx);
         void updatePopIndex(int idx);
         void updatePopMenu();
+        void SetDimension(int width, int height);
+        void MultiViewChannelCollectionInit(int page_number);
+        void SingleViewChannelViewInit(int page_number);
+        void LivePageStream();
+        void LiveLSVPageStream();
+        void StopSVStream(int page_index, bool IsLive);
+        void StopMultiPageStream(int page_index, bool IsLive);
     }
 }
