@@ -36,7 +36,7 @@ namespace Android.App
         {
         }
 
-        public bool IsFinishing { get; private set; }
+        internal bool IsFinishing { get; private set; }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
         {
@@ -81,7 +81,7 @@ namespace Android.App
             HostDevice.Current.AskPermissions(permissions, results => OnRequestPermissionsResult(requestCode, permissions, results));
         }
 
-        public void Finish()
+        internal void Finish()
         {
             IsFinishing = true;
         }

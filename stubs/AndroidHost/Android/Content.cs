@@ -45,6 +45,9 @@ namespace Android.Content
 
     public class ContentResolver : Java.Lang.Object
     {
+        internal ContentResolver()
+        {
+        }
     }
 }
 
@@ -68,14 +71,17 @@ namespace Android.Content.Res
 {
     public enum Orientation
     {
-        Undefined = 0,
         Portrait = 1,
         Landscape = 2,
     }
 
     public class Configuration : Java.Lang.Object
     {
-        public Orientation Orientation { get; set; }
+        internal Configuration()
+        {
+        }
+
+        public Orientation Orientation { get; internal set; }
     }
 
     /// <summary>
@@ -93,7 +99,7 @@ namespace Android.Content.Res
             _root = root;
         }
 
-        public string GetResourceEntryName(int resid)
+        internal string GetResourceEntryName(int resid)
         {
             return FindName(resid, out _) ?? throw new NotFoundException("Resource ID #0x" + resid.ToString("x"));
         }
@@ -161,9 +167,9 @@ namespace Android.Content.Res
             return unchecked((int)Convert.ToUInt32(hex, 16));
         }
 
-        public class NotFoundException : Exception
+        internal class NotFoundException : Exception
         {
-            public NotFoundException(string message) : base(message)
+            internal NotFoundException(string message) : base(message)
             {
             }
         }

@@ -79,6 +79,9 @@ namespace Android.Graphics
 
     public class Canvas : Java.Lang.Object
     {
+        internal Canvas()
+        {
+        }
     }
 
     public struct Color

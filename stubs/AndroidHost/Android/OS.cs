@@ -7,17 +7,11 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
-        M = 23,
-        P = 28,
         Q = 29,
     }
 
     public static class Build
     {
-        // Read by Xamarin.Essentials' DeviceInfo on Android.
-        public static string Manufacturer => HostDevice.Current.Manufacturer;
-        public static string Model => HostDevice.Current.Model;
-
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => HostDevice.Current.SdkInt;
@@ -36,6 +30,9 @@ namespace Android.OS
 
     public sealed class Bundle : Java.Lang.Object
     {
+        internal Bundle()
+        {
+        }
     }
 }
 
@@ -46,16 +43,6 @@ namespace Android.Provider
         public static class Secure
         {
             public const string AndroidId = "android_id";
-
-            public static string GetString(ContentResolver resolver, string name)
-            {
-                return HostDevice.Current.GetSetting(name);
-            }
-        }
-
-        public static class Global
-        {
-            public const string DeviceName = "device_name";
 
             public static string GetString(ContentResolver resolver, string name)
             {

@@ -57,7 +57,7 @@ namespace Android.Widget
 
     public class TextView : View
     {
-        public TextView(Context context) : base(context)
+        internal TextView(Context context) : base(context)
         {
         }
     }
@@ -75,6 +75,10 @@ namespace Android.Widget
 
     public class PopupMenu : Java.Lang.Object
     {
+        PopupMenu()
+        {
+        }
+
         public class MenuItemClickEventArgs : EventArgs
         {
         }

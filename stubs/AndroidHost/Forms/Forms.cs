@@ -17,7 +17,7 @@ namespace Xamarin.Forms
         [Obsolete("Context is obsolete as of version 2.5. Please use a local context instead.")]
         public static Context Context { get; private set; }
 
-        public static bool IsInitialized { get; private set; }
+        internal static bool IsInitialized { get; private set; }
 
         public static void Init(Context activity, Bundle bundle)
         {
@@ -26,9 +26,6 @@ namespace Xamarin.Forms
             Context = activity;
             if (IsInitialized)
                 return;
-            // Android loads every assembly of the app at start.
-            foreach (var name in activity.GetType().Assembly.GetReferencedAssemblies())
-                System.Reflection.Assembly.Load(name);
             Device.PlatformServices = new HostPlatformServices();
             Device.Info = new HostDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);

@@ -19,7 +19,7 @@ namespace Xamarin.Forms.Platform.Android
 
     public class ElementChangedEventArgs<TElement> : EventArgs where TElement : Element
     {
-        public ElementChangedEventArgs(TElement oldElement, TElement newElement)
+        internal ElementChangedEventArgs(TElement oldElement, TElement newElement)
         {
             OldElement = oldElement;
             NewElement = newElement;
@@ -31,10 +31,6 @@ namespace Xamarin.Forms.Platform.Android
 
     public abstract class VisualElementRenderer<TElement> : global::Android.Views.ViewGroup, IVisualElementRenderer where TElement : VisualElement
     {
-        protected VisualElementRenderer(Context context) : base(context)
-        {
-        }
-
         [Obsolete("This constructor is obsolete as of version 2.5. Please use VisualElementRenderer(Context) instead.")]
         protected VisualElementRenderer() : base(Forms.Context)
         {

@@ -40,7 +40,6 @@ namespace AndroidHost
             ApplicationContext = new Android.App.Application();
             // The Android id is fixed for a device; here it follows from the data folder.
             _settings[Android.Provider.Settings.Secure.AndroidId] = ((uint)DataDir.GetHashCode()).ToString("x8") + "a1d2c3e4";
-            _settings[Android.Provider.Settings.Global.DeviceName] = Name;
             Current = this;
         }
 
@@ -53,10 +52,9 @@ namespace AndroidHost
         internal ContentResolver ContentResolver { get; }
         internal IWindowManager WindowManager { get; }
         internal Context ApplicationContext { get; }
-        internal string Manufacturer => "AndroidHost";
         internal string Model => "Host Phone";
         internal string Name => "Host's phone";
-        internal BuildVersionCodes SdkInt => (BuildVersionCodes)29;
+        internal BuildVersionCodes SdkInt => BuildVersionCodes.Q;
         internal SurfaceOrientation Rotation { get; set; }
 
         internal bool IsLandscape => Rotation == SurfaceOrientation.Rotation90 || Rotation == SurfaceOrientation.Rotation270;

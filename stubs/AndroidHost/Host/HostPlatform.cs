@@ -3,6 +3,7 @@
 // device's screen, and puts alerts and action sheets on the screen until the user answers.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Android.Content.Res;
@@ -87,6 +88,32 @@ namespace AndroidHost
             foreach (var root in Roots())
                 Attach(root);
             Layout();
+            UpdateAppearing();
+        }
+
+        List<Page> _shown = new List<Page>();
+
+        /// <summary>
+        /// The pages the user sees now (the top root down to its current page) get Appearing,
+        /// those no longer seen get Disappearing, as when the real platform shows or hides them.
+        /// </summary>
+        void UpdateAppearing()
+        {
+            var shown = new List<Page>();
+            for (var page = Roots().LastOrDefault(); page != null; page = (page as IPageContainer<Page>)?.CurrentPage)
+                shown.Add(page);
+            var old = _shown;
+            _shown = shown;
+            for (int i = old.Count - 1; i >= 0; i--)
+            {
+                if (!shown.Contains(old[i]))
+                    old[i].SendDisappearing();
+            }
+            foreach (var page in shown)
+            {
+                if (!old.Contains(page))
+                    page.SendAppearing();
+            }
         }
 
         void Attach(Element element)
@@ -120,13 +147,12 @@ namespace AndroidHost
 
         static IVisualElementRenderer CreateRenderer(VisualElement element)
         {
+            // The renderers here have the obsolete parameterless constructor, which takes
+            // Forms.Context (the activity) as their Context.
             var type = Registrar.Registered.GetHandlerTypeForObject(element);
             if (type == null || !typeof(IVisualElementRenderer).IsAssignableFrom(type))
                 return null;
-            var withContext = type.GetConstructor(new[] { typeof(Android.Content.Context) });
-            return (IVisualElementRenderer)(withContext != null ? withContext.Invoke(new object[] { Activity() }) : Activator.CreateInstance(type, true));
-
-            static Android.Content.Context Activity() => Current.Activity;
+            return (IVisualElementRenderer)Activator.CreateInstance(type, true);
         }
 
         void Layout()

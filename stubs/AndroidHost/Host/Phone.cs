@@ -33,8 +33,8 @@ namespace AndroidHost
         {
             var activityType = app.GetTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)
                 ?? throw new ArgumentException("No activity with MainLauncher = true in " + app.GetName().Name);
-            foreach (var name in app.GetReferencedAssemblies())
-                Assembly.Load(name);
+            // Android loads every assembly of the app at start.
+            LoadReferences(app, new HashSet<string>());
             _device = new HostDevice(dataDir, app);
             // On Android .NET's Personal folder is the app's private files folder; .NET on Linux
             // takes that folder from XDG_DOCUMENTS_DIR.
@@ -57,6 +57,15 @@ namespace AndroidHost
                 return activity;
             });
             Settle();
+        }
+
+        static void LoadReferences(Assembly assembly, HashSet<string> loaded)
+        {
+            foreach (var name in assembly.GetReferencedAssemblies())
+            {
+                if (loaded.Add(name.FullName))
+                    LoadReferences(Assembly.Load(name), loaded);
+            }
         }
 
         /// <summary>The app asked to finish (or the user quit).</summary>

@@ -3,7 +3,7 @@ namespace Java.IO
 {
     public class File : Java.Lang.Object
     {
-        public File(string pathname)
+        internal File(string pathname)
         {
             AbsolutePath = System.IO.Path.GetFullPath(pathname);
         }

@@ -9,7 +9,7 @@ namespace Google.Android.Material.Tabs
     {
         readonly List<Tab> _tabs = new List<Tab>();
 
-        public TabLayout(Context context) : base(context)
+        internal TabLayout(Context context) : base(context)
         {
         }
 
