@@ -133,13 +133,13 @@ namespace Android.Views
 
         internal virtual void DispatchConfigurationChanged(Configuration newConfig) => OnConfigurationChanged(newConfig);
 
-        internal bool HasTouchHandling => _touchListener != null || Click != null || LongClick != null;
+        internal virtual bool HasTouchHandling => _touchListener != null || Click != null || LongClick != null;
 
         /// <summary>
         /// The touch listener sees the event first; if it does not consume it, Down arms the long
         /// press (500 ms on the main loop) and an Up before it fires is a click.
         /// </summary>
-        internal bool DispatchTouchEvent(MotionEvent e)
+        internal virtual bool DispatchTouchEvent(MotionEvent e)
         {
             if (Visibility != ViewStates.Visible)
                 return false;
@@ -253,6 +253,42 @@ namespace Android.Views
             child.Layout(l, t, l + w, t + h);
         }
 
+        View _touchTarget;
+
+        /// <summary>
+        /// A touch goes to the topmost child under the finger first; the child that takes the
+        /// Down gets the rest of the gesture. Otherwise this view handles it.
+        /// </summary>
+        internal override bool DispatchTouchEvent(MotionEvent e)
+        {
+            if (Visibility != ViewStates.Visible)
+                return false;
+            if (e.Action == MotionEventActions.Down)
+            {
+                _touchTarget = null;
+                for (int i = _children.Count - 1; i >= 0; i--)
+                {
+                    var child = _children[i];
+                    if (child.Visibility == ViewStates.Visible && e.GetX(0) >= child.Left && e.GetX(0) < child.Right && e.GetY(0) >= child.Top && e.GetY(0) < child.Bottom
+                        && child.DispatchTouchEvent(e.Offset(-child.Left, -child.Top)))
+                    {
+                        _touchTarget = child;
+                        return true;
+                    }
+                }
+            }
+            else if (_touchTarget != null)
+            {
+                var target = _touchTarget;
+                if (e.Action == MotionEventActions.Up || e.Action == MotionEventActions.Cancel)
+                    _touchTarget = null;
+                return target.DispatchTouchEvent(e.Offset(-target.Left, -target.Top));
+            }
+            return base.DispatchTouchEvent(e);
+        }
+
+        internal override bool HasTouchHandling => base.HasTouchHandling || _children.Exists(c => c.HasTouchHandling);
+
         internal override void DispatchConfigurationChanged(Configuration newConfig)
         {
             base.DispatchConfigurationChanged(newConfig);
@@ -351,6 +387,8 @@ namespace Android.Views
         public float GetX(int pointerIndex) => _points[pointerIndex].X;
 
         public float GetY(int pointerIndex) => _points[pointerIndex].Y;
+
+        internal MotionEvent Offset(float dx, float dy) => new MotionEvent(Action, Array.ConvertAll(_points, p => new PointF(p.X + dx, p.Y + dy)));
     }
 
     public interface IWindowManager : IJavaObject

@@ -323,7 +323,7 @@ namespace AndroidHost
                 return;
             var pad = new string(' ', depth * 2);
             var renderer = element is VisualElement rv ? HostPlatform.Current.GetRenderer(rv) : null;
-            string tapRef = HasTap(element) || renderer?.View.HasTouchHandling == true ? Ref(TextOf(element), () => TapElement((VisualElement)element), element) + " " : "";
+            string tapRef = HasTap(element) || renderer?.View.HasTouchHandling == true ? Ref(TextOf(element) is string t && t.Length > 0 ? t : element.GetType().Name, () => TapElement((VisualElement)element), element) + " " : "";
             switch (element)
             {
                 case NativeViewWrapper wrapper:
@@ -553,9 +553,7 @@ namespace AndroidHost
             var renderer = target.Item is VisualElement ve ? HostPlatform.Current.GetRenderer(ve) : null;
             if (renderer == null)
                 throw new ArgumentException("\"" + target.Text + "\" takes no long press or drag");
-            // The touch goes to the deepest view under the finger: the renderer's control if it has one.
-            var view = renderer.View;
-            return view is ViewGroup group && group.ChildCount == 1 ? group.GetChildAt(0) : view;
+            return renderer.View;
         }
 
         void LongPress(string rest)
