@@ -2,9 +2,19 @@ using Xamarin.Forms;
 
 namespace ValteTo.Views
 {
-    // The joystick of the dome panel; the platform renderer sets the position it is moved to.
+    // The joystick of the dome panel; the platform renderer sets the position it is moved to,
+    // and the live view steers the dome by it.
     public class JoystickControl : View
     {
+        protected override void OnPropertyChanged(string propertyName = null)
+        {
+            base.OnPropertyChanged(propertyName);
+            if (propertyName == nameof(Xposition) || propertyName == nameof(Yposition))
+            {
+                ((App)Application.Current).LiveViewInstanse.updatePtzMovePos(Xposition, Yposition);
+            }
+        }
+
         public static readonly BindableProperty XpositionProperty =
             BindableProperty.Create(nameof(Xposition), typeof(int), typeof(JoystickControl), 0);
         public static readonly BindableProperty YpositionProperty =
