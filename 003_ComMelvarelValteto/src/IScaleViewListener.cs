@@ -126,14 +126,14 @@ namespace Com.Melvarel.Valteto
 
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.melvarel.valteto']/interface[@name='IScaleViewListener']"
 	[Register ("com/melvarel/valteto/IScaleViewListener", "", "Com.Melvarel.Valteto.IScaleViewListenerInvoker")]
-	interface IScaleViewListener : IJavaObject {
+	public interface IScaleViewListener : IJavaObject {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.melvarel.valteto']/interface[@name='IScaleViewListener']/method[@name='onScaleEnd' and count(parameter)=0]"
-		[Register ("onScaleEnd", "()V", "GetOnScaleEndHandler")]
+		[Register ("onScaleEnd", "()V", "GetOnScaleEndHandler:Com.Melvarel.Valteto.IScaleViewListenerInvoker, ValteTo_Android_JAR_BindingLibrary")]
 		void OnScaleEnd ();
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.melvarel.valteto']/interface[@name='IScaleViewListener']/method[@name='onScaleStart' and count(parameter)=0]"
-		[Register ("onScaleStart", "()V", "GetOnScaleStartHandler")]
+		[Register ("onScaleStart", "()V", "GetOnScaleStartHandler:Com.Melvarel.Valteto.IScaleViewListenerInvoker, ValteTo_Android_JAR_BindingLibrary")]
 		void OnScaleStart ();
 
 	}
