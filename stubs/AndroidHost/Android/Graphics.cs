@@ -27,5 +27,14 @@ namespace Android.Graphics
         protected PointF(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
+
+        public float X { get; set; }
+        public float Y { get; set; }
+
+        public void Set(float x, float y)
+        {
+            X = x;
+            Y = y;
+        }
     }
 }

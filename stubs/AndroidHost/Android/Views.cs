@@ -62,5 +62,30 @@ namespace Android.Views
         protected MotionEvent(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
+
+        // A touch with one point per finger.
+        public MotionEvent(float[] x, float[] y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        readonly float[] x;
+        readonly float[] y;
+
+        public int PointerCount
+        {
+            get { return x.Length; }
+        }
+
+        public float GetX(int pointerIndex)
+        {
+            return x[pointerIndex];
+        }
+
+        public float GetY(int pointerIndex)
+        {
+            return y[pointerIndex];
+        }
     }
 }
