@@ -160,7 +160,7 @@ namespace Com.Melvarel.Valteto {
 			remove { global::Java.Interop.EventHelper.RemoveEventHandler<global::Com.Melvarel.Valteto.IClickViewListener, global::Com.Melvarel.Valteto.IClickViewListenerImplementor> (ref weak_implementor_SetOnClickCallback, global::Com.Melvarel.Valteto.IClickViewListenerImplementor.__IsEmpty, (v)=>this.SetOnClickCallback(null), (h)=>h.OnClickHandler -= value); }
 		}
 
-		public event EventHandler<LongClickEventArgs> LongClick
+		public event EventHandler<global::Com.Melvarel.Valteto.LongClickEventArgs> LongClick
 		{
 			// Adds to the same implementor as Click, so no second Java listener is registered. A
 			// direct call to SetOnClickCallback goes to the same Java setter these events use.

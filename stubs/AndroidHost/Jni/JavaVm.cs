@@ -34,6 +34,7 @@ namespace Java.Interop
         static readonly Dictionary<string, MethodBase> members = new Dictionary<string, MethodBase>();
         static readonly List<(MethodBase Method, string Signature)> methodIds = new List<(MethodBase, string)>();
         static Dictionary<string, Type> managedPeers;
+        static int scanned;
         static long next = 0x1000;
 
         internal static IntPtr NewRef(object target)
@@ -160,8 +161,10 @@ namespace Java.Interop
         {
             lock (gate)
             {
-                if (managedPeers == null)
+                int loaded = AppDomain.CurrentDomain.GetAssemblies().Length;
+                if (managedPeers == null || scanned != loaded)
                 {
+                    scanned = loaded;
                     managedPeers = new Dictionary<string, Type>();
                     foreach (var a in AppDomain.CurrentDomain.GetAssemblies().Where(Uses))
                     {
@@ -179,6 +182,8 @@ namespace Java.Interop
 
         internal static object Allocate(JavaClass cls)
         {
+            // As Java's AllocObject, the class is initialized first.
+            RuntimeHelpers.RunClassConstructor(cls.Type.TypeHandle);
             return RuntimeHelpers.GetUninitializedObject(cls.Type);
         }
 
