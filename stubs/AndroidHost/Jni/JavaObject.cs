@@ -2,7 +2,6 @@
 // reference to its Java object; a host stand-in made with the parameterless constructor is its
 // own Java object.
 using System;
-using System.Linq;
 using System.Reflection;
 using Android.Runtime;
 using Java.Interop;
@@ -11,10 +10,13 @@ namespace Java.Lang
 {
     public class Object : IJavaObject, IJavaPeerable, IDisposable
     {
+        static readonly object gate = new object();
+        IntPtr handle;
+        bool self;
+
         public Object()
         {
-            Handle = JavaVm.NewRef(this);
-            JavaVm.AddPeer(this, this);
+            self = true;
         }
 
         protected Object(IntPtr handle, JniHandleOwnership transfer)
@@ -22,7 +24,22 @@ namespace Java.Lang
             SetHandle(handle, transfer);
         }
 
-        public IntPtr Handle { get; private set; }
+        // A host stand-in gets its reference when first handed to Java.
+        public IntPtr Handle
+        {
+            get
+            {
+                lock (gate)
+                {
+                    if (self && handle == IntPtr.Zero)
+                    {
+                        handle = JavaVm.NewRef(this);
+                        JavaVm.AddPeer(this, this);
+                    }
+                    return handle;
+                }
+            }
+        }
 
         public virtual JniPeerMembers JniPeerMembers
         {
@@ -45,7 +62,7 @@ namespace Java.Lang
             if (handle == IntPtr.Zero)
                 return;
             object target = JavaVm.Target(handle);
-            Handle = JavaVm.NewRef(target);
+            this.handle = JavaVm.NewRef(target);
             JavaVm.AddPeer(target, this);
             if (transfer == JniHandleOwnership.TransferLocalRef)
                 JNIEnv.DeleteLocalRef(handle);
@@ -54,21 +71,19 @@ namespace Java.Lang
         public void Dispose()
         {
             Dispose(true);
-            if (Handle == IntPtr.Zero)
-                return;
-            JavaVm.RemovePeer(JavaVm.Target(Handle), this);
-            JavaVm.DeleteRef(Handle);
-            Handle = IntPtr.Zero;
+            lock (gate)
+            {
+                self = false;
+                if (handle == IntPtr.Zero)
+                    return;
+                JavaVm.RemovePeer(JavaVm.Target(handle), this);
+                JavaVm.DeleteRef(handle);
+                handle = IntPtr.Zero;
+            }
         }
 
         protected virtual void Dispose(bool disposing)
         {
-        }
-
-        public override string ToString()
-        {
-            object target = Handle == IntPtr.Zero ? null : JavaVm.Target(Handle);
-            return target == null || target == this ? base.ToString() : target.ToString();
         }
 
         public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
@@ -98,7 +113,7 @@ namespace Java.Lang
                     string invoker = typeof(T).GetCustomAttribute<RegisterAttribute>().Connector.Replace('/', '+');
                     type = typeof(T).Assembly.GetType(invoker, true);
                 }
-                result = (T)Activator.CreateInstance(type ?? typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                result = (T)Activator.CreateInstance(type ?? typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DoNotWrapExceptions,
                     null, new object[] { handle, JniHandleOwnership.DoNotTransfer }, null);
             }
             if (transfer == JniHandleOwnership.TransferLocalRef)

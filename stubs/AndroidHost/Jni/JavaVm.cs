@@ -127,26 +127,22 @@ namespace Java.Interop
             }
         }
 
-        // Java classes live in assemblies the binding references (as a JAR is part of its binding).
+        // Java classes live in the app's own assemblies (as a JAR ships inside its binding), which
+        // may not be loaded yet.
         static void LoadReferences()
         {
-            var seen = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
-            var queue = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies().Where(Uses));
-            while (queue.Count > 0)
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+            string paths = AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES") as string ?? "";
+            foreach (var path in paths.Split(System.IO.Path.PathSeparator))
             {
-                foreach (var name in queue.Dequeue().GetReferencedAssemblies())
+                if (!path.StartsWith(AppContext.BaseDirectory, StringComparison.Ordinal) || loaded.Contains(System.IO.Path.GetFileNameWithoutExtension(path)))
+                    continue;
+                try
                 {
-                    if (!seen.Add(name.Name))
-                        continue;
-                    try
-                    {
-                        var loaded = Assembly.Load(name);
-                        if (Uses(loaded))
-                            queue.Enqueue(loaded);
-                    }
-                    catch (System.IO.FileNotFoundException)
-                    {
-                    }
+                    Assembly.LoadFrom(path);
+                }
+                catch (BadImageFormatException)
+                {
                 }
             }
         }
@@ -168,7 +164,16 @@ namespace Java.Interop
                     managedPeers = new Dictionary<string, Type>();
                     foreach (var a in AppDomain.CurrentDomain.GetAssemblies().Where(Uses))
                     {
-                        foreach (var t in a.GetTypes().Where(t => t.IsClass && !t.IsAbstract))
+                        Type[] types;
+                        try
+                        {
+                            types = a.GetTypes();
+                        }
+                        catch (ReflectionTypeLoadException e)
+                        {
+                            types = e.Types.Where(t => t != null).ToArray();
+                        }
+                        foreach (var t in types.Where(t => t.IsClass && !t.IsAbstract))
                         {
                             var r = t.GetCustomAttribute<RegisterAttribute>(false);
                             if (r != null && r.Signature == null)
@@ -330,12 +335,13 @@ namespace Java.Interop
             }
             var descriptors = Parameters(signature, out string returns);
             var jni = new object[args.Length + 2];
+            jni[0] = IntPtr.Zero;
             jni[1] = Local(javaThis);
             for (int i = 0; i < args.Length; i++)
                 jni[i + 2] = Primitive(descriptors[i]) != null ? args[i] : Local(args[i]);
             try
             {
-                object result = handler.DynamicInvoke(jni.Select((v, i) => i == 0 ? IntPtr.Zero : v).ToArray());
+                object result = handler.DynamicInvoke(jni);
                 if (Primitive(returns) == null && result is IntPtr h && returns != "V")
                 {
                     made.Add(h);
