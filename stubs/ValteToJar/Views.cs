@@ -327,14 +327,13 @@ namespace com.melvarel.valteto
                 firstFrameCallback.onGetFirstImage(position, bitmap);
         }
 
+        // The tile does nothing more on a click of its channel view; its owner listens there.
         public void onClick(object view)
         {
-            drawViewShown = false;
         }
 
         public void onLongClick(object view)
         {
-            drawViewShown = true;
         }
     }
 }

@@ -108,12 +108,12 @@ namespace Java.Lang
                     if (bound != null && typeof(T).IsAssignableFrom(bound))
                         type = bound;
                 }
-                if (type == null && typeof(T).IsInterface)
-                {
-                    string invoker = typeof(T).GetCustomAttribute<RegisterAttribute>().Connector.Replace('/', '+');
-                    type = typeof(T).Assembly.GetType(invoker, true);
-                }
-                result = (T)Activator.CreateInstance(type ?? typeof(T), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DoNotWrapExceptions,
+                string invoker = typeof(T).GetCustomAttribute<RegisterAttribute>(false)?.Connector;
+                if (type == null && typeof(T).IsInterface && !string.IsNullOrEmpty(invoker))
+                    type = typeof(T).Assembly.GetType(invoker.Replace('/', '+'), true);
+                if (type == null && typeof(T) != typeof(Object))
+                    throw new InvalidCastException("Unable to convert instance of type '" + JNIEnv.GetClassNameFromInstance(handle) + "' to type '" + typeof(T).FullName + "'.");
+                result = (T)Activator.CreateInstance(type ?? typeof(Object), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DoNotWrapExceptions,
                     null, new object[] { handle, JniHandleOwnership.DoNotTransfer }, null);
             }
             if (transfer == JniHandleOwnership.TransferLocalRef)
