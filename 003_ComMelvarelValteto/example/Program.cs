@@ -27,6 +27,10 @@ namespace BindingExample
             var view = new ChannelView(new Context());
             view.Click += (s, e) => Console.WriteLine($"clicked: {e.P0 == view}");
             view.OnClick();
+
+            DebugMessage.Instance.SetCurrentDebugMode(DebugMessage.DebugStremer);
+            DebugMessage.D("not shown in this mode");
+            DebugMessage.Rtsp("stream log shown");
         }
     }
 }

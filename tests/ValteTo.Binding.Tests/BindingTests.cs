@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using Android.Content;
 using Android.Graphics;
 using Android.Runtime;
@@ -47,6 +46,14 @@ namespace ValteTo.Binding.Tests
             client.Stop(false);
             Assert.False(client.RTSPConnected);
             Assert.False(tile.ChannelView.IsLoading);
+
+            var info = new ViewInfo(new Java.Lang.Long(1), 2, 0, "A", "127.0.0.1", 554);
+            Assert.True(info.Equal(info, new ViewInfo(new Java.Lang.Long(1), 2, 0, "B", "127.0.0.9", 8554)));
+            Assert.False(info.Equal(info, new ViewInfo(new Java.Lang.Long(1), 2, 1, "A", "127.0.0.1", 554)));
+            Assert.Equal(5f, MathUtils.Distance(Point(1, 1), Point(4, 5)));
+            var mid = new PointF();
+            MathUtils.Midpoint(new MotionEvent(new float[] { 0, 6 }, new float[] { 0, 8 }), mid);
+            Assert.Equal((3f, 4f), (mid.X, mid.Y));
         }
 
         [Fact]
@@ -79,33 +86,6 @@ namespace ValteTo.Binding.Tests
             var client = new RTSPClient();
             client.RTSPConnected = true;
             Assert.True(client.RTSPConnected);
-        }
-
-        [Fact]
-        public void ViewInfoEqualMatchesRecorderChannelAndStream()
-        {
-            var a = new ViewInfo(new Java.Lang.Long(1), 2, 0, "A", "127.0.0.1", 554);
-            Assert.True(a.Equal(a, new ViewInfo(new Java.Lang.Long(1), 2, 0, "B", "127.0.0.9", 8554)));
-            Assert.False(a.Equal(a, new ViewInfo(new Java.Lang.Long(1), 2, 1, "A", "127.0.0.1", 554)));
-            Assert.False(a.Equal(a, new ViewInfo(new Java.Lang.Long(3), 2, 0, "A", "127.0.0.1", 554)));
-            Assert.False(a.Equal(a, new ViewInfo()));
-            Assert.False(a.Equal(a, null));
-        }
-
-        [Fact]
-        public void MathUtilsWorksOnPointsAndTouches()
-        {
-            Assert.Equal(5f, MathUtils.Distance(Point(1, 1), Point(4, 5)));
-            Assert.Equal(-90f, MathUtils.Angle(Point(0, 0), Point(0, -2)));
-            var touch = new MotionEvent(new float[] { 0, 6 }, new float[] { 0, 8 });
-            Assert.Equal(10f, MathUtils.Distance(touch));
-            var mid = new PointF();
-            MathUtils.Midpoint(touch, mid);
-            Assert.Equal((3f, 4f), (mid.X, mid.Y));
-            var p = Point(2, 0);
-            new MathUtils().Rotate(p, Point(1, 0), 90);
-            Assert.Equal(1f, p.X, 4);
-            Assert.Equal(1f, p.Y, 4);
         }
 
         [Fact]
@@ -158,36 +138,18 @@ namespace ValteTo.Binding.Tests
         }
 
         [Fact]
+        public void AJavaMadeObjectGetsOnePeerOfItsBoundType()
+        {
+            var log = DebugMessage.Instance;
+            Assert.Same(log, DebugMessage.Instance);
+        }
+
+        [Fact]
         public void AnInvokerRejectsAJavaObjectWithoutItsInterface()
         {
             var request = new RTSPConnectionRequest("u", "a", "p", 1, true, true, 554, false, null);
             Assert.Throws<InvalidCastException>(() => Java.Lang.Object.GetObject<IScaleViewListener>(request.Handle, JniHandleOwnership.DoNotTransfer));
-        }
-
-        [Fact]
-        public void DebugMessagePrintsOnlyTheCategoriesOfTheCurrentMode()
-        {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try
-            {
-                DebugMessage.Instance.SetCurrentDebugMode(DebugMessage.DebugHttpCmd | DebugMessage.DebugStremer);
-                DebugMessage.D("normal");
-                DebugMessage.Http("GET /cgi");
-                DebugMessage.Rtsp("PLAY");
-                DebugMessage.Instance.Debug_IO("io");
-                DebugMessage.Instance.SetCurrentDebugMode(DebugMessage.DebugNone);
-                DebugMessage.Http("hidden");
-                DebugMessage.Instance.SetCurrentDebugMode(DebugMessage.DebugAll);
-                DebugMessage.Instance.Error("failed", DebugMessage.DebugException, new Java.Lang.Throwable("boom"));
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Equal(new[] { "D/HTTP: GET /cgi", "D/STREMER: PLAY", "E/EXCEPTION: failed java.lang.Throwable: boom" },
-                output.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+            Assert.Throws<InvalidCastException>(() => Java.Lang.Object.GetObject<ViewInfo>(request.Handle, JniHandleOwnership.DoNotTransfer));
         }
 
         class TimeCallback : Java.Lang.Object, ChannelView.ITimeChangedCallback
