@@ -262,9 +262,10 @@ namespace Java.Interop
 
         internal static FieldInfo Field(object target, string id)
         {
-            string name = id.Substring(0, id.IndexOf('.'));
-            var field = target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-            if (field == null)
+            int dot = id.IndexOf('.');
+            var field = target.GetType().GetField(id.Substring(0, dot), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+            var primitive = Primitive(id.Substring(dot + 1));
+            if (field == null || (primitive != null ? field.FieldType != primitive : field.FieldType.IsValueType))
                 throw new MissingFieldException("java.lang.NoSuchFieldError: " + target.GetType().FullName + "." + id);
             return field;
         }
@@ -273,8 +274,13 @@ namespace Java.Interop
         {
             lock (gate)
             {
-                methodIds.Add((method, signature));
-                return new IntPtr(methodIds.Count);
+                int known = methodIds.IndexOf((method, signature));
+                if (known < 0)
+                {
+                    methodIds.Add((method, signature));
+                    known = methodIds.Count - 1;
+                }
+                return new IntPtr(known + 1);
             }
         }
 
