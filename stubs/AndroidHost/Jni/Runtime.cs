@@ -1,7 +1,6 @@
 // Stand-in for Mono.Android's Android.Runtime: the JNI entry points the bindings call, over the
 // in-memory Java VM (JavaVm).
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Java.Interop;
 
@@ -88,6 +87,15 @@ namespace Android.Runtime
                 case "J": return j;
                 default: return JavaVm.Target(l);
             }
+        }
+    }
+
+    // Called by 002's Resource.designer.cs at start; the host's libraries carry no resource ids of
+    // their own to renumber.
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues()
+        {
         }
     }
 
