@@ -113,12 +113,6 @@ namespace Android.Graphics
         {
         }
 
-        internal PointF(float x, float y)
-        {
-            X = x;
-            Y = y;
-        }
-
         public float X { get; set; }
         public float Y { get; set; }
 

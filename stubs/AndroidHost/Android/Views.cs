@@ -370,25 +370,43 @@ namespace Android.Views
 
     public class MotionEvent : Java.Lang.Object
     {
-        readonly PointF[] _points;
-
         protected MotionEvent(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
 
-        internal MotionEvent(MotionEventActions action, params PointF[] points)
+        // A touch with one point per finger.
+        public MotionEvent(float[] x, float[] y)
+        {
+            this.x = x;
+            this.y = y;
+        }
+
+        internal MotionEvent(MotionEventActions action, float[] x, float[] y) : this(x, y)
         {
             Action = action;
-            _points = points;
         }
+
+        readonly float[] x;
+        readonly float[] y;
 
         public MotionEventActions Action { get; }
 
-        public float GetX(int pointerIndex) => _points[pointerIndex].X;
+        public int PointerCount
+        {
+            get { return x.Length; }
+        }
 
-        public float GetY(int pointerIndex) => _points[pointerIndex].Y;
+        public float GetX(int pointerIndex)
+        {
+            return x[pointerIndex];
+        }
 
-        internal MotionEvent Offset(float dx, float dy) => new MotionEvent(Action, Array.ConvertAll(_points, p => new PointF(p.X + dx, p.Y + dy)));
+        public float GetY(int pointerIndex)
+        {
+            return y[pointerIndex];
+        }
+
+        internal MotionEvent Offset(float dx, float dy) => new MotionEvent(Action, Array.ConvertAll(x, v => v + dx), Array.ConvertAll(y, v => v + dy));
     }
 
     public interface IWindowManager : IJavaObject

@@ -523,10 +523,11 @@ namespace AndroidHost
 
         static void TapNative(AView view)
         {
-            var center = new Android.Graphics.PointF(view.Width / 2f, view.Height / 2f);
-            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, center));
-            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, center));
+            view.DispatchTouchEvent(Touch(MotionEventActions.Down, view.Width / 2f, view.Height / 2f));
+            view.DispatchTouchEvent(Touch(MotionEventActions.Up, view.Width / 2f, view.Height / 2f));
         }
+
+        static MotionEvent Touch(MotionEventActions action, float x, float y) => new MotionEvent(action, new[] { x }, new[] { y });
 
         static void TapTab(TabbedPage tabs, TabbedPageRenderer renderer, int position)
         {
@@ -566,7 +567,6 @@ namespace AndroidHost
                 rest = string.Join(" ", parts.Take(parts.Length - 1));
             }
             AView view = null;
-            Android.Graphics.PointF center = null;
             _looper.Invoke(() =>
             {
                 var target = Find(rest);
@@ -577,13 +577,12 @@ namespace AndroidHost
                     return;
                 view = target.Native ?? (element != null ? HostPlatform.Current.GetRenderer(element)?.View : null)
                     ?? throw new ArgumentException("\"" + target.Text + "\" takes no long press");
-                center = new Android.Graphics.PointF(view.Width / 2f, view.Height / 2f);
-                view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, center));
+                view.DispatchTouchEvent(Touch(MotionEventActions.Down, view.Width / 2f, view.Height / 2f));
             });
             if (view == null)
                 return;
             Thread.Sleep(hold);
-            _looper.Invoke(() => view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, center)));
+            _looper.Invoke(() => view.DispatchTouchEvent(Touch(MotionEventActions.Up, view.Width / 2f, view.Height / 2f)));
         }
 
         void Drag(string rest)
@@ -599,8 +598,8 @@ namespace AndroidHost
             {
                 var action = i == 0 ? MotionEventActions.Down : i == steps + 1 ? MotionEventActions.Up : MotionEventActions.Move;
                 float f = Math.Min(i, steps) / (float)steps;
-                var point = new Android.Graphics.PointF(p[0] + (p[2] - p[0]) * f, p[1] + (p[3] - p[1]) * f);
-                _looper.Invoke(() => view.DispatchTouchEvent(new MotionEvent(action, point)));
+                var touch = Touch(action, p[0] + (p[2] - p[0]) * f, p[1] + (p[3] - p[1]) * f);
+                _looper.Invoke(() => view.DispatchTouchEvent(touch));
                 Thread.Sleep(30);
             }
         }
