@@ -21,6 +21,7 @@ namespace AndroidHost
         static readonly PropertyInfo IsPlatformEnabled = typeof(VisualElement).GetProperty("IsPlatformEnabled", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
         readonly ConditionalWeakTable<VisualElement, IVisualElementRenderer> _renderers = new ConditionalWeakTable<VisualElement, IVisualElementRenderer>();
         readonly List<IVisualElementRenderer> _attached = new List<IVisualElementRenderer>();
+        readonly HashSet<NativeViewWrapper> _wrappers = new HashSet<NativeViewWrapper>();
 
         internal static HostPlatform Current { get; private set; }
 
@@ -47,8 +48,9 @@ namespace AndroidHost
                 dialog.OnBack = () => args.SetResult(args.Cancel);
                 Show(dialog);
             });
+            // The app's pages are shown (and their renderers made) as it is loaded.
             Looper.Main.Idle = Sync;
-            Looper.Main.Post(Sync);
+            Sync();
         }
 
         internal Android.App.Activity Activity { get; }
@@ -118,6 +120,8 @@ namespace AndroidHost
 
         void Attach(Element element)
         {
+            if (element is NativeViewWrapper wrapper)
+                _wrappers.Add(wrapper);
             if (element is VisualElement visual)
             {
                 if (!visual.IsPlatformEnabled)
@@ -165,7 +169,9 @@ namespace AndroidHost
                 LayoutPage(root, area);
             }
             foreach (var renderer in _attached)
-                LayoutRenderer(renderer);
+                LayoutView(renderer.View, renderer.Element);
+            foreach (var wrapper in _wrappers)
+                LayoutView(wrapper.NativeView, wrapper);
         }
 
         void LayoutPage(Page page, Rectangle area)
@@ -192,14 +198,13 @@ namespace AndroidHost
 
         internal bool TabsShown(TabbedPage tabs) => GetRenderer(tabs) is TabbedPageRenderer r && r.TabLayout.Visibility == ViewStates.Visible;
 
-        static void LayoutRenderer(IVisualElementRenderer renderer)
+        /// <summary>A native view takes its element's place on the screen, in pixels.</summary>
+        static void LayoutView(Android.Views.View view, VisualElement element)
         {
-            var element = renderer.Element;
             if (element == null)
                 return;
             var b = element.Bounds;
             int w = (int)(b.Width * HostDevice.Density), h = (int)(b.Height * HostDevice.Density);
-            var view = renderer.View;
             if (w <= 0 || h <= 0 || (view.Width == w && view.Height == h))
                 return;
             view.Measure(Android.Views.View.MeasureSpec.MakeExactly(w), Android.Views.View.MeasureSpec.MakeExactly(h));

@@ -8,6 +8,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Android.App;
 using Android.Views;
@@ -214,6 +215,7 @@ namespace AndroidHost
             internal object Item;
             internal Action Tap;
             internal AView Native;
+            internal bool InDialog;
         }
 
         string Print()
@@ -230,7 +232,7 @@ namespace AndroidHost
             foreach (var dialog in platform.Dialogs.Take(1))
             {
                 sb.AppendLine("-- dialog: " + dialog.Title + (string.IsNullOrEmpty(dialog.Message) ? "" : " / " + dialog.Message));
-                var buttons = dialog.Buttons.Select(b => Ref(b.Label, () => platform.Answer(dialog, b.Answer)) + " " + b.Label);
+                var buttons = dialog.Buttons.Select(b => Ref(b.Label, () => platform.Answer(dialog, b.Answer), inDialog: true) + " " + b.Label);
                 sb.AppendLine("   " + string.Join("  ", buttons));
             }
             lock (_crashes)
@@ -241,9 +243,9 @@ namespace AndroidHost
             return sb.ToString();
         }
 
-        string Ref(string text, Action tap, object item = null, AView native = null)
+        string Ref(string text, Action tap, object item = null, AView native = null, bool inDialog = false)
         {
-            _targets.Add(new Target { Text = text ?? "", Tap = tap, Item = item, Native = native });
+            _targets.Add(new Target { Text = text ?? "", Tap = tap, Item = item, Native = native, InDialog = inDialog });
             return "[" + _targets.Count + "]";
         }
 
@@ -409,7 +411,7 @@ namespace AndroidHost
                     var inner = new StringBuilder();
                     Walk(vc.View, inner, depth + 1);
                     // Rows show their own controls (buttons, switches, ...), not their labels again.
-                    foreach (var line in inner.ToString().Split('\n').Where(l => l.Contains('[')))
+                    foreach (var line in inner.ToString().Split('\n').Where(l => Regex.IsMatch(l, @"^\s*\[\d+\]")))
                         sb.AppendLine(line.TrimEnd('\r'));
                 }
             }
@@ -485,8 +487,7 @@ namespace AndroidHost
 
         void Tap(Target target)
         {
-            var dialogs = HostPlatform.Current.Dialogs;
-            if (dialogs.Count > 0 && !dialogs[0].Buttons.Any(b => b.Label == target.Text && target.Item == null && target.Native == null))
+            if (HostPlatform.Current.Dialogs.Count > 0 && !target.InDialog)
                 throw new InvalidOperationException("A dialog is open: answer it first");
             target.Tap();
         }

@@ -102,6 +102,21 @@ namespace AndroidHost
                     w = widthConstraint;
                     h = Math.Min(heightConstraint, 48 * 10);
                     break;
+                case Xamarin.Forms.Platform.Android.NativeViewWrapper wrapper:
+                    // A native view asks for the room its children take, in pixels.
+                    var native = wrapper.NativeView;
+                    int right = native.Width, bottom = native.Height;
+                    if (native is Android.Views.ViewGroup group)
+                    {
+                        for (int i = 0; i < group.ChildCount; i++)
+                        {
+                            right = Math.Max(right, group.GetChildAt(i).Right);
+                            bottom = Math.Max(bottom, group.GetChildAt(i).Bottom);
+                        }
+                    }
+                    w = right / HostDevice.Density;
+                    h = bottom / HostDevice.Density;
+                    break;
                 default:
                     w = 40;
                     h = 40;
