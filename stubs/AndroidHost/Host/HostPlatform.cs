@@ -87,6 +87,8 @@ namespace AndroidHost
         /// </summary>
         internal void Sync()
         {
+            _attached.Clear();
+            _wrappers.Clear();
             foreach (var root in Roots())
                 Attach(root);
             Layout();
@@ -126,22 +128,20 @@ namespace AndroidHost
             {
                 if (!visual.IsPlatformEnabled)
                     IsPlatformEnabled.SetValue(visual, true);
-                if (!_renderers.TryGetValue(visual, out _))
+                if (!_renderers.TryGetValue(visual, out var renderer))
                 {
-                    var renderer = CreateRenderer(visual);
+                    renderer = CreateRenderer(visual);
                     _renderers.Add(visual, renderer);
-                    if (renderer != null)
-                    {
-                        _attached.Add(renderer);
-                        renderer.SetElement(visual);
-                    }
+                    renderer?.SetElement(visual);
                 }
+                if (renderer != null)
+                    _attached.Add(renderer);
             }
-            foreach (var child in ((IElementController)element).LogicalChildren)
+            foreach (var child in ((IElementController)element).LogicalChildren.ToArray())
                 Attach(child);
             if (element is ListView list)
             {
-                foreach (var cell in ((ITemplatedItemsView<Cell>)list).TemplatedItems)
+                foreach (var cell in ((ITemplatedItemsView<Cell>)list).TemplatedItems.ToArray())
                 {
                     if (cell is ViewCell viewCell && viewCell.View != null)
                         Attach(viewCell.View);
@@ -213,7 +213,7 @@ namespace AndroidHost
             view.Draw(new Android.Graphics.Canvas());
         }
 
-        /// <summary>Rotation: every view hears of the new configuration, then the pages get the new size.</summary>
+        /// <summary>Rotation: every view on the screen hears of the new configuration, then the pages get the new size.</summary>
         internal void ConfigurationChanged(Configuration newConfig)
         {
             ((HostDeviceInfo)Device.Info).Rotated();

@@ -235,6 +235,8 @@ namespace AndroidHost
                 var buttons = dialog.Buttons.Select(b => Ref(b.Label, () => platform.Answer(dialog, b.Answer), inDialog: true) + " " + b.Label);
                 sb.AppendLine("   " + string.Join("  ", buttons));
             }
+            if (platform.OpenedUris.Count > 0)
+                sb.AppendLine("-- opened in the browser: " + platform.OpenedUris[platform.OpenedUris.Count - 1]);
             lock (_crashes)
             {
                 if (_crashes.Count > 0)
