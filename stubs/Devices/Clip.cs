@@ -16,7 +16,7 @@ namespace ValteTo.Stubs.Devices
         public byte[] Data;
         // Send time of each 188-byte packet, seconds from the clip's start, from its PCR.
         public double[] Times;
-        public double Seconds;
+        public int Seconds;
 
         public static Task<Clip> Get(int ch, bool main)
         {

@@ -1,5 +1,6 @@
 // A small HTTP/1.1 server on 127.0.0.1 (one request per connection), shared by the recorder and
-// cloud stand-ins in place of their web servers.
+// cloud stand-ins in place of their web servers, with the listening and header reading that the
+// RTSP server shares.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,25 +15,21 @@ namespace ValteTo.Stubs.Devices
     {
         public string Method;
         public string Path;
-        public Dictionary<string, string> Query = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public Dictionary<string, string> Headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        public string Body = "";
-
         public string PathAndQuery;
+        public Dictionary<string, string> Query;
+        public Dictionary<string, string> Headers;
+        public string Body = "";
 
         // Every cookie value the client sent, whatever its name.
         public List<string> CookieValues()
         {
             var list = new List<string>();
-            if (Headers.TryGetValue("Cookie", out string header))
+            foreach (string part in Headers.GetValueOrDefault("Cookie", "").Split(';'))
             {
-                foreach (string part in header.Split(';', ','))
+                int eq = part.IndexOf('=');
+                if (eq > 0)
                 {
-                    int eq = part.IndexOf('=');
-                    if (eq > 0)
-                    {
-                        list.Add(part.Substring(eq + 1).Trim());
-                    }
+                    list.Add(part.Substring(eq + 1).Trim());
                 }
             }
             return list;
@@ -55,10 +52,10 @@ namespace ValteTo.Stubs.Devices
 
     public sealed class HttpResponse
     {
-        public int Status = 200;
+        public int Status;
+        public string Body;
         public string ContentType = "application/json";
-        public string Body = "";
-        public List<KeyValuePair<string, string>> Headers = new List<KeyValuePair<string, string>>();
+        public string SetCookie;
 
         public HttpResponse(int status, string body)
         {
@@ -79,9 +76,7 @@ namespace ValteTo.Stubs.Devices
 
         public int Start(int port)
         {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
-            _ = AcceptLoop(_listener);
+            _listener = Listen(port, Serve);
             return ((IPEndPoint)_listener.LocalEndpoint).Port;
         }
 
@@ -90,21 +85,48 @@ namespace ValteTo.Stubs.Devices
             _listener?.Stop();
         }
 
-        private async Task AcceptLoop(TcpListener listener)
+        // Listens on 127.0.0.1 and serves each connection with serve until the listener stops.
+        internal static TcpListener Listen(int port, Func<TcpClient, Task> serve)
         {
-            while (true)
+            var listener = new TcpListener(IPAddress.Loopback, port);
+            listener.Start();
+            _ = Task.Run(async () =>
             {
-                TcpClient client;
-                try
+                while (true)
                 {
-                    client = await listener.AcceptTcpClientAsync();
+                    try
+                    {
+                        _ = serve(await listener.AcceptTcpClientAsync());
+                    }
+                    catch (Exception)
+                    {
+                        return;
+                    }
                 }
-                catch (Exception)
-                {
-                    return;
-                }
-                _ = Serve(client);
+            });
+            return listener;
+        }
+
+        // The first line and the headers of one request, or null at the end of the stream.
+        internal static async Task<Dictionary<string, string>> ReadHead(TextReader reader)
+        {
+            string line = await reader.ReadLineAsync();
+            if (line == null)
+            {
+                return null;
             }
+            var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) { [""] = line };
+            while (!string.IsNullOrEmpty(line = await reader.ReadLineAsync()))
+            {
+                int colon = line.IndexOf(':');
+                if (colon > 0)
+                {
+                    string name = line.Substring(0, colon).Trim();
+                    string value = line.Substring(colon + 1).Trim();
+                    headers[name] = headers.TryGetValue(name, out string old) ? old + "; " + value : value;
+                }
+            }
+            return headers;
         }
 
         private async Task Serve(TcpClient client)
@@ -114,122 +136,39 @@ namespace ValteTo.Stubs.Devices
                 try
                 {
                     NetworkStream stream = client.GetStream();
-                    HttpRequest request = await Read(stream);
-                    if (request == null)
+                    var reader = new StreamReader(stream, Encoding.UTF8);
+                    Dictionary<string, string> headers = await ReadHead(reader);
+                    string[] first = headers[""].Split(' ');
+                    var req = new HttpRequest { Method = first[0], PathAndQuery = first[1], Headers = headers };
+                    int q = req.PathAndQuery.IndexOf('?');
+                    req.Path = q < 0 ? req.PathAndQuery : req.PathAndQuery.Substring(0, q);
+                    req.Query = HttpRequest.ParseForm(q < 0 ? "" : req.PathAndQuery.Substring(q + 1));
+                    var body = new StringBuilder();
+                    int length = int.Parse(headers.GetValueOrDefault("Content-Length", "0"));
+                    for (int c, bytes = 0; bytes < length && (c = reader.Read()) >= 0; bytes += Encoding.UTF8.GetByteCount(new[] { (char)c }))
                     {
-                        return;
+                        body.Append((char)c);
                     }
-                    HttpResponse response;
+                    req.Body = body.ToString();
+                    HttpResponse res;
                     try
                     {
-                        response = await _handler(request);
+                        res = await _handler(req);
                     }
                     catch (Exception e)
                     {
-                        response = new HttpResponse(500, "{\"code\":-1,\"message\":\"" + e.GetType().Name + "\"}");
+                        res = new HttpResponse(500, "{\"code\":500,\"error\":\"" + e.GetType().Name + "\"}");
                     }
-                    byte[] body = Encoding.UTF8.GetBytes(response.Body);
-                    var head = new StringBuilder();
-                    head.Append("HTTP/1.1 ").Append(response.Status).Append(' ').Append(Reason(response.Status)).Append("\r\n");
-                    head.Append("Content-Type: ").Append(response.ContentType).Append("; charset=utf-8\r\n");
-                    head.Append("Content-Length: ").Append(body.Length).Append("\r\n");
-                    foreach (var h in response.Headers)
-                    {
-                        head.Append(h.Key).Append(": ").Append(h.Value).Append("\r\n");
-                    }
-                    head.Append("Connection: close\r\n\r\n");
-                    byte[] headBytes = Encoding.ASCII.GetBytes(head.ToString());
-                    await stream.WriteAsync(headBytes, 0, headBytes.Length);
-                    await stream.WriteAsync(body, 0, body.Length);
+                    byte[] data = Encoding.UTF8.GetBytes(res.Body);
+                    string head = "HTTP/1.1 " + res.Status + " " + (HttpStatusCode)res.Status + "\r\nContent-Type: " + res.ContentType
+                        + "; charset=utf-8\r\nContent-Length: " + data.Length + "\r\n"
+                        + (res.SetCookie == null ? "" : "Set-Cookie: " + res.SetCookie + "; Path=/; HttpOnly\r\n") + "Connection: close\r\n\r\n";
+                    await stream.WriteAsync(Encoding.ASCII.GetBytes(head));
+                    await stream.WriteAsync(data);
                 }
-                catch (IOException)
+                catch (Exception)
                 {
                 }
-            }
-        }
-
-        private static async Task<HttpRequest> Read(Stream stream)
-        {
-            var buffer = new MemoryStream();
-            var chunk = new byte[4096];
-            int headerEnd = -1;
-            while (headerEnd < 0)
-            {
-                int n = await stream.ReadAsync(chunk, 0, chunk.Length);
-                if (n <= 0 || buffer.Length > 65536)
-                {
-                    return null;
-                }
-                buffer.Write(chunk, 0, n);
-                headerEnd = IndexOf(buffer.GetBuffer(), (int)buffer.Length, "\r\n\r\n");
-            }
-            byte[] data = buffer.ToArray();
-            string[] lines = Encoding.UTF8.GetString(data, 0, headerEnd).Split("\r\n");
-            string[] first = lines[0].Split(' ');
-            var request = new HttpRequest { Method = first[0], PathAndQuery = first.Length > 1 ? first[1] : "/" };
-            for (int i = 1; i < lines.Length; i++)
-            {
-                int colon = lines[i].IndexOf(':');
-                if (colon <= 0)
-                {
-                    continue;
-                }
-                string name = lines[i].Substring(0, colon).Trim();
-                string value = lines[i].Substring(colon + 1).Trim();
-                request.Headers[name] = request.Headers.TryGetValue(name, out string old) ? old + "; " + value : value;
-            }
-            string target = request.PathAndQuery;
-            int q = target.IndexOf('?');
-            request.Path = q < 0 ? target : target.Substring(0, q);
-            if (q >= 0)
-            {
-                request.Query = HttpRequest.ParseForm(target.Substring(q + 1));
-            }
-            int length = request.Headers.TryGetValue("Content-Length", out string len) ? int.Parse(len) : 0;
-            var body = new MemoryStream();
-            body.Write(data, headerEnd + 4, data.Length - headerEnd - 4);
-            while (body.Length < length)
-            {
-                int n = await stream.ReadAsync(chunk, 0, chunk.Length);
-                if (n <= 0)
-                {
-                    break;
-                }
-                body.Write(chunk, 0, n);
-            }
-            request.Body = Encoding.UTF8.GetString(body.ToArray());
-            return request;
-        }
-
-        internal static int IndexOf(byte[] data, int length, string marker)
-        {
-            for (int i = 0; i + marker.Length <= length; i++)
-            {
-                int k = 0;
-                while (k < marker.Length && data[i + k] == marker[k])
-                {
-                    k++;
-                }
-                if (k == marker.Length)
-                {
-                    return i;
-                }
-            }
-            return -1;
-        }
-
-        private static string Reason(int status)
-        {
-            switch (status)
-            {
-                case 200: return "OK";
-                case 302: return "Found";
-                case 400: return "Bad Request";
-                case 401: return "Unauthorized";
-                case 403: return "Forbidden";
-                case 404: return "Not Found";
-                case 502: return "Bad Gateway";
-                default: return "Internal Server Error";
             }
         }
     }

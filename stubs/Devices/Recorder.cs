@@ -19,9 +19,10 @@ namespace ValteTo.Stubs.Devices
         {
             public Account Account;
             public string Csrf;
-            public DateTime LastUse;
+            public DateTime LastUse = DateTime.UtcNow;
         }
 
+        // Where a playback key stands: Position (Unix seconds) at SetAt, moving by Speed, backward when Dir is not 0.
         private sealed class PbState
         {
             public double Position;
@@ -30,6 +31,7 @@ namespace ValteTo.Stubs.Devices
             public DateTime SetAt = DateTime.UtcNow;
         }
 
+        private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         private readonly object _lock = new object();
         private readonly Dictionary<string, Session> _sessions = new Dictionary<string, Session>();
         private readonly Dictionary<string, PbState> _pbKeys = new Dictionary<string, PbState>();
@@ -37,15 +39,13 @@ namespace ValteTo.Stubs.Devices
         private readonly List<PbSpeedCommand> _pbSpeeds = new List<PbSpeedCommand>();
         private readonly HttpStub _http;
         private readonly RtspServer _rtsp;
-        private readonly int _wantedPort;
-        private readonly int _wantedRtspPort;
 
         public Recorder(RecorderData data, int port = 0, int rtspPort = 0)
         {
             Data = data;
-            _wantedPort = port;
-            _wantedRtspPort = rtspPort;
-            _http = new HttpStub(Handle);
+            Port = port;
+            RtspPort = rtspPort;
+            _http = new HttpStub(req => Task.FromResult(Answer(req)));
             _rtsp = new RtspServer(this);
         }
 
@@ -67,8 +67,8 @@ namespace ValteTo.Stubs.Devices
 
         public void Start()
         {
-            Port = _http.Start(_wantedPort);
-            RtspPort = _rtsp.Start(_wantedRtspPort);
+            Port = _http.Start(Port);
+            RtspPort = _rtsp.Start(RtspPort);
         }
 
         public void Stop()
@@ -82,6 +82,11 @@ namespace ValteTo.Stubs.Devices
             return Data.Cameras.Any(c => c.Ch == ch);
         }
 
+        internal bool HasRecordingAfter(int ch, double time)
+        {
+            return Data.Recordings.Any(r => r.Ch == ch && r.End > time);
+        }
+
         // The recording time a playback key stands at now (Unix seconds), or null for an unknown key.
         internal double? PlaybackClock(string key)
         {
@@ -91,14 +96,8 @@ namespace ValteTo.Stubs.Devices
                 {
                     return null;
                 }
-                double sign = s.Dir == 0 ? 1 : -1;
-                return s.Position + sign * s.Speed * (DateTime.UtcNow - s.SetAt).TotalSeconds;
+                return s.Position + (s.Dir == 0 ? 1 : -1) * s.Speed * (DateTime.UtcNow - s.SetAt).TotalSeconds;
             }
-        }
-
-        internal bool HasRecordingAfter(int ch, double time)
-        {
-            return Data.Recordings.Any(r => r.Ch == ch && r.End > time);
         }
 
         internal static string Md5(string text)
@@ -111,45 +110,67 @@ namespace ValteTo.Stubs.Devices
             return Convert.ToHexStringLower(RandomNumberGenerator.GetBytes(16));
         }
 
-        private static readonly JsonSerializerOptions JsonOptions = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-
         internal static HttpResponse Json(object value)
         {
             return new HttpResponse(200, JsonSerializer.Serialize(value, JsonOptions));
         }
 
-        private Task<HttpResponse> Handle(HttpRequest req)
+        internal static HttpResponse Code(int status)
         {
-            return Task.FromResult(Answer(req));
+            return new HttpResponse(status, "{\"code\":" + status + "}");
+        }
+
+        // The session whose id is any cookie value of the request, dropping ended ones.
+        internal static T FindSession<T>(Dictionary<string, T> sessions, HttpRequest req, int seconds, Func<T, DateTime> lastUse)
+        {
+            foreach (string id in req.CookieValues())
+            {
+                if (sessions.TryGetValue(id, out T s))
+                {
+                    if (seconds <= 0 || (DateTime.UtcNow - lastUse(s)).TotalSeconds <= seconds)
+                    {
+                        return s;
+                    }
+                    sessions.Remove(id);
+                }
+            }
+            return default;
         }
 
         private HttpResponse Answer(HttpRequest req)
         {
-            // The DDNS probe: any answer 200 to GET / gives the app the address and port it reached.
+            // The DDNS probe: a 200 to GET / gives the app the address and port it reached.
             if (req.Path == "/")
             {
                 return new HttpResponse(200, "recorder") { ContentType = "text/plain" };
             }
-            if (req.Path == "/api/login")
-            {
-                return Login(req);
-            }
-            Session session;
             lock (_lock)
             {
-                session = CurrentSession(req);
-            }
-            if (session == null)
-            {
-                // What the recorder's web server gives without a valid session: its login page.
-                return new HttpResponse(200, "<html><body>login</body></html>") { ContentType = "text/html" };
-            }
-            if (req.Method == "POST" && (!req.Headers.TryGetValue("X-CSRF-TOKEN", out string csrf) || csrf != session.Csrf))
-            {
-                return new HttpResponse(403, "{\"code\":403}");
-            }
-            lock (_lock)
-            {
+                if (req.Path == "/api/login")
+                {
+                    string hash = HttpRequest.ParseForm(req.Body).GetValueOrDefault("account", "");
+                    Account account = Data.Accounts.FirstOrDefault(a => Md5(a.User + ":" + a.Password) == hash.ToLowerInvariant());
+                    if (req.Method != "POST" || account == null)
+                    {
+                        return Code(401);
+                    }
+                    string sid = NewId();
+                    _sessions[sid] = new Session { Account = account, Csrf = NewId() };
+                    HttpResponse login = Json(new { code = 0, output = new { csrf_token = _sessions[sid].Csrf } });
+                    login.SetCookie = "xms.sid=" + sid;
+                    return login;
+                }
+                Session session = FindSession(_sessions, req, Data.SessionSeconds, s => s.LastUse);
+                if (session == null)
+                {
+                    // What the recorder's web server gives without a valid session: its login page.
+                    return new HttpResponse(200, "<html><body>login</body></html>") { ContentType = "text/html" };
+                }
+                session.LastUse = DateTime.UtcNow;
+                if (req.Method == "POST" && req.Headers.GetValueOrDefault("X-CSRF-TOKEN") != session.Csrf)
+                {
+                    return Code(403);
+                }
                 switch (req.Path)
                 {
                     case "/api/camera/list":
@@ -158,119 +179,88 @@ namespace ValteTo.Stubs.Devices
                         return Json(new { code = 0, output = new { user = session.Account.User, pb_authority = session.Account.Playback ? 1 : 0 } });
                     case "/api/system/timezone":
                         int tz = Data.TimeZoneMinutes;
-                        string name = "UTC" + (tz < 0 ? "-" : "+") + TimeSpan.FromMinutes(Math.Abs(tz)).ToString(@"hh\:mm");
-                        return Json(new { code = 0, output = new { timezone = name, offset = tz } });
+                        return Json(new { code = 0, output = new { timezone = "UTC" + (tz < 0 ? "-" : "+") + TimeSpan.FromMinutes(Math.Abs(tz)).ToString(@"hh\:mm"), offset = tz } });
                     case "/api/playback/time":
                         return PbTime(req);
                     case "/api/playback/key":
-                        return PbKey(req, session);
+                        if (!long.TryParse(req.Query.GetValueOrDefault("time"), out long time))
+                        {
+                            return Code(400);
+                        }
+                        if (!session.Account.Playback)
+                        {
+                            return Json(new { code = 1 });
+                        }
+                        string key = NewId();
+                        _pbKeys[key] = new PbState { Position = time };
+                        return Json(new { code = 0, output = new { pbkey = key, time } });
                     case "/api/playback/speed":
                         return PbSpeed(req);
                     case "/api/event/list":
                         return EventList(req);
                     case "/api/event/read":
-                        return EventRead(req);
+                        var read = HttpRequest.ParseForm(req.Body);
+                        RecorderEvent ev = Data.Events.FirstOrDefault(e => e.Id.ToString() == read.GetValueOrDefault("id") && e.HddIdx.ToString() == read.GetValueOrDefault("hdd_idx"));
+                        if (ev != null)
+                        {
+                            ev.Read = true;
+                        }
+                        return Json(new { code = ev != null ? 0 : 1 });
                     case "/api/pns/register":
-                        return PnsRegister(req);
+                        // A registration names the phone and its push token.
+                        var pns = HttpRequest.ParseForm(req.Body);
+                        string id = pns.GetValueOrDefault("id", ""), token = pns.GetValueOrDefault("token", "");
+                        Log?.Invoke("PNS id=" + id + " token=" + token + " enable=" + pns.GetValueOrDefault("enable"));
+                        return Json(new { code = id != "" && token != "" ? 0 : 1 });
                     case "/api/ptz/autofocus":
                     case "/api/ptz/move":
                     case "/api/ptz/zoom":
                         return Ptz(req);
                 }
             }
-            return new HttpResponse(404, "{\"code\":404}");
-        }
-
-        private HttpResponse Login(HttpRequest req)
-        {
-            string hash = HttpRequest.ParseForm(req.Body).GetValueOrDefault("account", "");
-            Account account = Data.Accounts.FirstOrDefault(a => string.Equals(Md5(a.User + ":" + a.Password), hash, StringComparison.OrdinalIgnoreCase));
-            if (req.Method != "POST" || account == null)
-            {
-                return new HttpResponse(401, "{\"code\":401}");
-            }
-            string sid = NewId();
-            var session = new Session { Account = account, Csrf = NewId(), LastUse = DateTime.UtcNow };
-            lock (_lock)
-            {
-                _sessions[sid] = session;
-            }
-            HttpResponse res = Json(new { code = 0, output = new { csrf_token = session.Csrf } });
-            res.Headers.Add(new KeyValuePair<string, string>("Set-Cookie", "xms.sid=" + sid + "; Path=/; HttpOnly"));
-            return res;
-        }
-
-        private Session CurrentSession(HttpRequest req)
-        {
-            foreach (string value in req.CookieValues())
-            {
-                if (_sessions.TryGetValue(value, out Session s))
-                {
-                    if (Data.SessionSeconds > 0 && (DateTime.UtcNow - s.LastUse).TotalSeconds > Data.SessionSeconds)
-                    {
-                        _sessions.Remove(value);
-                        continue;
-                    }
-                    s.LastUse = DateTime.UtcNow;
-                    return s;
-                }
-            }
-            return null;
+            return Code(404);
         }
 
         private HttpResponse PbTime(HttpRequest req)
         {
             if (!long.TryParse(req.Query.GetValueOrDefault("start"), out long start) || !long.TryParse(req.Query.GetValueOrDefault("end"), out long end))
             {
-                return new HttpResponse(400, "{\"code\":400}");
+                return Code(400);
             }
             var list = Data.Recordings.Where(r => r.End > start && r.Start < end).OrderBy(r => r.Ch).ThenBy(r => r.Start)
                 .Select(r => new { ch = r.Ch, start = Math.Max(r.Start, start), end = Math.Min(r.End, end) });
             return Json(new { code = 0, output = new { start, end, interval = req.Query.GetValueOrDefault("interval"), record_list = list } });
         }
 
-        private HttpResponse PbKey(HttpRequest req, Session session)
-        {
-            if (!long.TryParse(req.Query.GetValueOrDefault("time"), out long time))
-            {
-                return new HttpResponse(400, "{\"code\":400}");
-            }
-            if (!session.Account.Playback)
-            {
-                return Json(new { code = 1 });
-            }
-            string key = NewId();
-            _pbKeys[key] = new PbState { Position = time };
-            return Json(new { code = 0, output = new { pbkey = key, time } });
-        }
-
         private HttpResponse PbSpeed(HttpRequest req)
         {
             JsonElement body = JsonDocument.Parse(req.Body).RootElement;
             string key = body.GetProperty("pbkey").GetString();
-            string startTime = body.GetProperty("start_time").GetString();
-            int dir = body.GetProperty("dir").GetInt32();
-            double speed = body.GetProperty("speed").GetDouble();
-            _pbSpeeds.Add(new PbSpeedCommand(key, startTime, dir, speed));
-            Log?.Invoke("PBSPEED key=" + key + " start=" + startTime + " dir=" + dir + " speed=" + speed.ToString(CultureInfo.InvariantCulture));
-            if (key == null || !_pbKeys.TryGetValue(key, out PbState state) || !double.TryParse(startTime, NumberStyles.Float, CultureInfo.InvariantCulture, out double position))
+            string start = body.GetProperty("start_time").GetString();
+            var command = new PbSpeedCommand(key, start, body.GetProperty("dir").GetInt32(), body.GetProperty("speed").GetDouble());
+            _pbSpeeds.Add(command);
+            Log?.Invoke("PBSPEED key=" + key + " start=" + start + " dir=" + command.Dir + " speed=" + command.Speed.ToString(CultureInfo.InvariantCulture));
+            if (key == null || !_pbKeys.TryGetValue(key, out PbState state) || !double.TryParse(start, NumberStyles.Float, CultureInfo.InvariantCulture, out double position))
             {
                 return Json(new { code = 1 });
             }
-            state.Position = position;
-            state.Dir = dir;
-            state.Speed = speed;
-            state.SetAt = DateTime.UtcNow;
+            _pbKeys[key] = new PbState { Position = position, Dir = command.Dir, Speed = command.Speed };
             return Json(new { code = 0 });
         }
 
         private HttpResponse EventList(HttpRequest req)
         {
-            if (!TryParseLocal(req.Query.GetValueOrDefault("start"), out long start) || !TryParseLocal(req.Query.GetValueOrDefault("end"), out long end))
+            // The app sends DateTime.ToString() of its culture; the recorder reads it as its local time.
+            var range = new List<long>();
+            foreach (string text in new[] { req.Query.GetValueOrDefault("start"), req.Query.GetValueOrDefault("end") })
             {
-                return new HttpResponse(400, "{\"code\":400}");
+                if (!DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime t) && !DateTime.TryParse(text, out t))
+                {
+                    return Code(400);
+                }
+                range.Add(new DateTimeOffset(DateTime.SpecifyKind(t, DateTimeKind.Unspecified), TimeSpan.FromMinutes(Data.TimeZoneMinutes)).ToUnixTimeSeconds());
             }
-            var list = Data.Events.Where(e => e.Time >= start && e.Time <= end).OrderBy(e => e.Time).Select(e => new
+            var list = Data.Events.Where(e => e.Time >= range[0] && e.Time <= range[1]).OrderBy(e => e.Time).Select(e => new
             {
                 id = e.Id,
                 hdd_idx = e.HddIdx,
@@ -283,57 +273,17 @@ namespace ValteTo.Stubs.Devices
             return Json(new { code = 0, output = new { event_list = list } });
         }
 
-        // The app sends DateTime.ToString() of its own culture; the recorder reads it as its local time.
-        private bool TryParseLocal(string text, out long unix)
-        {
-            unix = 0;
-            if (!DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime t)
-                && !DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out t))
-            {
-                return false;
-            }
-            unix = new DateTimeOffset(DateTime.SpecifyKind(t, DateTimeKind.Unspecified), TimeSpan.FromMinutes(Data.TimeZoneMinutes)).ToUnixTimeSeconds();
-            return true;
-        }
-
-        private HttpResponse EventRead(HttpRequest req)
-        {
-            var form = HttpRequest.ParseForm(req.Body);
-            int.TryParse(form.GetValueOrDefault("id"), out int id);
-            int.TryParse(form.GetValueOrDefault("hdd_idx"), out int hdd);
-            RecorderEvent ev = Data.Events.FirstOrDefault(e => e.Id == id && e.HddIdx == hdd);
-            if (ev == null)
-            {
-                return Json(new { code = 1 });
-            }
-            ev.Read = true;
-            return Json(new { code = 0 });
-        }
-
-        private HttpResponse PnsRegister(HttpRequest req)
-        {
-            var form = HttpRequest.ParseForm(req.Body);
-            string id = form.GetValueOrDefault("id", "");
-            string token = form.GetValueOrDefault("token", "");
-            Log?.Invoke("PNS id=" + id + " token=" + token + " enable=" + form.GetValueOrDefault("enable"));
-            // A registration names the phone and its push token.
-            return Json(new { code = id != "" && token != "" ? 0 : 1 });
-        }
-
         private HttpResponse Ptz(HttpRequest req)
         {
             JsonElement body = JsonDocument.Parse(req.Body).RootElement;
-            int ch = body.GetProperty("ch").GetInt32();
-            int x = body.TryGetProperty("x_speed", out JsonElement xs) ? xs.GetInt32() : 0;
-            int y = body.TryGetProperty("y_speed", out JsonElement ys) ? ys.GetInt32() : 0;
-            int z = body.TryGetProperty("z_speed", out JsonElement zs) ? zs.GetInt32() : 0;
-            string kind = req.Path.Substring("/api/ptz/".Length);
-            if (!HasCamera(ch))
+            int Speed(string name) => body.TryGetProperty(name, out JsonElement v) ? v.GetInt32() : 0;
+            var command = new PtzCommand(req.Path.Substring(9), Speed("ch"), Speed("x_speed"), Speed("y_speed"), Speed("z_speed"));
+            if (!HasCamera(command.Ch))
             {
                 return Json(new { code = 1 });
             }
-            _ptz.Add(new PtzCommand(kind, ch, x, y, z));
-            Log?.Invoke("PTZ " + kind + " ch=" + ch + " x=" + x + " y=" + y + " z=" + z);
+            _ptz.Add(command);
+            Log?.Invoke("PTZ " + command.Kind + " ch=" + command.Ch + " x=" + command.XSpeed + " y=" + command.YSpeed + " z=" + command.ZSpeed);
             return Json(new { code = 0 });
         }
     }
