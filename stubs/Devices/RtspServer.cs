@@ -68,8 +68,9 @@ namespace ValteTo.Stubs.Devices
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
+                // A broken connection, or a clip ffmpeg could not make: the client sees the connection close.
             }
             finally
             {
