@@ -523,7 +523,7 @@ namespace ValteTo.Services
                         //save cookie
                         bmk.CloudCookie = cookieText;
 
-                        hTTPClient.DefaultRequestHeaders.TryAddWithoutValidation("Cookie:", cookieText);
+                        hTTPClient.DefaultRequestHeaders.TryAddWithoutValidation("Cookie", cookieText);
 
                         string NVRListURL = protocolHeader + PageController.getaddressfromdomain(XMSHttpCommand.CloudServerAddress) + XMSHttpCommand.CloudNVRList;
 
@@ -578,7 +578,7 @@ namespace ValteTo.Services
 
                     if (cloudResponse.IsSuccessStatusCode)
                     {
-                        hTTPClient.DefaultRequestHeaders.TryAddWithoutValidation("Cookie:", bmk.CloudCookie);
+                        hTTPClient.DefaultRequestHeaders.TryAddWithoutValidation("Cookie", bmk.CloudCookie);
 
                         string CameraListURL = protocolHeader + PageController.getaddressfromdomain(XMSHttpCommand.CloudServerAddress) + XMSHttpCommand.GetCameraListInformation;
 
@@ -631,7 +631,7 @@ namespace ValteTo.Services
                         EncodedAccount = "";
 
                         HttpAppendData = null;
-                        EncodedAccount = EasyEncryption.MD5.ComputeMD5Hash(bmk.User + "%" + bmk.Password);
+                        EncodedAccount = EasyEncryption.MD5.ComputeMD5Hash(bmk.User + "%" + ((App)Xamarin.Forms.Application.Current).GetDatabase().AesDecrypt(bmk.Password, XMSHttpCommand.EncryptionKey));
                         HttpAppendData = new StringContent(String.Format("id=" + EncodedAccount));
                         HttpAppendData.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
 
