@@ -369,7 +369,7 @@ namespace ValteTo.Droid.Android_Services
             // bookmark's Address is ignored. Other sites use Address with an empty cookie.
             if (item.IsCloud)
             {
-                chInfo.SiteIP = "203.0.113.10";
+                chInfo.SiteIP = XMSHttpCommand.CloudServerAddress.Split(':')[0];
                 chInfo.CloudCookie = item.CloudCookie;
             }
             else
