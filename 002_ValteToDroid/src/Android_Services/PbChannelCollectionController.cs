@@ -365,7 +365,7 @@ namespace ValteTo.Droid.Android_Services
             chInfo.isOriginalRatio = false;
             chInfo.isAudioEnabled = false;
 
-            // Cloud sites connect to a fixed address with the bookmark's cookie, and the
+            // Cloud sites connect to the cloud service's host with the bookmark's cookie, and the
             // bookmark's Address is ignored. Other sites use Address with an empty cookie.
             if (item.IsCloud)
             {
