@@ -1,7 +1,7 @@
 // The device stand-ins as a command-line program, on 127.0.0.1 only:
 //   dotnet run --project stubs/Devices -- recorder --port 8081 --rtsp-port 8554 --account admin:1234
 //       [--account guest:pw:nopb] [--cameras 4] [--recording ch,start,end]... [--event id,ch,type,time[,hdd_idx]]...
-//       [--tz-offset minutes] [--session-seconds N] [--config recorder.json]
+//       [--tz-offset minutes] [--session-seconds N] [--config recorder.json] [--qr picture.pgm]
 //   dotnet run --project stubs/Devices -- cloud --port 8090 [--rtsp-port 8555] --account user@example.com:pw
 //       [--nvr name,mac,host:port,user:password[,rtsp_port]]... [--session-seconds N] [--config cloud.json]
 // Port 0 (the default) takes a free port. Times are Unix seconds or ISO 8601 (2026-12-14T05:00:00Z).
@@ -9,6 +9,7 @@
 // --nvr belongs to the cloud --account before it. A --config file holds RecorderData or CloudData
 // (Data.cs) as JSON, property names in any case; the flags add to it. The program prints its
 // ports, then a line per PTZ, playback speed and push registration command, until stopped.
+// --qr writes the QR code the recorder shows for its first account (a picture for VALTETO_CAMERA_IMAGE).
 using System;
 using System.Globalization;
 using System.IO;
@@ -58,6 +59,13 @@ namespace ValteTo.Stubs.Devices
                 var recorder = new Recorder(data, port, rtspPort) { Log = Console.WriteLine };
                 recorder.Start();
                 Console.WriteLine("recorder http 127.0.0.1:" + recorder.Port + " rtsp 127.0.0.1:" + recorder.RtspPort);
+                string qr = Get("--qr", null);
+                if (qr != null)
+                {
+                    // The QR code the recorder shows, for its first account.
+                    Account first = data.Accounts[0];
+                    QrCode.WritePicture(qr, QrCode.Payload("127.0.0.1", recorder.Port, first.User, first.Password, recorder.RtspPort));
+                }
             }
             else if (args.Length > 0 && args[0] == "cloud")
             {

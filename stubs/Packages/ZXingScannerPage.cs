@@ -4,6 +4,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 using ZXing.Common;
 
@@ -13,28 +14,41 @@ namespace ZXing.Net.Mobile.Forms
 
     public class ZXingScannerPage : ContentPage
     {
-        bool _autoFocus;
+        bool _scanning;
 
         public event ScanResultDelegate OnScanResult;
 
+        // The picture file is always in focus.
         public void AutoFocus()
         {
-            _autoFocus = true;
         }
 
+        // As a camera does, frames come in while the page shows, off the main thread; the first
+        // frame with a code raises OnScanResult once.
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            var path = Environment.GetEnvironmentVariable("VALTETO_CAMERA_IMAGE");
-            if (!_autoFocus || string.IsNullOrEmpty(path) || !File.Exists(path))
+            _scanning = true;
+            Task.Run(async () =>
             {
-                return;
-            }
-            var result = Decode(File.ReadAllBytes(path));
-            if (result != null)
-            {
-                OnScanResult?.Invoke(result);
-            }
+                while (_scanning)
+                {
+                    await Task.Delay(200);
+                    var path = Environment.GetEnvironmentVariable("VALTETO_CAMERA_IMAGE");
+                    var result = _scanning && File.Exists(path) ? Decode(File.ReadAllBytes(path)) : null;
+                    if (result != null)
+                    {
+                        _scanning = false;
+                        OnScanResult?.Invoke(result);
+                    }
+                }
+            });
+        }
+
+        protected override void OnDisappearing()
+        {
+            _scanning = false;
+            base.OnDisappearing();
         }
 
         static Result Decode(byte[] data)

@@ -150,7 +150,7 @@ namespace ValteTo.Views
         {
             CancelDeleteImage();
             BookmarkListView.SelectedItem = null;
-            await Navigation.PushAsync(new EditBookmark(true));
+            await Navigation.PushAsync(new AddSelectPage());
             // Adding a site ends delete mode, so row taps are allowed again after the page is
             // pushed.
             ItemselectedEnabled = true;

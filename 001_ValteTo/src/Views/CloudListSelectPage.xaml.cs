@@ -34,8 +34,9 @@ namespace ValteTo.Views
 
             DeviceManagerInstanse = (((App)Application.Current).DeviceManagerInstanse);
             // This page is the login callback, so onGetCloudNVRList later fills the list for the
-            // new bookmark bound here.
-            DeviceManagerInstanse.GetCloudNVRList(item, email, password, this);
+            // new bookmark bound here. The request decrypts the password, so the typed one goes
+            // in its stored (encrypted) form.
+            DeviceManagerInstanse.GetCloudNVRList(item, email, ((App)Application.Current).GetDatabase().AesEncrypt(password, XMSHttpCommand.EncryptionKey), this);
         }
 
         public CloudListSelectPage(BookmarkData bmk, string name, string email, string password)
@@ -53,8 +54,9 @@ namespace ValteTo.Views
 
             DeviceManagerInstanse = (((App)Application.Current).DeviceManagerInstanse);
             // Same flow as the other constructor, but editing an existing bookmark, whose ID
-            // decides whether selection updates or inserts.
-            DeviceManagerInstanse.GetCloudNVRList(bmk, email, password, this);
+            // decides whether selection updates or inserts. An unchanged password is already in its
+            // stored form.
+            DeviceManagerInstanse.GetCloudNVRList(bmk, email, password == bmk.Password ? password : ((App)Application.Current).GetDatabase().AesEncrypt(password, XMSHttpCommand.EncryptionKey), this);
         }
 
         /// <summary>
