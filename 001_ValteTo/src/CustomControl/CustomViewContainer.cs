@@ -82,6 +82,7 @@ namespace ValteTo.CustomControl
 
         private void SwitchLayout(SplitMode mode, int page, bool connect)
         {
+            stopAllStream();
             Live.SetSplit(mode);
             Live.CurrentPageIndex = page;
             if (connect)
@@ -106,7 +107,8 @@ namespace ValteTo.CustomControl
             LiveViewPage live = Live;
             if (live?._libvlc == null)
                 return;
-            if (shownPage >= 0 && (shownPage != page || shownMode != mode))
+            // Whoever changes the view mode stops the streams of the old one.
+            if (shownMode == mode && shownPage >= 0 && shownPage != page)
                 stopAllStream();
             ObservableCollection<ChannelViewTemplateItem> pages = mode == SplitMode.Single ? singlePages : multiPages;
             live.CarouselItemList = pages;

@@ -478,8 +478,53 @@ namespace ValteTo.Droid.Android_Services
         {
         }
 
+        /// <summary>
+        /// The tile menu: Add for an empty tile; the other view mode, the display ratio and Remove
+        /// for a tile that holds a channel.
+        /// </summary>
         public void Show_CHWT_Popup()
         {
+            DeletePopup();
+            Live.updatePopIndex(clickIdx);
+            int idx = clickIdx;
+            bool single = Live.CurSplitMode == UIConstant.SplitMode.Single_View;
+            PopupStackLayout = new StackLayout { BackgroundColor = Xamarin.Forms.Color.White };
+            if (GetChannelInfo(idx) == null)
+            {
+                AddPopupItem(AppStringResources.Add, () => DM.CallBookmarkListSelectionPage());
+            }
+            else
+            {
+                AddPopupItem(single ? AppStringResources.Multi_View : AppStringResources.Single_View, () =>
+                {
+                    StopPageStream(Live.CurrentPageIndex, true);
+                    Live.SetSplit(single ? UIConstant.SplitMode.Multi_View : UIConstant.SplitMode.Single_View);
+                    Live.CurrentPageIndex = single ? idx / Split_Mode : idx;
+                    Live.updateCurrentPage();
+                });
+                AddPopupItem(AppStringResources.Change_Ratio, () => ChangeDisplayRatio(idx));
+                AddPopupItem(AppStringResources.Remove, () =>
+                {
+                    VideoView view = single ? SV_VLCViewList[idx] : Get_VLCWT_ByIndex(idx);
+                    view.MediaPlayer.EndReached -= MediaEndReached;
+                    view.MediaPlayer.Stop();
+                    view.SetBackground(ContextCompat.GetDrawable(this.AndroidContext, Resource.Drawable.draretia_logo_black));
+                    RemoveStream(idx);
+                });
+            }
+            AddPopupItem(AppStringResources.Cancel, () => { });
+            Live.AddViewToLiveLayout(PopupStackLayout, 0, 0, 200, 50 * PopupStackLayout.Children.Count);
+        }
+
+        private void AddPopupItem(string text, Action action)
+        {
+            var item = new Xamarin.Forms.Button { Text = text };
+            item.Clicked += (s, e) =>
+            {
+                DeletePopup();
+                action();
+            };
+            PopupStackLayout.Children.Add(item);
         }
 
         public void Show_CHWT_LongClick_Popup()
@@ -490,8 +535,17 @@ namespace ValteTo.Droid.Android_Services
         {
         }
 
+        /// <summary>
+        /// Switches the tile between the video's own ratio and the tile's, and replays it.
+        /// </summary>
         public void ChangeDisplayRatio(int idx)
         {
+            ChannelInfo chInfo = GetChannelInfo(idx);
+            if (chInfo == null)
+                return;
+            chInfo.isOriginalRatio = !chInfo.isOriginalRatio;
+            DM.SaveChannelInfo(chInfo);
+            updateViewPlayer(chInfo, idx);
         }
 
         public async void ChangeSingleViewDecodeType(int idx)
@@ -527,10 +581,15 @@ namespace ValteTo.Droid.Android_Services
 
         private void ChWT_Click(object sender, EventArgs e)
         {
+            ChWT_LongClick(sender, e);
+            updatePopMenu();
         }
 
         private void ChWT_LongClick(object sender, EventArgs e)
         {
+            VideoView chwt = (VideoView)sender;
+            updatePopIndex(chwt.Id);
+            Live.SetSelectedView(chwt);
         }
 
         /// <summary>
@@ -804,7 +863,7 @@ namespace ValteTo.Droid.Android_Services
         }
         public void updatePopMenu()
         {
-            //Not Supported yet
+            Show_CHWT_Popup();
         }
 
         private int clickIdx;
@@ -948,7 +1007,7 @@ namespace ValteTo.Droid.Android_Services
                         this.VLCViewList[viewID].MediaPlayer.Mute = true;
                         // Scale 0 makes the video fit the view.
                         this.VLCViewList[viewID].MediaPlayer.Scale = 0;
-                        this.VLCViewList[viewID].MediaPlayer.SetMarqueeString(VideoMarqueeOption.Enable, "true");
+                        this.VLCViewList[viewID].MediaPlayer.SetMarqueeInt(VideoMarqueeOption.Enable, 1);
                         this.VLCViewList[viewID].MediaPlayer.SetMarqueeString(VideoMarqueeOption.Text, chInfo.Title);
                     }
                     await Task.Delay(800);
@@ -1013,7 +1072,7 @@ namespace ValteTo.Droid.Android_Services
                             this.SV_VLCViewList[viewID].MediaPlayer.Mute = false;
                         }
                         this.SV_VLCViewList[viewID].MediaPlayer.Scale = 0;
-                        this.SV_VLCViewList[viewID].MediaPlayer.SetMarqueeString(VideoMarqueeOption.Enable, "true");
+                        this.SV_VLCViewList[viewID].MediaPlayer.SetMarqueeInt(VideoMarqueeOption.Enable, 1);
                         this.SV_VLCViewList[viewID].MediaPlayer.SetMarqueeString(VideoMarqueeOption.Text, chInfo.Title);
                     }
                     await Task.Delay(800);
@@ -1156,15 +1215,11 @@ namespace ValteTo.Droid.Android_Services
                 p.SetBackground(ContextCompat.GetDrawable(this.AndroidContext, Resource.Drawable.draretia_logo_black));
             }
         }
-        /// <summary>
-        /// The end bound uses CurrentPageIndex, not page_index, so the loop only covers the
-        /// requested page when the two match.
-        /// </summary>
         public void StopMultiPageStream(int page_index, bool IsLive)
         {
             int factor;
             factor = this.Live.CurSplitMode == UIConstant.SplitMode.Single_View ? 1 : Split_Mode;
-            int max = Math.Min((this.Live.CurrentPageIndex + 1) * factor, this.VLCViewList.Count);
+            int max = Math.Min((page_index + 1) * factor, this.VLCViewList.Count);
 
             for (var i = page_index * factor; i < max; i++)
             {

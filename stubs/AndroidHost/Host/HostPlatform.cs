@@ -133,6 +133,8 @@ namespace AndroidHost
                     renderer = CreateRenderer(visual);
                     _renderers.Add(visual, renderer);
                     renderer?.SetElement(visual);
+                    if (visual is NavigationPage nav)
+                        Animate((INavigationPageController)nav);
                 }
                 if (renderer != null)
                     _attached.Add(renderer);
@@ -147,6 +149,22 @@ namespace AndroidHost
                         Attach(viewCell.View);
                 }
             }
+        }
+
+        // As on a device, a push or pop finishes after the page change has been shown, not
+        // within the call that asked for it.
+        static void Animate(INavigationPageController nav)
+        {
+            EventHandler<NavigationRequestedEventArgs> later = (sender, args) => args.Task = NextTurn();
+            nav.PushRequested += later;
+            nav.PopRequested += later;
+            nav.PopToRootRequested += later;
+        }
+
+        static async System.Threading.Tasks.Task<bool> NextTurn()
+        {
+            await System.Threading.Tasks.Task.Yield();
+            return true;
         }
 
         static IVisualElementRenderer CreateRenderer(VisualElement element)
