@@ -9,7 +9,8 @@
 // --nvr belongs to the cloud --account before it. A --config file holds RecorderData or CloudData
 // (Data.cs) as JSON, property names in any case; the flags add to it. The program prints its
 // ports, then a line per PTZ, playback speed and push registration command, until stopped.
-// --qr writes the QR code the recorder shows for its first account (a picture for VALTETO_CAMERA_IMAGE).
+// --qr writes the QR code the recorder shows for its first account (a picture for VALTETO_CAMERA_IMAGE);
+//   dotnet run --project stubs/Devices -- qr TEXT picture.pgm   writes a QR code of any text.
 using System;
 using System.Globalization;
 using System.IO;
@@ -66,6 +67,11 @@ namespace ValteTo.Stubs.Devices
                     Account first = data.Accounts[0];
                     QrCode.WritePicture(qr, QrCode.Payload("127.0.0.1", recorder.Port, first.User, first.Password, recorder.RtspPort));
                 }
+            }
+            else if (args.Length == 3 && args[0] == "qr")
+            {
+                QrCode.WritePicture(args[2], args[1]);
+                return;
             }
             else if (args.Length > 0 && args[0] == "cloud")
             {

@@ -7,10 +7,10 @@ namespace ValteTo.Constants
         // AES key of the stored passwords (32 UTF-8 bytes).
         public const string EncryptionKey = "ValteToBookmarkPasswordCipherKey";
 
-        // host[:port] of the cloud service, from the VALTETO_CLOUD_SERVER setting.
+        // IPv4 address[:port] of the cloud service, from the VALTETO_CLOUD_SERVER setting.
         public static string CloudServerAddress
         {
-            get { return Environment.GetEnvironmentVariable("VALTETO_CLOUD_SERVER") ?? "localhost:8090"; }
+            get { return Environment.GetEnvironmentVariable("VALTETO_CLOUD_SERVER") ?? "127.0.0.1:8090"; }
         }
 
         public const string SessionCookie = "xms.sid";

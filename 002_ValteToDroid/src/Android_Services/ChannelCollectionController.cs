@@ -170,7 +170,7 @@ namespace ValteTo.Droid.Android_Services
                 {
                     ipAddress = Dns.GetHostAddresses(domain);
                 }
-                else if (JudgeIPv4Format(domain))
+                else if (JudgeIPv4Format(domain.Split(':')[0])) // an IPv4 address, with a port for the cloud setting
                 {
                     return domain;
                 }
