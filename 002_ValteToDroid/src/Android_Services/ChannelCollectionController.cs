@@ -503,6 +503,11 @@ namespace ValteTo.Droid.Android_Services
                     Live.updateCurrentPage();
                 });
                 AddPopupItem(AppStringResources.Change_Ratio, () => ChangeDisplayRatio(idx));
+                if (single)
+                {
+                    AddPopupItem(GetChannelInfo(idx).isHardwareDecode ? AppStringResources.Change_Hard_Decode : AppStringResources.Change_Soft_Decode,
+                        () => ChangeSingleViewDecodeType(idx));
+                }
                 AddPopupItem(AppStringResources.Remove, () =>
                 {
                     VideoView view = single ? SV_VLCViewList[idx] : Get_VLCWT_ByIndex(idx);
@@ -550,7 +555,13 @@ namespace ValteTo.Droid.Android_Services
 
         public async void ChangeSingleViewDecodeType(int idx)
         {
-
+            ChannelInfo chInfo = GetChannelInfo(idx);
+            if (chInfo == null)
+                return;
+            chInfo.isHardwareDecode = !chInfo.isHardwareDecode;
+            DM.SaveChannelInfo(chInfo);
+            StopSVStream(idx, true);
+            updateViewPlayer(chInfo, idx);
         }
 
         public void BackToMultiFromLandscapeSV()
@@ -1342,9 +1353,13 @@ namespace ValteTo.Droid.Android_Services
             }
         }
 
+        /// <summary>
+        /// Once the storage permission is granted, the check passes and LiveViewPage takes the
+        /// snapshot.
+        /// </summary>
         public async void DoSnapShotAfterCheckingPermission()
         {
-            //handle in LIveViewPage
+            await GetPermissionAsync(UIConstant.AndroidPermission.EXTERNAL_STORAGE);
         }
 
         public DataTemplate GetChannelCollectionDataTemplate()
