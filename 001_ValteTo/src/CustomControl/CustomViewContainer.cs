@@ -40,7 +40,7 @@ namespace ValteTo.CustomControl
             LiveViewPage live = Live;
             if (live._libvlc == null)
             {
-                live._libvlc = new LibVLC();
+                live._libvlc = new LibVLC("--snapshot-format=jpg");
                 live.Multiple_VLCMediaPlayerList = new ObservableCollection<MediaPlayer>();
                 live.Single_VLCMediaPlayerList = new ObservableCollection<MediaPlayer>();
             }
