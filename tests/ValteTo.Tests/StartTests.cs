@@ -16,9 +16,9 @@ namespace ValteTo.Tests
     [Collection("Phone")]
     public class StartTests
     {
-        static string NewDataDir() => Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N"));
+        internal static string NewDataDir() => Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N"));
 
-        static string WaitFor(Phone phone, Func<string, bool> seen)
+        internal static string WaitFor(Phone phone, Func<string, bool> seen)
         {
             var clock = Stopwatch.StartNew();
             string screen = phone.Screen();

@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using AndroidHost;
+using ValteTo.Droid.Android_Services;
+using ValteTo.Stubs.Devices;
+using Xunit;
+using static ValteTo.Tests.StartTests;
+
+namespace ValteTo.Tests
+{
+    [Collection("Phone")]
+    public class LiveViewTests
+    {
+        static Recorder StartRecorder(int cameras)
+        {
+            var data = new RecorderData();
+            data.Accounts.Add(new Account { User = "admin", Password = "1234" });
+            for (int ch = 1; ch <= cameras; ch++)
+                data.Cameras.Add(new Camera { Ch = ch, Title = "Camera " + ch });
+            var recorder = new Recorder(data);
+            recorder.Start();
+            return recorder;
+        }
+
+        static Phone StartPhone()
+        {
+            var phone = new Phone(typeof(Droid.MainActivity).Assembly, NewDataDir());
+            WaitFor(phone, s => s.Contains("tabs:"));
+            return phone;
+        }
+
+        // The user's way to a site: a tile's Add, the site list's plus, the form, Save.
+        static void AddSite(Phone phone, Recorder recorder, string password)
+        {
+            foreach (var command in new[] { "tap video 0", "tap Add", "tap plus_32.png", "type Name Lab", "type Address 127.0.0.1",
+                "type Port " + recorder.Port, "type RTSP Port " + recorder.RtspPort, "type User admin", "type Password " + password, "tap Save" })
+            {
+                Step(phone, command);
+                phone.Do("wait 300");
+            }
+        }
+
+        // Commands name what the last printed screen shows, as the user reads it first.
+        static void Step(Phone phone, string command)
+        {
+            phone.Screen();
+            phone.Do(command);
+        }
+
+        static string OpenSite(Phone phone, int tile = 0)
+        {
+            WaitFor(phone, s => s.Contains("title: Live View"));
+            Step(phone, "tap video " + tile);
+            WaitFor(phone, s => s.Contains("button \"Add\""));
+            Step(phone, "tap Add");
+            WaitFor(phone, s => s.Contains("Lab"));
+            Step(phone, "pick Lab");
+            return WaitFor(phone, s => s.Contains("Camera 1") || s.Contains("-- dialog"));
+        }
+
+        static int Frames(string screen, int tile)
+        {
+            var match = Regex.Match(screen, @"video #" + tile + @" \w+ (\d+) frames");
+            return match.Success ? int.Parse(match.Groups[1].Value) : -1;
+        }
+
+        [Fact]
+        public void PickedCamerasOfAnAddedSitePlayInTheGridAndRemoveAndUnselectAllTakeThemOff()
+        {
+            var recorder = StartRecorder(8);
+            using (var phone = StartPhone())
+            {
+                AddSite(phone, recorder, "1234");
+                OpenSite(phone);
+                Step(phone, "pick Camera 1");
+                string screen = WaitFor(phone, s => Frames(s, 0) > 0);
+                Assert.True(Frames(screen, 0) > 0, screen);
+
+                // Select All fills the free tiles after it and adds the pages they need.
+                OpenSite(phone, 1);
+                Step(phone, "tap Select All");
+                screen = WaitFor(phone, s => Frames(s, 5) > 0);
+                Assert.True(Frames(screen, 5) > 0, screen);
+                Assert.Contains("label \"1 / 2\"", screen);
+
+                Step(phone, "tap video 5");
+                Step(phone, "tap Remove");
+                Assert.False(((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap.ContainsKey(5));
+                OpenSite(phone, 5);
+                Step(phone, "tap Unselect All");
+                Assert.Empty(((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap);
+                Assert.Empty(phone.Crashes);
+            }
+            recorder.Stop();
+        }
+
+        [Fact]
+        public void ARefusedLoginShowsTheAccountError()
+        {
+            var recorder = StartRecorder(1);
+            using (var phone = StartPhone())
+            {
+                // Saving a site logs in to register it for push messages.
+                AddSite(phone, recorder, "wrong");
+                string screen = WaitFor(phone, s => s.Contains("-- dialog"));
+                Assert.Contains("-- dialog:  / " + AppStringResources.Account_Password_Error, screen);
+            }
+            recorder.Stop();
+        }
+
+        [Fact]
+        public void RtspHostsAreBracketedForIPv6AndOnlyDottedQuadsUpTo255AreIPv4()
+        {
+            var controller = new ChannelCollectionController();
+
+            Assert.Equal("[fe80::1]", controller.fixedforipv6("fe80::1"));
+            Assert.Equal("[fe80::1]", controller.fixedforipv6("[fe80::1]"));
+            Assert.Equal("127.0.0.1", controller.fixedforipv6("127.0.0.1"));
+            Assert.True(controller.JudgeIPv4Format("192.168.0.255"));
+            Assert.False(controller.JudgeIPv4Format("192.168.0.256"));
+            Assert.False(controller.JudgeIPv4Format("1a2b3c4"));
+            Assert.Equal("127.0.0.1", controller.getaddressfromdomain("127.0.0.1"));
+        }
+    }
+}
