@@ -316,7 +316,7 @@ namespace ValteTo.Services
             string csrfToken = ((App)Application.Current).DeviceManagerInstanse.csrfTokenSessions[bmk];
 
             // 42 is the command type returned in OnCmdSuccess, which forwards it to PbCmdCallback.
-            SyncHttpRequest sync_request = DynaHttpCmder.CreateSyncHttpRequest(bmk.Real_Address, bmk.Real_Port, XMSHttpCommand.GetUserInfo,
+            SyncHttpRequest sync_request = PbHttpCmder.CreateSyncHttpRequest(bmk.Real_Address, bmk.Real_Port, XMSHttpCommand.GetUserInfo,
                 bmk.User, bmk.Password, 42, session, csrfToken);
 
             sync_request.InitHttpContent(XMSHttpCommand.GetUserInfo);

@@ -24,6 +24,8 @@ using Android.App;
 using Android.Util;
 using Android.Content;
 using Android.Runtime;
+using AndroidX.Core.Content;
+using Xamarin.Forms.Platform.Android;
 using VideoView = LibVLCSharp.Platforms.Android.VideoView;
 
 [assembly: Dependency(typeof(ValteTo.Droid.Android_Services.PbChannelCollectionController))]
@@ -58,6 +60,14 @@ namespace ValteTo.Droid.Android_Services
         // 即時回播時，重新進入，將控制權交給CP
         private bool isPBcp = false;
         public PopupMenu ChannelViewMenu;
+        LibVLC _libvlc;
+        PbChannelCollectionsView CollectionsView;
+        FrameLayout MultiViewLayout, SingleViewLayout;
+        bool isSingleView;
+        // The playing clock: PbClockTime (Unix seconds) at PbClockSetAt, moving by PbClockSpeed.
+        double PbClockTime, PbClockSpeed = 1;
+        int PbClockDir, PbTimeZoneMinutes;
+        DateTime PbClockSetAt = DateTime.UtcNow;
 
         private VideoView SelectedView { get; set; }
         public UIConstant.DeviceOrientation Orientation { get; set; }
@@ -203,9 +213,15 @@ namespace ValteTo.Droid.Android_Services
 
             return domain;
         }
+        /// <summary>
+        /// Each new collections view takes over the tiles: the old ones are disposed and the
+        /// multi-view tiles are built in it.
+        /// </summary>
         public void AddPbChannelCollectionsView(PbChannelCollectionsView pccv)
         {
-
+            ResetAllVars();
+            CollectionsView = pccv;
+            MultiViewChannelCollectionInit(0);
         }
 
         public void AddChannelViewToPage(PbChannelCollectionsView pccv)
@@ -218,14 +234,66 @@ namespace ValteTo.Droid.Android_Services
 
         }
 
+        /// <summary>
+        /// Builds the Split_Mode tiles once and shows them in the collections view.
+        /// </summary>
         public void MultiViewChannelCollectionInit(int page_number)
         {
-
+            if (AndroidContext == null || CollectionsView == null)
+                return;
+            if (MultiViewLayout == null)
+            {
+                MultiViewLayout = new FrameLayout(AndroidContext);
+                for (int i = 0; i < Split_Mode; i++)
+                {
+                    var param = new FrameLayout.LayoutParams(CVWidth - 1, CVHeight);
+                    param.SetMargins((i % Actual_Column) * CVWidth + 1, CVHeight * (i / Actual_Column) + 1, 1, 1);
+                    AddTile(MultiViewLayout, i + page_number * Split_Mode, param, VLCViewList, LoadingViewList);
+                }
+                MultiViewLayout.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(AndroidContext, Resource.Color.MobbBlack)));
+            }
+            isSingleView = false;
+            ShowLayout(MultiViewLayout);
         }
 
+        /// <summary>
+        /// Builds the one single-view tile once (Id page_number) and shows it.
+        /// </summary>
         public void SingleViewChannelViewInit(int page_number)
         {
-            
+            if (AndroidContext == null || CollectionsView == null)
+                return;
+            if (SingleViewLayout == null)
+            {
+                SingleViewLayout = new FrameLayout(AndroidContext);
+                AddTile(SingleViewLayout, page_number, new FrameLayout.LayoutParams(OriginWidth - 1, OriginHeight), SV_VLCViewList, SV_LoadingViewList);
+            }
+            isSingleView = true;
+            ShowLayout(SingleViewLayout);
+        }
+
+        private void AddTile(FrameLayout layout, int id, FrameLayout.LayoutParams param, List<VideoView> views, List<AVLoadingIndicatorView> loadings)
+        {
+            if (_libvlc == null)
+                _libvlc = new LibVLC();
+            var _videoView = new VideoView(AndroidContext) { MediaPlayer = new MediaPlayer(_libvlc) };
+            _videoView.Id = id;
+            _videoView.SetBackground(ContextCompat.GetDrawable(AndroidContext, Resource.Drawable.draretia_logo_black));
+            _videoView.Click += ChWT_Click;
+            views.Add(_videoView);
+            AVLoadingIndicatorView LoadingView = new AVLoadingIndicatorView(AndroidContext);
+            LoadingView.SetIndicator("BallSpinFadeLoaderIndicator");
+            LoadingView.Hide();
+            loadings.Add(LoadingView);
+            layout.AddView(_videoView, param);
+            layout.AddView(LoadingView, new FrameLayout.LayoutParams(150, 150));
+        }
+
+        private void ShowLayout(FrameLayout layout)
+        {
+            var stack_layout = new StackLayout();
+            stack_layout.Children.Add(layout);
+            CollectionsView.Content = stack_layout;
         }
 
         private void AddPageRTSPClients(int page_number)
@@ -254,6 +322,13 @@ namespace ValteTo.Droid.Android_Services
             DM = ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse;
             this.PB = PB;
             PbActionCallback = callback;
+            if (VLCViewList == null)
+            {
+                VLCViewList = new List<VideoView>();
+                SV_VLCViewList = new List<VideoView>();
+                LoadingViewList = new List<AVLoadingIndicatorView>();
+                SV_LoadingViewList = new List<AVLoadingIndicatorView>();
+            }
         }
 
         public void InitPages()
@@ -266,20 +341,34 @@ namespace ValteTo.Droid.Android_Services
             
         }
 
+        /// <summary>
+        /// Stops every tile, multi and single view alike, and puts the logo back.
+        /// </summary>
         public void StopPageStream(int page_index)
         {
             // C#17 CP
             isPBcp = false;
+            StopMultiPageStream(page_index);
+            StopSVStream(page_index);
         }
 
         private void StopMultiPageStream(int page_index)
         {
-            
+            VLCViewList?.ForEach(StopStream);
         }
 
         private void StopSVStream(int page_index)
         {
-           
+            SV_VLCViewList?.ForEach(StopStream);
+        }
+
+        private void StopStream(VideoView p)
+        {
+            if (p.MediaPlayer != null && p.MediaPlayer.Media != null)
+            {
+                p.MediaPlayer.Stop();
+                p.SetBackground(ContextCompat.GetDrawable(AndroidContext, Resource.Drawable.draretia_logo_black));
+            }
         }
         
         public void NotExitPB()
@@ -315,12 +404,43 @@ namespace ValteTo.Droid.Android_Services
 
         private void workaroundDisposePlayer(VideoView myView)
         {
-          
+            var toDispose = myView.MediaPlayer;
+            myView.MediaPlayer = null;
+            System.Threading.Tasks.Task.Run(() => toDispose?.Dispose());
         }
 
+        /// <summary>
+        /// Plays the channel's recording from the PB key's position in the tile viewID of the view
+        /// shown (multi or single).
+        /// </summary>
         public async void updateViewPlayer(ChannelInfo chInfo, int viewID, string pb_key)
         {
-           
+            List<VideoView> views = isSingleView ? SV_VLCViewList : VLCViewList;
+            List<AVLoadingIndicatorView> loadings = isSingleView ? SV_LoadingViewList : LoadingViewList;
+            if (viewID < 0 || viewID >= views.Count)
+                return;
+            string StreamTypeStr = chInfo.StreamType == 0 ? "M" : "D";
+            string VIDEO_URL = @"rtsp://" + getaddressfromdomain(chInfo.SiteIP) + ":" + chInfo.Rtsp_Port +
+                "/playback?ch=" + chInfo.ChInSite + "&stype=" + StreamTypeStr + "&pbkey=" + pb_key;
+            string Decrypted_Password = ((App)Xamarin.Forms.Application.Current).GetDatabase().AesDecrypt(chInfo.Password, XMSHttpCommand.EncryptionKey);
+            try
+            {
+                VideoView view = views[viewID];
+                view.SetBackground(null);
+                loadings[viewID].Show();
+                var _media = new Media(_libvlc, VIDEO_URL, FromType.FromLocation);
+                _media.AddOption(":rtsp-user=" + chInfo.Account);
+                _media.AddOption(":rtsp-pwd=" + Decrypted_Password);
+                _media.AddOption(":no-audio");
+                view.MediaPlayer.Mute = true;
+                view.MediaPlayer.NetworkCaching = 1500;
+                view.MediaPlayer.Play(_media);
+                await System.Threading.Tasks.Task.Delay(800);
+                loadings[viewID].Hide();
+            }
+            catch (Exception)
+            {
+            }
         }
         /// <summary>
         /// Treats the value as seconds after the Unix epoch and returns a UTC DateTime, not local
@@ -339,9 +459,27 @@ namespace ValteTo.Droid.Android_Services
            
         }
        
+        public void SetPbClock(double unixTime, int dir, double speed, int timeZoneMinutes)
+        {
+            PbClockTime = unixTime;
+            PbClockDir = dir;
+            PbClockSpeed = speed;
+            PbTimeZoneMinutes = timeZoneMinutes;
+            PbClockSetAt = DateTime.UtcNow;
+        }
+
+        public double GetPbClock()
+        {
+            double elapsed = (DateTime.UtcNow - PbClockSetAt).TotalSeconds * PbClockSpeed;
+            return PbClockTime + (PbClockDir == 0 ? elapsed : -elapsed);
+        }
+
+        /// <summary>
+        /// The playing time in the recorder's time zone, e.g. "2026-12-14 05:00:07".
+        /// </summary>
         public string getMultiViewTimeString()
-        {            
-            return "";
+        {
+            return TimeStampToDateTime(Math.Floor(GetPbClock()) + PbTimeZoneMinutes * 60).ToString("yyyy-MM-dd HH:mm:ss");
         }
 
         public ChannelInfo PbGetChannelInfo()
@@ -397,8 +535,20 @@ namespace ValteTo.Droid.Android_Services
             
         }
 
+        /// <summary>
+        /// Disposes every tile and its player; the next collections view builds new ones.
+        /// </summary>
         public void ResetAllVars() {
-
+            foreach (var list in new[] { VLCViewList, SV_VLCViewList })
+            {
+                list?.ForEach(workaroundDisposePlayer);
+                list?.Clear();
+            }
+            LoadingViewList?.Clear();
+            SV_LoadingViewList?.Clear();
+            MultiViewLayout = null;
+            SingleViewLayout = null;
+            isSingleView = false;
         }
 
         public void OverloadListChangedEvent()
@@ -433,10 +583,17 @@ namespace ValteTo.Droid.Android_Services
 
         public void SetDimension(int width, int height)
         {
+            OriginWidth = width;
+            OriginHeight = height;
+            CalculatePortraitSize(width, height);
+            CVWidth = (int)PortraitWidth;
+            CVHeight = (int)PortraitHeight;
         }
 
         private void CalculatePortraitSize(int width, int height)
         {
+            PortraitWidth = width / Split_Portrait_Column;
+            PortraitHeight = height / (Split_Mode / Split_Portrait_Column);
         }
         
         private void CalculateLandscapeSize(int width, int height)
@@ -450,7 +607,7 @@ namespace ValteTo.Droid.Android_Services
 
         private void ChWT_Click(object sender, EventArgs e)
         {
-           
+            PbActionCallback?.OnPbViewSelected(((VideoView)sender).Id);
         }
 
         public void updatePopMenu()

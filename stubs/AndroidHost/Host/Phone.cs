@@ -354,6 +354,13 @@ namespace AndroidHost
                 case Switch toggle:
                     sb.AppendLine(pad + Ref("switch", () => TapElement(toggle), toggle) + " switch " + (toggle.IsToggled ? "on" : "off"));
                     return;
+                case DatePicker date:
+                    // Date and time pickers go by the label before them and take typed values.
+                    sb.AppendLine(pad + Ref(_lastLabel, () => { }, date) + " date " + Quote(_lastLabel) + ": " + date.Date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture) + (date.IsEnabled ? "" : " (disabled)"));
+                    return;
+                case TimePicker time:
+                    sb.AppendLine(pad + Ref(_lastLabel, () => { }, time) + " time " + Quote(_lastLabel) + ": " + time.Time.ToString(@"hh\:mm", CultureInfo.InvariantCulture) + (time.IsEnabled ? "" : " (disabled)"));
+                    return;
                 case ActivityIndicator busy:
                     if (busy.IsRunning)
                         sb.AppendLine(pad + "busy");
@@ -622,7 +629,7 @@ namespace AndroidHost
             }
             else
             {
-                foreach (var t in _targets.Where(t => t.Item is InputView && t.Text.Length > 0).OrderByDescending(t => t.Text.Length))
+                foreach (var t in _targets.Where(t => (t.Item is InputView || t.Item is DatePicker || t.Item is TimePicker) && t.Text.Length > 0).OrderByDescending(t => t.Text.Length))
                 {
                     if (rest.StartsWith(t.Text + " ", StringComparison.OrdinalIgnoreCase) || rest.Equals(t.Text, StringComparison.OrdinalIgnoreCase))
                     {
@@ -632,10 +639,24 @@ namespace AndroidHost
                     }
                 }
             }
-            if (!(target?.Item is InputView input))
+            if (!(target?.Item is InputView || target?.Item is DatePicker || target?.Item is TimePicker))
                 throw new ArgumentException("No entry \"" + first + "\" on the screen");
             if (HostPlatform.Current.Dialogs.Count > 0)
                 throw new InvalidOperationException("A dialog is open: answer it first");
+            // Pickers take yyyy-MM-dd or HH:mm, as their dialogs would set them.
+            if (target.Item is DatePicker date)
+            {
+                if (Enabled(date))
+                    date.Date = DateTime.ParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture);
+                return;
+            }
+            if (target.Item is TimePicker time)
+            {
+                if (Enabled(time))
+                    time.Time = TimeSpan.ParseExact(text, @"h\:mm", CultureInfo.InvariantCulture);
+                return;
+            }
+            var input = (InputView)target.Item;
             if (Enabled(input) && !input.IsReadOnly)
                 input.Text = text;
         }
