@@ -65,6 +65,11 @@ namespace ValteTo.Views
 
         public void onLoginSuccess(BookmarkData bmk)
         {
+            if (!isLive)
+            {
+                Device.BeginInvokeOnMainThread(() => ShowEventPlayback(bmk));
+                return;
+            }
             Device.BeginInvokeOnMainThread(() =>
             {
                 if (bmk.IsCloud)
@@ -72,6 +77,15 @@ namespace ValteTo.Views
                 else
                     deviceManager.GetCameraInfo(bmk);
             });
+        }
+
+        // Event playback: the site's event page takes this page's place.
+        private async void ShowEventPlayback(BookmarkData bmk)
+        {
+            EventPlaybackPage eventPage = ((App)Application.Current).EventPBInstanse;
+            eventPage.ShowSite(bmk);
+            Navigation.InsertPageBefore(eventPage, this);
+            await Navigation.PopAsync();
         }
 
         public void onLoginFail(int errCode)
