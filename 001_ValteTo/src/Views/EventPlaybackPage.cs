@@ -294,7 +294,13 @@ namespace ValteTo.Views
         }
 
         public void onPbCmdFail(int cmdType) { }
-        public void onPbLoginCmdAction(int cmdType) { }
+        // After a new login for an ended session, the PB key is asked for again.
+        public void onPbLoginCmdAction(int cmdType)
+        {
+            if (cmdType == 47 && site != null)
+                Device.BeginInvokeOnMainThread(() => DM.GetPbKey(site, eventTime.ToString(), false, this));
+        }
+
         public void onLoginSuccess(BookmarkData site) { }
         public void onLoginFail(int errCode) { }
         public void onLoginAccountSuccess(BookmarkData site) { }

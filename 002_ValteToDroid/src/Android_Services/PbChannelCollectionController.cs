@@ -62,7 +62,7 @@ namespace ValteTo.Droid.Android_Services
         public PopupMenu ChannelViewMenu;
         LibVLC _libvlc;
         PbChannelCollectionsView CollectionsView;
-        FrameLayout MultiViewLayout, SingleViewLayout;
+        StackLayout MultiViewLayout, SingleViewLayout;
         bool isSingleView;
         // The playing clock: PbClockTime (Unix seconds) at PbClockSetAt, moving by PbClockSpeed.
         double PbClockTime, PbClockSpeed = 1;
@@ -243,17 +243,19 @@ namespace ValteTo.Droid.Android_Services
                 return;
             if (MultiViewLayout == null)
             {
-                MultiViewLayout = new FrameLayout(AndroidContext);
+                var _contentView = new FrameLayout(AndroidContext);
                 for (int i = 0; i < Split_Mode; i++)
                 {
                     var param = new FrameLayout.LayoutParams(CVWidth - 1, CVHeight);
                     param.SetMargins((i % Actual_Column) * CVWidth + 1, CVHeight * (i / Actual_Column) + 1, 1, 1);
-                    AddTile(MultiViewLayout, i + page_number * Split_Mode, param, VLCViewList, LoadingViewList);
+                    AddTile(_contentView, i + page_number * Split_Mode, param, VLCViewList, LoadingViewList);
                 }
-                MultiViewLayout.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(AndroidContext, Resource.Color.MobbBlack)));
+                _contentView.SetBackgroundColor(new Android.Graphics.Color(ContextCompat.GetColor(AndroidContext, Resource.Color.MobbBlack)));
+                MultiViewLayout = new StackLayout();
+                MultiViewLayout.Children.Add(_contentView);
             }
             isSingleView = false;
-            ShowLayout(MultiViewLayout);
+            CollectionsView.Content = MultiViewLayout;
         }
 
         /// <summary>
@@ -265,11 +267,13 @@ namespace ValteTo.Droid.Android_Services
                 return;
             if (SingleViewLayout == null)
             {
-                SingleViewLayout = new FrameLayout(AndroidContext);
-                AddTile(SingleViewLayout, page_number, new FrameLayout.LayoutParams(OriginWidth - 1, OriginHeight), SV_VLCViewList, SV_LoadingViewList);
+                var contentView = new FrameLayout(AndroidContext);
+                AddTile(contentView, page_number, new FrameLayout.LayoutParams(OriginWidth - 1, OriginHeight), SV_VLCViewList, SV_LoadingViewList);
+                SingleViewLayout = new StackLayout();
+                SingleViewLayout.Children.Add(contentView);
             }
             isSingleView = true;
-            ShowLayout(SingleViewLayout);
+            CollectionsView.Content = SingleViewLayout;
         }
 
         private void AddTile(FrameLayout layout, int id, FrameLayout.LayoutParams param, List<VideoView> views, List<AVLoadingIndicatorView> loadings)
@@ -287,13 +291,6 @@ namespace ValteTo.Droid.Android_Services
             loadings.Add(LoadingView);
             layout.AddView(_videoView, param);
             layout.AddView(LoadingView, new FrameLayout.LayoutParams(150, 150));
-        }
-
-        private void ShowLayout(FrameLayout layout)
-        {
-            var stack_layout = new StackLayout();
-            stack_layout.Children.Add(layout);
-            CollectionsView.Content = stack_layout;
         }
 
         private void AddPageRTSPClients(int page_number)
