@@ -33,7 +33,7 @@ namespace ValteTo.Tests
             Recorder.Start();
             Phone = new Phone(typeof(Droid.MainActivity).Assembly, Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N")));
             WaitFor(s => s.Contains("tabs:"));
-            foreach (string command in new[] { "tap 1", "tap Add", "type Name NVR", "type Address 127.0.0.1", "type 5 " + Recorder.Port,
+            foreach (string command in new[] { "tap 1", "tap Add", "tap 1", "type Name NVR", "type Address 127.0.0.1", "type 5 " + Recorder.Port,
                 "type 6 " + Recorder.RtspPort, "type User admin", "type Password 1234", "tap Save" })
                 Phone.Do(command);
         }

@@ -43,7 +43,7 @@ namespace ValteTo.Tests
 
         void AddSite(string name, string user, string password)
         {
-            foreach (string command in new[] { "tap 1", "tap Add", "type Name " + name, "type Address 127.0.0.1", "type 5 " + Recorder.Port,
+            foreach (string command in new[] { "tap 1", "tap Add", "tap 1", "type Name " + name, "type Address 127.0.0.1", "type 5 " + Recorder.Port,
                 "type 6 " + Recorder.RtspPort, "type User " + user, "type Password " + password, "tap Save" })
                 Phone.Do(command);
         }
