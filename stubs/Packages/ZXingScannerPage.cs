@@ -1,10 +1,12 @@
 // Stand-in for the ZXing.Net.Mobile.Forms package: the scanner page. The camera is a device: the
 // picture it sees is read from the netpbm file (P5 grey or P6 colour) that the setting
-// VALTETO_CAMERA_IMAGE names, and decoded with ZXing.Net.
+// VALTETO_CAMERA_IMAGE names, and decoded with ZXing.Net, once the camera permission is granted.
 using System;
 using System.IO;
 using System.Text;
 using System.Threading.Tasks;
+using Plugin.Permissions;
+using Plugin.Permissions.Abstractions;
 using Xamarin.Forms;
 using ZXing.Common;
 
@@ -35,7 +37,9 @@ namespace ZXing.Net.Mobile.Forms
                 {
                     await Task.Delay(200);
                     var path = Environment.GetEnvironmentVariable("VALTETO_CAMERA_IMAGE");
-                    var result = _scanning && File.Exists(path) ? Decode(File.ReadAllBytes(path)) : null;
+                    // Without the camera permission the camera gives no pictures.
+                    bool camera = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera) == PermissionStatus.Granted;
+                    var result = _scanning && camera && File.Exists(path) ? Decode(File.ReadAllBytes(path)) : null;
                     if (result != null)
                     {
                         _scanning = false;
