@@ -570,9 +570,11 @@ namespace ValteTo.Services
         }
 
         /// <summary>
-        /// Shows one alert per known error code. Other codes show nothing.
+        /// Shows one alert per known error code. Other codes show nothing. A failure that comes
+        /// while the app is still being built (the live view's start check) waits for the main page.
         /// </summary>
         public async void PNSRegisterFailed(int errCode) {
+            await System.Threading.Tasks.Task.Yield();
             switch (errCode)
             {
                 case Error.ERR_CODE_AUTH_FAIL:
