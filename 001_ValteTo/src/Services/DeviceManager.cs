@@ -727,6 +727,7 @@ namespace ValteTo.Services
             var site = ((App)Application.Current).GetDatabase().BookmarkList.FirstOrDefault(b => b.ID == site_id);
             DynaHttpCmder = new DynaHttpCommander();
             DynaHttpCmder.SetCallback(site, this);
+            DynaHttpCmder.SetPTZMovePos(PTZMoveXPos, PTZMoveYPos);
             DynaHttpCmder.DomeAction(action, site_id, ch_in_site);
         }
 

@@ -6,12 +6,20 @@ namespace ValteTo.Views
     // and the live view steers the dome by it.
     public class JoystickControl : View
     {
+        private bool _positionPending;
+
         protected override void OnPropertyChanged(string propertyName = null)
         {
             base.OnPropertyChanged(propertyName);
-            if (propertyName == nameof(Xposition) || propertyName == nameof(Yposition))
+            // The renderer sets x, then y: the live view hears the position once, after both.
+            if ((propertyName == nameof(Xposition) || propertyName == nameof(Yposition)) && !_positionPending)
             {
-                ((App)Application.Current).LiveViewInstanse.updatePtzMovePos(Xposition, Yposition);
+                _positionPending = true;
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    _positionPending = false;
+                    ((App)Application.Current).LiveViewInstanse.updatePtzMovePos(Xposition, Yposition);
+                });
             }
         }
 

@@ -375,7 +375,9 @@ namespace AndroidHost
             var children = ((IElementController)element).LogicalChildren;
             if (tapRef != "" || (renderer != null && children.Count == 0))
             {
-                sb.AppendLine(pad + tapRef + element.GetType().Name);
+                // A view that takes touches itself shows its size in pixels, the room a drag has.
+                var size = renderer?.View.HasTouchHandling == true ? " " + renderer.View.Width + "x" + renderer.View.Height : "";
+                sb.AppendLine(pad + tapRef + element.GetType().Name + size);
                 depth++;
             }
             foreach (var child in children)

@@ -6,10 +6,10 @@ using Android.Widget;
 namespace ValteTo.Droid.Android_Control.Renderer
 {
     /// <summary>
-    /// The joystick pad: a touch at (x, y) is reported as its offset from the pad's centre (x to
-    /// the right, y upwards, held within the pad's radius), the distance as a percentage of the
-    /// radius and the angle in degrees counter-clockwise from the right. Lifting the finger reports
-    /// the centre again.
+    /// The joystick pad: a touch at (x, y) is reported as its offset from the pad's centre in
+    /// percent of the pad's radius (x to the right, y upwards, -100..100, held within the radius),
+    /// the distance as a percentage of the radius and the angle in degrees counter-clockwise from
+    /// the right. Lifting the finger reports the centre again.
     /// </summary>
     public class JoystickMainLayout : LinearLayout, View.IOnTouchListener
     {
@@ -55,7 +55,7 @@ namespace ValteTo.Droid.Android_Control.Renderer
             double angle = Math.Atan2(dy, dx) * 180 / Math.PI;
             if (angle < 0)
                 angle += 360;
-            _touchListener?.Invoke((int)Math.Round(dx), (int)Math.Round(dy), distance * 100 / radius, angle);
+            _touchListener?.Invoke((int)Math.Round(dx * 100 / radius), (int)Math.Round(dy * 100 / radius), distance * 100 / radius, angle);
             return true;
         }
     }
