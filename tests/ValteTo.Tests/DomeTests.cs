@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using AndroidHost;
@@ -9,6 +8,7 @@ using ValteTo.Models;
 using ValteTo.Stubs.Devices;
 using Xamarin.Forms;
 using Xunit;
+using static ValteTo.Tests.StartTests;
 using PTZDomeAction = ValteTo.Constants.UIConstant.PTZDomeAction;
 
 namespace ValteTo.Tests
@@ -29,21 +29,9 @@ namespace ValteTo.Tests
 
         static Phone StartPhone()
         {
-            var phone = new Phone(typeof(Droid.MainActivity).Assembly, Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N")));
+            var phone = new Phone(typeof(Droid.MainActivity).Assembly, NewDataDir());
             WaitFor(phone, s => s.Contains("tabs:"));
             return phone;
-        }
-
-        static string WaitFor(Phone phone, Func<string, bool> seen)
-        {
-            var clock = Stopwatch.StartNew();
-            string screen = phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                phone.Do("wait 100");
-                screen = phone.Screen();
-            }
-            return screen;
         }
 
         // Waits until the recorder has count commands, then returns them.
