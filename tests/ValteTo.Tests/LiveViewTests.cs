@@ -31,10 +31,10 @@ namespace ValteTo.Tests
         }
 
         // The user's way to a site: a tile's Add, the site list's plus, the form, Save.
-        static void AddSite(Phone phone, Recorder recorder, string password)
+        static void AddSite(Phone phone, Recorder recorder, string password, int port = 0)
         {
             foreach (var command in new[] { "tap video 0", "tap Add", "tap plus_32.png", "type Name Lab", "type Address 127.0.0.1",
-                "type Port " + recorder.Port, "type RTSP Port " + recorder.RtspPort, "type User admin", "type Password " + password, "tap Save" })
+                "type Port " + (port == 0 ? recorder.Port : port), "type RTSP Port " + recorder.RtspPort, "type User admin", "type Password " + password, "tap Save" })
             {
                 Step(phone, command);
                 phone.Do("wait 300");
@@ -96,7 +96,7 @@ namespace ValteTo.Tests
         }
 
         [Fact]
-        public void ARefusedLoginShowsTheAccountError()
+        public void ARefusedLoginShowsTheAccountErrorAndAClosedPortTheNetworkError()
         {
             var recorder = StartRecorder(1);
             using (var phone = StartPhone())
@@ -105,6 +105,11 @@ namespace ValteTo.Tests
                 AddSite(phone, recorder, "wrong");
                 string screen = WaitFor(phone, s => s.Contains("-- dialog"));
                 Assert.Contains("-- dialog:  / " + AppStringResources.Account_Password_Error, screen);
+
+                Step(phone, "answer OK");
+                AddSite(phone, recorder, "1234", port: 9);
+                screen = WaitFor(phone, s => s.Contains("-- dialog"));
+                Assert.Contains("-- dialog:  / " + AppStringResources.Network_Connect_Error, screen);
             }
             recorder.Stop();
         }

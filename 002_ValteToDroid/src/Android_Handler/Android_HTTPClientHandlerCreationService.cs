@@ -12,7 +12,7 @@ namespace ValteTo.Droid.Android_Handler
         /// </summary>
         public HttpClientHandler GetInsecureHandler2()
         {
-            var handler = new HttpClientHandler();
+            var handler = new Xamarin.Android.Net.AndroidClientHandler();
             handler.ServerCertificateCustomValidationCallback = (message, cert, chain, errors) => true;
             return handler;
         }
