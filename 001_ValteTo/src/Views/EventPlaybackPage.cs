@@ -101,15 +101,13 @@ namespace ValteTo.Views
 
         private static JToken Output(string result, out int code)
         {
-            JObject json = JsonConvert.DeserializeObject<JObject>(string.IsNullOrEmpty(result) ? "{}" : result);
-            code = json["code"]?.Value<int>() ?? -1;
-            return json["output"];
+            return PlaybackPage.Output(result, out code);
         }
 
         // A Unix time on the recorder's clock.
         private DateTime RecorderTime(long unixTime)
         {
-            return DateTimeOffset.FromUnixTimeSeconds(unixTime).ToOffset(TimeSpan.FromMinutes(timeZoneMinutes)).DateTime;
+            return PlaybackPage.RecorderTime(unixTime, timeZoneMinutes);
         }
 
         public void onGetEventUserInfoSuccess(BookmarkData bmk, string result)

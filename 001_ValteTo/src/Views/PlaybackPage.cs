@@ -178,7 +178,7 @@ namespace ValteTo.Views
             await DisplayAlert("", message, AppStringResources.OK);
         }
 
-        private static JToken Output(string result, out int code)
+        internal static JToken Output(string result, out int code)
         {
             JObject json = JsonConvert.DeserializeObject<JObject>(string.IsNullOrEmpty(result) ? "{}" : result);
             code = json["code"]?.Value<int>() ?? -1;
@@ -187,6 +187,11 @@ namespace ValteTo.Views
 
         // A Unix time as the recorder's clock shows it.
         private DateTime RecorderTime(long unixTime)
+        {
+            return RecorderTime(unixTime, timeZoneMinutes);
+        }
+
+        internal static DateTime RecorderTime(long unixTime, int timeZoneMinutes)
         {
             return DateTimeOffset.FromUnixTimeSeconds(unixTime).ToOffset(TimeSpan.FromMinutes(timeZoneMinutes)).DateTime;
         }
