@@ -134,17 +134,17 @@ namespace ValteTo.Tests
 
             phone.Do("type Name Garage");
             phone.Do("type Address 127.0.0.1");
-            phone.Do("type Port 8080");
+            phone.Do("type Port " + f.Recorder.Port);
             phone.Do("type RTSP Port 8554");
             phone.Do("type User admin");
-            phone.Do("type Password s3cret");
+            phone.Do("type Password 5678");
             phone.Do("toggle switch");
             phone.Do("tap Save");
             Root("Garage | 127.0.0.1");
 
             BookmarkData site = Bookmarks.Site(f.Db, "Garage");
-            Assert.Equal(("8080", "8554", "admin", false, false), (site.Port, site.RTSP_Port, site.User, site.PNSSupport, site.IsCloud));
-            Assert.Equal("s3cret", Bookmarks.Decrypt(site.Password));
+            Assert.Equal((f.Recorder.Port.ToString(), "8554", "admin", false, false), (site.Port, site.RTSP_Port, site.User, site.PNSSupport, site.IsCloud));
+            Assert.Equal("5678", Bookmarks.Decrypt(site.Password));
             using (var c = new SQLiteConnection(f.Db))
             {
                 Assert.Equal(0, c.Table<BookmarkData>().Count(b => b.SiteName == null || b.SiteName == ""));
