@@ -14,9 +14,11 @@ namespace ValteTo.CustomControl
     {
         private const int TilesPerPage = 6;
         private readonly CustomViewType viewType;
-        // The controller keeps every tile it built, so the pages outlive a re-created container.
-        private static readonly ObservableCollection<ChannelViewTemplateItem> multiPages = new ObservableCollection<ChannelViewTemplateItem>();
-        private static readonly ObservableCollection<ChannelViewTemplateItem> singlePages = new ObservableCollection<ChannelViewTemplateItem>();
+        // The controller keeps every tile it built for its live page, so the pages outlive a
+        // re-created container.
+        private static LiveViewPage pagesOwner;
+        private static ObservableCollection<ChannelViewTemplateItem> multiPages;
+        private static ObservableCollection<ChannelViewTemplateItem> singlePages;
         private int pressViewIdx;
         private bool liveStreamFirstTime;
         private int shownPage = -1;
@@ -38,6 +40,12 @@ namespace ValteTo.CustomControl
         public void LiveInitialSuccess()
         {
             LiveViewPage live = Live;
+            if (pagesOwner != live)
+            {
+                pagesOwner = live;
+                multiPages = new ObservableCollection<ChannelViewTemplateItem>();
+                singlePages = new ObservableCollection<ChannelViewTemplateItem>();
+            }
             if (live._libvlc == null)
             {
                 live._libvlc = new LibVLC("--snapshot-format=jpg");

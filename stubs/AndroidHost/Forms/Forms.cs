@@ -25,13 +25,26 @@ namespace Xamarin.Forms
                 throw new InvalidOperationException("Forms.Init runs on the main thread of an AndroidHost.Phone.");
             Context = activity;
             if (IsInitialized)
+            {
+                ForgetServiceInstances();
                 return;
+            }
             Device.PlatformServices = new HostPlatformServices();
             Device.Info = new HostDeviceInfo();
             Device.SetIdiom(TargetIdiom.Phone);
             DependencyService.Register<Internals.ISystemResourcesProvider, HostSystemResourcesProvider>();
             Internals.Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             IsInitialized = true;
+        }
+
+        // A new phone in the same host process starts as a new app process would: the services
+        // DependencyService hands out are made anew for it.
+        static void ForgetServiceInstances()
+        {
+            var flags = System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic;
+            var implementations = (System.Collections.IDictionary)typeof(DependencyService).GetField("DependencyImplementations", flags).GetValue(null);
+            foreach (var data in implementations.Values)
+                data?.GetType().GetProperty("GlobalInstance", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?.SetValue(data, null);
         }
     }
 

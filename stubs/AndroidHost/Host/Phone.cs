@@ -122,6 +122,7 @@ namespace AndroidHost
 
         public void Dispose()
         {
+            _looper.Invoke(LibVLCSharp.Platforms.Android.VideoView.StopAll);
             _looper.Quit();
         }
 

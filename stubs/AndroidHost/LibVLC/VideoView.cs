@@ -30,6 +30,16 @@ namespace LibVLCSharp.Platforms.Android
             }
         }
 
+        /// <summary>When the app's process ends its players stop with it.</summary>
+        internal static void StopAll()
+        {
+            foreach (var pair in Targets)
+            {
+                if (pair.Key.NativeReference != IntPtr.Zero)
+                    pair.Key.Stop();
+            }
+        }
+
         /// <summary>Frames the player has drawn into this view's target.</summary>
         internal long Frames => _mediaPlayer != null && Targets.TryGetValue(_mediaPlayer, out var t) ? Interlocked.Read(ref t.Frames) : 0;
 
