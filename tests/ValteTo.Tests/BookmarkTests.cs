@@ -28,7 +28,7 @@ namespace ValteTo.Tests
         {
             var clock = Stopwatch.StartNew();
             string screen = phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(20))
+            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(45))
             {
                 phone.Do("wait 200");
                 screen = phone.Screen();

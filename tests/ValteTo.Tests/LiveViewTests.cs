@@ -44,13 +44,20 @@ namespace ValteTo.Tests
         // Commands name what the last printed screen shows, as the user reads it first.
         static void Step(Phone phone, string command)
         {
-            phone.Screen();
-            phone.Do(command);
+            string screen = phone.Screen();
+            try
+            {
+                phone.Do(command);
+            }
+            catch (InvalidOperationException e)
+            {
+                throw new InvalidOperationException(e.Message + "\n" + screen + phone.Screen(), e);
+            }
         }
 
         static string OpenSite(Phone phone, int tile = 0)
         {
-            WaitFor(phone, s => s.Contains("title: Live View"));
+            Assert.DoesNotContain("-- dialog", WaitFor(phone, s => s.Contains("title: Live View")));
             Step(phone, "tap video " + tile);
             WaitFor(phone, s => s.Contains("button \"Add\""));
             Step(phone, "tap Add");

@@ -64,12 +64,14 @@ namespace AndroidHost
 
         public void StartTimer(TimeSpan interval, Func<bool> callback)
         {
+            // The timer belongs to the app that started it and ends with its main thread.
+            var looper = Looper.Main;
             void Tick()
             {
                 if (callback())
-                    Looper.Main.PostDelayed(Tick, (int)interval.TotalMilliseconds);
+                    looper.PostDelayed(Tick, (int)interval.TotalMilliseconds);
             }
-            Looper.Main.PostDelayed(Tick, (int)interval.TotalMilliseconds);
+            looper.PostDelayed(Tick, (int)interval.TotalMilliseconds);
         }
 
         public void QuitApplication() => HostPlatform.Current?.Activity.Finish();
