@@ -45,6 +45,13 @@ namespace ValteTo.Tests
         static void Step(Phone phone, string command)
         {
             string screen = phone.Screen();
+            // A stream that the busy test machine lets stall ends with the app's notice; the user
+            // closes it and goes on.
+            if (screen.Contains("-- dialog:  / " + AppStringResources.Stream_cannot_connect) && !command.StartsWith("answer"))
+            {
+                phone.Do("answer OK");
+                screen = phone.Screen();
+            }
             try
             {
                 phone.Do(command);
@@ -57,15 +64,13 @@ namespace ValteTo.Tests
 
         static string OpenSite(Phone phone, int tile = 0)
         {
-            // A stream the busy test machine lets stall ends with the app's notice; the user closes it.
-            if (WaitFor(phone, s => s.Contains("title: Live View")).Contains("-- dialog:  / " + AppStringResources.Stream_cannot_connect))
-                Step(phone, "answer OK");
+            WaitFor(phone, s => s.Contains("title: Live View"));
             Step(phone, "tap video " + tile);
             WaitFor(phone, s => s.Contains("button \"Add\""));
             Step(phone, "tap Add");
             WaitFor(phone, s => s.Contains("Lab"));
             Step(phone, "pick Lab");
-            return WaitFor(phone, s => s.Contains("Camera 1") || s.Contains("-- dialog"));
+            return WaitFor(phone, s => s.Contains("Camera 1"));
         }
 
         static int Frames(string screen, int tile)
