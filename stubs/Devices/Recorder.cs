@@ -69,6 +69,13 @@ namespace ValteTo.Stubs.Devices
         {
             Port = _http.Start(Port);
             RtspPort = _rtsp.Start(RtspPort);
+            // The main streams' clips are made ahead, one after another, so that many cameras
+            // asked for at once do not wait on as many ffmpeg runs.
+            Task.Run(async () =>
+            {
+                foreach (var camera in Data.Cameras.ToList())
+                    await Clip.Get(camera.Ch, true);
+            });
         }
 
         public void Stop()
