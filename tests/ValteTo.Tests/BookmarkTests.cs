@@ -24,17 +24,7 @@ namespace ValteTo.Tests
 
         public static string Decrypt(string stored) => Cipher.AesDecrypt(stored, XMSHttpCommand.EncryptionKey);
 
-        public static string WaitFor(Phone phone, Func<string, bool> seen)
-        {
-            var clock = Stopwatch.StartNew();
-            string screen = phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(45))
-            {
-                phone.Do("wait 200");
-                screen = phone.Screen();
-            }
-            return screen;
-        }
+        public static string WaitFor(Phone phone, Func<string, bool> seen) => StartTests.WaitFor(phone, seen);
 
         // A phone data folder whose database already holds these rows (as an earlier run left it).
         public static string NewDataDir(out string db, params object[] rows)

@@ -16,24 +16,6 @@ namespace ValteTo.Tests
     [Collection("Phone")]
     public class DomeTests
     {
-        static Recorder StartRecorder()
-        {
-            var data = new RecorderData();
-            data.Accounts.Add(new Account { User = "admin", Password = "1234" });
-            for (int ch = 1; ch <= 2; ch++)
-                data.Cameras.Add(new Camera { Ch = ch, Title = "Camera " + ch });
-            var recorder = new Recorder(data);
-            recorder.Start();
-            return recorder;
-        }
-
-        static Phone StartPhone()
-        {
-            var phone = new Phone(typeof(Droid.MainActivity).Assembly, NewDataDir());
-            WaitFor(phone, s => s.Contains("tabs:"));
-            return phone;
-        }
-
         // Waits until the recorder has count commands, then returns them.
         static PtzCommand[] Commands(Recorder recorder, int count)
         {
@@ -48,8 +30,8 @@ namespace ValteTo.Tests
         [Fact]
         public void ADomeTileIsZoomedFocusedAndMovedByItsPanel()
         {
-            var recorder = StartRecorder();
-            using (var phone = StartPhone())
+            var recorder = LiveViewTests.StartRecorder(2);
+            using (var phone = LiveViewTests.StartPhone())
             {
                 // The user adds the site, puts its camera 2 on the first tile and opens the dome panel of its single view.
                 foreach (var command in new[] { "tap video 0", "tap Add", "tap plus_32.png", "type Name Lab", "type Address 127.0.0.1",
@@ -95,8 +77,8 @@ namespace ValteTo.Tests
         [Fact]
         public void EachDomeActionSendsItsCommandAndSpeedsTheFirstAfterFetchingASession()
         {
-            var recorder = StartRecorder();
-            using (var phone = StartPhone())
+            var recorder = LiveViewTests.StartRecorder(2);
+            using (var phone = LiveViewTests.StartPhone())
             {
                 var app = (App)Application.Current;
                 var manager = app.DeviceManagerInstanse;

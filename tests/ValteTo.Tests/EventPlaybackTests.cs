@@ -38,17 +38,7 @@ namespace ValteTo.Tests
                 Phone.Do(command);
         }
 
-        public string WaitFor(Func<string, bool> seen)
-        {
-            var clock = System.Diagnostics.Stopwatch.StartNew();
-            string screen = Phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                Phone.Do("wait 200");
-                screen = Phone.Screen();
-            }
-            return screen;
-        }
+        public string WaitFor(Func<string, bool> seen) => StartTests.WaitFor(Phone, seen, 20);
 
         // The event tab's site, logged in, with its event list shown.
         public string OpenEvents()

@@ -12,7 +12,7 @@ namespace ValteTo.Tests
     [Collection("Phone")]
     public class LiveViewTests
     {
-        static Recorder StartRecorder(int cameras)
+        internal static Recorder StartRecorder(int cameras)
         {
             var data = new RecorderData();
             data.Accounts.Add(new Account { User = "admin", Password = "1234" });
@@ -23,7 +23,7 @@ namespace ValteTo.Tests
             return recorder;
         }
 
-        static Phone StartPhone()
+        internal static Phone StartPhone()
         {
             var phone = new Phone(typeof(Droid.MainActivity).Assembly, NewDataDir());
             WaitFor(phone, s => s.Contains("tabs:"));

@@ -48,17 +48,7 @@ namespace ValteTo.Tests
                 Phone.Do(command);
         }
 
-        public string WaitFor(Func<string, bool> seen)
-        {
-            var clock = Stopwatch.StartNew();
-            string screen = Phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(20))
-            {
-                Phone.Do("wait 200");
-                screen = Phone.Screen();
-            }
-            return screen;
-        }
+        public string WaitFor(Func<string, bool> seen) => StartTests.WaitFor(Phone, seen, 20);
 
         // Picks the site in the playback tab and waits for its recorded range (or an alert).
         public string PickSite(string name)

@@ -18,11 +18,11 @@ namespace ValteTo.Tests
     {
         internal static string NewDataDir() => Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N"));
 
-        internal static string WaitFor(Phone phone, Func<string, bool> seen)
+        internal static string WaitFor(Phone phone, Func<string, bool> seen, int seconds = 45)
         {
             var clock = Stopwatch.StartNew();
             string screen = phone.Screen();
-            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(45))
+            while (!seen(screen) && clock.Elapsed < TimeSpan.FromSeconds(seconds))
             {
                 phone.Do("wait 200");
                 screen = phone.Screen();
