@@ -80,7 +80,7 @@ namespace ValteTo.Tests
         }
 
         [Fact]
-        public void PickedCamerasOfAnAddedSitePlayInTheGridAndRemoveAndUnselectAllTakeThemOff()
+        public void PickedCamerasPlayInTheGridThroughATurnAndRemoveDisconnectAndUnselectAllTakeThemOff()
         {
             var recorder = StartRecorder(8);
             using (var phone = StartPhone())
@@ -98,9 +98,33 @@ namespace ValteTo.Tests
                 Assert.True(Frames(screen, 5) > 0, screen);
                 Assert.Contains("label \"1 / 2\"", screen);
 
+                // A turn and back lays the grid out again; its tiles play on.
+                Step(phone, "rotate landscape");
+                Step(phone, "rotate portrait");
+                screen = WaitFor(phone, s => Frames(s, 0) > Frames(screen, 0) + 20);
+                Assert.Equal(6, Regex.Matches(screen, @"video #\d playing").Count);
+
+                // The tile menu's view switch brings the tools of the new view; the arc button closes an open menu.
+                Step(phone, "tap arcmenu_base.png");
+                Step(phone, "tap video 1");
+                Step(phone, "tap Single View");
+                screen = WaitFor(phone, s => s.Contains("arcmenu_dome.png"));
+                Assert.DoesNotContain("arcmenu_add.png", screen);
+                Step(phone, "tap video 1");
+                Step(phone, "tap arcmenu_base.png");
+                Assert.Single(Regex.Matches(phone.Screen(), "arcmenu_base.png"));
+                Step(phone, "tap video 1");
+                Step(phone, "tap Multi View");
+
                 Step(phone, "tap video 5");
                 Step(phone, "tap Remove");
                 Assert.False(((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap.ContainsKey(5));
+                // Disconnect takes the page's cameras off and stops their tiles.
+                Step(phone, "tap arcmenu_base.png");
+                Step(phone, "tap arcmenu_disconnect.png");
+                Step(phone, "answer OK");
+                screen = WaitFor(phone, s => !s.Contains("playing"));
+                Assert.DoesNotContain("playing", screen);
                 OpenSite(phone, 5);
                 Step(phone, "tap Unselect All");
                 Assert.Empty(((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap);

@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using LibVLCSharp.Forms.Shared;
 using LibVLCSharp.Shared;
 using ValteTo.Interfaces;
+using ValteTo.Models;
 using ValteTo.Views;
 using Xamarin.Forms;
 using static ValteTo.Constants.UIConstant;
@@ -19,6 +21,8 @@ namespace ValteTo.CustomControl
         private static LiveViewPage pagesOwner;
         private static ObservableCollection<ChannelViewTemplateItem> multiPages;
         private static ObservableCollection<ChannelViewTemplateItem> singlePages;
+        // The channel each grid tile was last given, so a tile whose channel has gone or changed stops.
+        private static Dictionary<int, ChannelInfo> tileChannels = new Dictionary<int, ChannelInfo>();
         private int pressViewIdx;
         private bool liveStreamFirstTime;
         private int shownPage = -1;
@@ -45,6 +49,7 @@ namespace ValteTo.CustomControl
                 pagesOwner = live;
                 multiPages = new ObservableCollection<ChannelViewTemplateItem>();
                 singlePages = new ObservableCollection<ChannelViewTemplateItem>();
+                tileChannels.Clear();
             }
             if (live._libvlc == null)
             {
@@ -78,9 +83,13 @@ namespace ValteTo.CustomControl
             SwitchLayout(SplitMode.Single, idx, connect);
         }
 
+        // Lays the grid out for the orientation; its streams are the callers' to stop or start.
         public void switchToPortraitMultiLayout(bool connect)
         {
-            SwitchLayout(SplitMode.Multi, Live.CurSplitMode == SplitMode.Single ? Live.CurrentPageIndex / TilesPerPage : Live.CurrentPageIndex, connect);
+            if (Live.CurSplitMode == SplitMode.Single)
+                SwitchLayout(SplitMode.Multi, Live.CurrentPageIndex / TilesPerPage, false);
+            else
+                ShowPage(SplitMode.Multi, Live.CurrentPageIndex);
         }
 
         public void switchToLandscapeMultiLayout(bool connect)
@@ -104,9 +113,18 @@ namespace ValteTo.CustomControl
             LiveViewPage live = Live;
             ShowPage(live.CurSplitMode, live.CurrentPageIndex);
             if (live.CurSplitMode == SplitMode.Single)
+            {
                 live.PageController.LiveLSVPageStream();
-            else
-                live.PageController.LivePageStream();
+                return;
+            }
+            for (int idx = live.CurrentPageIndex * TilesPerPage; idx < (live.CurrentPageIndex + 1) * TilesPerPage; idx++)
+            {
+                ChannelInfo channel = live.PageController.GetChannelInfo(idx);
+                if (tileChannels.TryGetValue(idx, out ChannelInfo played) && played != channel)
+                    live.PageController.StopTileStream(idx);
+                tileChannels[idx] = channel;
+            }
+            live.PageController.LivePageStream();
         }
 
         // Stops the streams of the page shown before, builds the pages up to this one and shows it.

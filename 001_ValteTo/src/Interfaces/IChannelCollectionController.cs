@@ -31,5 +31,6 @@ namespace ValteTo.Interfaces
         void LiveLSVPageStream();
         void StopSVStream(int page_index, bool IsLive);
         void StopMultiPageStream(int page_index, bool IsLive);
+        void StopTileStream(int idx);
     }
 }

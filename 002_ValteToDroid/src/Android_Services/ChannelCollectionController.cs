@@ -501,6 +501,7 @@ namespace ValteTo.Droid.Android_Services
                     Live.SetSplit(single ? UIConstant.SplitMode.Multi_View : UIConstant.SplitMode.Single_View);
                     Live.CurrentPageIndex = single ? idx / Split_Mode : idx;
                     Live.updateCurrentPage();
+                    Live.InitToolButtonPlaceByArcMenuTapped();
                 });
                 AddPopupItem(AppStringResources.Change_Ratio, () => ChangeDisplayRatio(idx));
                 if (single)
@@ -519,6 +520,8 @@ namespace ValteTo.Droid.Android_Services
             }
             AddPopupItem(AppStringResources.Cancel, () => { });
             Live.AddViewToLiveLayout(PopupStackLayout, 0, 0, 200, 50 * PopupStackLayout.Children.Count);
+            // The container that shows the tiles holds the open menu, so the live page removes it with its tools.
+            ((ValteTo.CustomControl.CustomViewContainer)((Xamarin.Forms.View)Live.CarouselItemList[Live.CurrentPageIndex].PageView).Parent).tapAndLongPressSelectionStack = PopupStackLayout;
         }
 
         private void AddPopupItem(string text, Action action)
@@ -1233,14 +1236,19 @@ namespace ValteTo.Droid.Android_Services
             int max = Math.Min((page_index + 1) * factor, this.VLCViewList.Count);
 
             for (var i = page_index * factor; i < max; i++)
+                StopTileStream(i);
+        }
+        /// <summary>
+        /// Stops a grid tile's stream and shows the logo in it.
+        /// </summary>
+        public void StopTileStream(int idx)
+        {
+            var p = Get_VLCWT_ByIndex(idx);
+            if (p != null && p.MediaPlayer.IsPlaying)
             {
-                var p = this.VLCViewList[i];
-                if (p != null && p.MediaPlayer.IsPlaying)
-                {
-                    p.MediaPlayer.EndReached -= MediaEndReached;
-                    p.MediaPlayer.Stop();
-                    p.SetBackground(ContextCompat.GetDrawable(this.AndroidContext, Resource.Drawable.draretia_logo_black));
-                }
+                p.MediaPlayer.EndReached -= MediaEndReached;
+                p.MediaPlayer.Stop();
+                p.SetBackground(ContextCompat.GetDrawable(this.AndroidContext, Resource.Drawable.draretia_logo_black));
             }
         }
         public async void SwitchStream()
