@@ -449,6 +449,7 @@ namespace ValteTo.Services
             var cookieText = bmk.CloudCookie;
             string cookieValue = cookieText.Replace("xms.cloud.sid=", "");
             ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.sessions[bmk] = cookieValue; //save cookie naming convention
+            ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.csrfTokenSessions[bmk] = "";
 
             string protocolHeader = "http://";
 
