@@ -15,7 +15,7 @@ namespace Xamarin.Android.Net
         {
             try
             {
-                return await base.SendAsync(request, cancellationToken);
+                return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
             }
             catch (HttpRequestException e) when (e.InnerException is SocketException socket)
             {
