@@ -1,8 +1,8 @@
 // Stand-in for the cloud sign-in service: login by e-mail and password hash, the account's
 // recorder list, connect to a recorder by MAC, then the recorder's /api/* commands relayed to
-// that recorder (the cloud logs in to it with the account in CloudNvr). Connections to the
-// cloud's RTSP port are relayed to the recorder most recently connected. Sessions are
-// "xms.cloud.sid" cookies. All answers come from the CloudData given at start.
+// that recorder (the cloud logs in to it with the account in CloudNvr). RTSP requests to the
+// cloud's port are relayed to the RTSP port of the recorder most recently connected. Sessions
+// are "xms.cloud.sid" cookies. All answers come from the CloudData given at start.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,32 +30,36 @@ namespace ValteTo.Stubs.Devices
         // The cloud's own login (cookie, CSRF token) at each recorder.
         private readonly Dictionary<CloudNvr, string[]> _nvrLogins = new Dictionary<CloudNvr, string[]>();
         private readonly HttpStub _http;
-        private TcpListener _rtsp;
+        private TcpListener _listener;
         private CloudNvr _lastConnected;
 
-        public Cloud(CloudData data, int port = 0, int rtspPort = 0)
+        public Cloud(CloudData data, int port = 0)
         {
             Data = data;
             Port = port;
-            RtspPort = rtspPort;
             _http = new HttpStub(Handle);
         }
 
         public CloudData Data { get; }
         public int Port { get; private set; }
-        public int RtspPort { get; private set; }
 
         public void Start()
         {
-            Port = _http.Start(Port);
-            _rtsp = HttpStub.Listen(RtspPort, Pipe);
-            RtspPort = ((IPEndPoint)_rtsp.LocalEndpoint).Port;
+            _listener = HttpStub.Listen(Port, Route);
+            Port = ((IPEndPoint)_listener.LocalEndpoint).Port;
         }
 
         public void Stop()
         {
-            _http.Stop();
-            _rtsp?.Stop();
+            _listener?.Stop();
+        }
+
+        // An RTSP request names an rtsp:// URL in its first line; anything else is the cloud's HTTP.
+        private async Task Route(TcpClient client)
+        {
+            var head = new byte[64];
+            int n = await client.Client.ReceiveAsync(head, SocketFlags.Peek);
+            await (Encoding.ASCII.GetString(head, 0, n).Contains(" rtsp://", StringComparison.OrdinalIgnoreCase) ? Pipe(client) : _http.Serve(client));
         }
 
         private async Task<HttpResponse> Handle(HttpRequest req)

@@ -129,7 +129,7 @@ namespace ValteTo.Stubs.Devices
             return headers;
         }
 
-        private async Task Serve(TcpClient client)
+        internal async Task Serve(TcpClient client)
         {
             using (client)
             {

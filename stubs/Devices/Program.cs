@@ -2,7 +2,7 @@
 //   dotnet run --project stubs/Devices -- recorder --port 8081 --rtsp-port 8554 --account admin:1234
 //       [--account guest:pw:nopb] [--cameras 4] [--recording ch,start,end]... [--event id,ch,type,time[,hdd_idx]]...
 //       [--tz-offset minutes] [--session-seconds N] [--config recorder.json] [--qr picture.pgm]
-//   dotnet run --project stubs/Devices -- cloud --port 8090 [--rtsp-port 8555] --account user@example.com:pw
+//   dotnet run --project stubs/Devices -- cloud --port 8090 --account user@example.com:pw
 //       [--nvr name,mac,host:port,user:password[,rtsp_port]]... [--session-seconds N] [--config cloud.json]
 // Port 0 (the default) takes a free port. Times are Unix seconds or ISO 8601 (2026-12-14T05:00:00Z).
 // ":nopb" marks a recorder account without playback authority; --cameras N adds cameras 1..N; each
@@ -91,9 +91,9 @@ namespace ValteTo.Stubs.Devices
                         data.Accounts[^1].Nvrs.Add(new CloudNvr { Name = f[0], Mac = f[1], Host = host[0], Port = int.Parse(host[1]), User = login[0], Password = login[1], RtspPort = f.Length > 4 ? int.Parse(f[4]) : 0 });
                     }
                 }
-                var cloud = new Cloud(data, port, rtspPort);
+                var cloud = new Cloud(data, port);
                 cloud.Start();
-                Console.WriteLine("cloud http 127.0.0.1:" + cloud.Port + " rtsp 127.0.0.1:" + cloud.RtspPort);
+                Console.WriteLine("cloud http and rtsp 127.0.0.1:" + cloud.Port);
             }
             else
             {

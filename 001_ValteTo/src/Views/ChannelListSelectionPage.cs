@@ -117,8 +117,9 @@ namespace ValteTo.Views
                 isHardwareDecode = true,
                 Account = bmk.User,
                 Password = bmk.Password,
-                SiteIP = bmk.IsCloud ? bmk.Address : bmk.Real_Address,
-                Rtsp_Port = int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
+                // A cloud site's streams come through the cloud service, on its own port.
+                SiteIP = bmk.IsCloud ? Constants.XMSHttpCommand.CloudServerAddress.Split(':')[0] : bmk.Real_Address,
+                Rtsp_Port = bmk.IsCloud ? new System.Uri("http://" + Constants.XMSHttpCommand.CloudServerAddress).Port : int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
                 isCloud = bmk.IsCloud,
                 CloudCookie = bmk.IsCloud ? bmk.CloudCookie : "",
                 LabelColor = "#0032A0",
