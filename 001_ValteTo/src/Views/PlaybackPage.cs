@@ -448,6 +448,10 @@ namespace ValteTo.Views
 
         public void onLoginSuccess(BookmarkData site)
         {
+            // A site saved in the site list logs in too (push registration) while this page is
+            // still the login callback; only the playback site's login goes on here.
+            if (site != PbSelectedSite)
+                return;
             Device.BeginInvokeOnMainThread(() => DM.GetUserInfo(site, this));
         }
 
