@@ -62,14 +62,14 @@ namespace ValteTo.Tests
             }
         }
 
-        static string OpenSite(Phone phone, int tile = 0)
+        static string OpenSite(Phone phone, int tile = 0, string site = "Lab")
         {
             WaitFor(phone, s => s.Contains("title: Live View"));
             Step(phone, "tap video " + tile);
             WaitFor(phone, s => s.Contains("button \"Add\""));
             Step(phone, "tap Add");
-            WaitFor(phone, s => s.Contains("Lab"));
-            Step(phone, "pick Lab");
+            WaitFor(phone, s => s.Contains(site));
+            Step(phone, "pick " + site);
             return WaitFor(phone, s => s.Contains("Camera 1"));
         }
 
@@ -106,6 +106,33 @@ namespace ValteTo.Tests
                 Assert.Empty(((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap);
                 Assert.Empty(phone.Crashes);
             }
+            recorder.Stop();
+        }
+
+        [Fact]
+        public void APickedCameraOfACloudSitePlaysThroughTheCloud()
+        {
+            var recorder = StartRecorder(1);
+            var cloud = new Cloud(Bookmarks.Account(recorder.Port));
+            cloud.Data.Accounts[0].Nvrs[0].RtspPort = recorder.RtspPort;
+            cloud.Start();
+            Environment.SetEnvironmentVariable("VALTETO_CLOUD_SERVER", "127.0.0.1:" + cloud.Port);
+            using (var phone = StartPhone())
+            {
+                foreach (var command in new[] { "tap 1", "tap Add", "tap 2", "type Name Office", "type E-Mail me@example.com", "type Password pw", "tap Connect" })
+                    Step(phone, command);
+                WaitFor(phone, s => s.Contains("row \"Shop"));
+                Step(phone, "pick Shop | 00:11:22:33:44:55");
+                Step(phone, "tap 2");
+                OpenSite(phone, site: "Office");
+                Step(phone, "pick Camera 1");
+                string screen = WaitFor(phone, s => Frames(s, 0) > 0);
+
+                Assert.True(Frames(screen, 0) > 0, screen);
+                Assert.Equal(cloud.Port, ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap[0].Rtsp_Port);
+                Assert.Empty(phone.Crashes);
+            }
+            cloud.Stop();
             recorder.Stop();
         }
 
