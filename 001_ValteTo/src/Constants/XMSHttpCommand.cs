@@ -13,6 +13,12 @@ namespace ValteTo.Constants
             get { return Environment.GetEnvironmentVariable("VALTETO_CLOUD_SERVER") ?? "127.0.0.1:8090"; }
         }
 
+        // The cloud service's port, 80 when the setting names none; a cloud site's streams come through it too.
+        public static int CloudServerPort
+        {
+            get { return new Uri("http://" + CloudServerAddress).Port; }
+        }
+
         public const string SessionCookie = "xms.sid";
 
         // Recorder commands, after http(s)://host:port.

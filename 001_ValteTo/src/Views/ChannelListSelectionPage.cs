@@ -119,7 +119,7 @@ namespace ValteTo.Views
                 Password = bmk.Password,
                 // A cloud site's streams come through the cloud service, on its own port.
                 SiteIP = bmk.IsCloud ? Constants.XMSHttpCommand.CloudServerAddress.Split(':')[0] : bmk.Real_Address,
-                Rtsp_Port = bmk.IsCloud ? new System.Uri("http://" + Constants.XMSHttpCommand.CloudServerAddress).Port : int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
+                Rtsp_Port = bmk.IsCloud ? Constants.XMSHttpCommand.CloudServerPort : int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
                 isCloud = bmk.IsCloud,
                 CloudCookie = bmk.IsCloud ? bmk.CloudCookie : "",
                 LabelColor = "#0032A0",

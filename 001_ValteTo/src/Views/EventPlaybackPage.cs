@@ -166,7 +166,7 @@ namespace ValteTo.Views
                     Account = bmk.User,
                     Password = bmk.Password,
                     SiteIP = bmk.IsCloud ? Constants.XMSHttpCommand.CloudServerAddress.Split(':')[0] : bmk.Address,
-                    Rtsp_Port = bmk.IsCloud ? new Uri("http://" + Constants.XMSHttpCommand.CloudServerAddress).Port : int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
+                    Rtsp_Port = bmk.IsCloud ? Constants.XMSHttpCommand.CloudServerPort : int.TryParse(bmk.RTSP_Port, out int rtspPort) ? rtspPort : 0,
                     isCloud = bmk.IsCloud,
                     CloudCookie = bmk.IsCloud ? bmk.CloudCookie : "",
                     ChInSite = e.Value<int>("ch"),

@@ -507,7 +507,7 @@ namespace ValteTo.Droid.Android_Services
             if (item.IsCloud)
             {
                 chInfo.SiteIP = XMSHttpCommand.CloudServerAddress.Split(':')[0];
-                chInfo.Rtsp_Port = new System.Uri("http://" + XMSHttpCommand.CloudServerAddress).Port;
+                chInfo.Rtsp_Port = XMSHttpCommand.CloudServerPort;
                 chInfo.CloudCookie = item.CloudCookie;
             }
             else
