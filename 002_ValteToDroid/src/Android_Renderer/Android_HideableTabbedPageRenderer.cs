@@ -21,12 +21,13 @@ namespace ValteTo.Droid.Android_Renderer
             base.OnElementPropertyChanged(sender, e);
 
             // A change to IsHidden only shows or hides the tab bar and returns. Any other property
-            // change reaches the subscription below.
+            // change reaches the subscription below, which is made once.
             if (e.PropertyName == HideableTabbedPage.IsHiddenProperty.PropertyName)
             {
                 OnTabBarHidden((Element as HideableTabbedPage).IsHidden);
                 return;
             }         
+            Element.CurrentPageChanged -= HandleCurrentPageChanged;
             Element.CurrentPageChanged += HandleCurrentPageChanged;
         }
 

@@ -45,9 +45,9 @@ namespace ValteTo.Droid.Android_Renderer
         {
             public bool OnTouch(View v, MotionEvent e)
             {
-                // Only a release that follows a long press stops the camera move. The flags are
-                // cleared before the stop is posted, so a second Up does nothing.
-                if(e.Action == MotionEventActions.Up && IsLongClicked == true)
+                // Only a release (or a cancelled gesture) that follows a long press stops the camera
+                // move. The flags are cleared before the stop is posted, so a second Up does nothing.
+                if((e.Action == MotionEventActions.Up || e.Action == MotionEventActions.Cancel) && IsLongClicked == true)
                 {
                     IsLongClickedEnd = false;
                     IsLongClicked = false;

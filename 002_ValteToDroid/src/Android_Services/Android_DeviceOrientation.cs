@@ -14,10 +14,9 @@ namespace ValteTo.Droid.Android_Services
 
         public ValteTo.Constants.UIConstant.DeviceOrientation GetOrientation()
         {
-            var device_orientation = Android.App.Application.Context.GetSystemService(Android.App.Application.WindowService).JavaCast<Android.Views.IWindowManager>().DefaultDisplay.Rotation;
-            // Rotation is measured from the display's natural orientation. So 90 and 270 mean
-            // horizontal only where that orientation is upright. 0 and 180 give vertical.
-            return (((device_orientation == Android.Views.SurfaceOrientation.Rotation90) || (device_orientation == Android.Views.SurfaceOrientation.Rotation270)) ?
+            // The configuration says how the screen stands, whatever the display's natural orientation.
+            var device_orientation = Android.App.Application.Context.Resources.Configuration.Orientation;
+            return ((device_orientation == Android.Content.Res.Orientation.Landscape) ?
                     Constants.UIConstant.DeviceOrientation.Horizontal : Constants.UIConstant.DeviceOrientation.Vertical);
         }
     }

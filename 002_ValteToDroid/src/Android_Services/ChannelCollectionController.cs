@@ -132,12 +132,21 @@ namespace ValteTo.Droid.Android_Services
                 // Redirects are not followed so the target host can be read from the Location
                 // header instead of fetching it.
                 httpWebRequest.AllowAutoRedirect = false;
-                resp = httpWebRequest.GetResponse() as HttpWebResponse;
+                try
+                {
+                    resp = httpWebRequest.GetResponse() as HttpWebResponse;
+                }
+                catch (WebException)
+                {
+                    // An unknown name or an error status of the service.
+                    return domain;
+                }
                 if (resp.StatusCode == HttpStatusCode.Redirect || resp.StatusCode == HttpStatusCode.MovedPermanently)
                 {
                     var url = resp.Headers["Location"]
                         .Replace("http://", "")
                         .Replace("https://", "");
+                    resp.Close();
                     string location = "";
                     if (url.IndexOf("]") >= 0)
                     {
@@ -160,6 +169,7 @@ namespace ValteTo.Droid.Android_Services
                 }
                 else
                 {
+                    resp.Close();
                     return domain;
                 }
             }
@@ -643,6 +653,8 @@ namespace ValteTo.Droid.Android_Services
                         break;
                     case MotionEventActions.Pointer2Down:
                         Pressedmode = 2;
+                        // Until a move changes it, the pinch keeps the current scale.
+                        myTmpSize = zoomScale;
                         //計算兩隻手指的距離
                         startDistance = calDistance(e.GetX(0), e.GetY(0), e.GetX(1), e.GetY(1));
                         break;
@@ -707,8 +719,9 @@ namespace ValteTo.Droid.Android_Services
                             }
                             else if (zoomScale > 1)
                             {
-                                // startPoint is set only on Down, so movex is the total offset
-                                // since touch-down and is added again on every Move event.
+                                // The event's points are the view's own, and the view moves with
+                                // each pan, so the offset from the Down point is the move since the
+                                // last event.
                                 var movex = e.GetX(0) - startPoint.X;
                                 var movey = e.GetY(0) - startPoint.Y;
 
@@ -1098,6 +1111,8 @@ namespace ValteTo.Droid.Android_Services
             catch(Exception e)
             {
             }
+            // The player keeps its own hold on the media it plays.
+            _media?.Dispose();
         }
 
         /// <summary>
@@ -1231,8 +1246,9 @@ namespace ValteTo.Droid.Android_Services
         }
         public void StopMultiPageStream(int page_index, bool IsLive)
         {
+            // A grid page holds Split_Mode tiles, whichever mode the live view has switched to.
             int factor;
-            factor = this.Live.CurSplitMode == UIConstant.SplitMode.Single_View ? 1 : Split_Mode;
+            factor = Split_Mode;
             int max = Math.Min((page_index + 1) * factor, this.VLCViewList.Count);
 
             for (var i = page_index * factor; i < max; i++)

@@ -99,6 +99,8 @@ namespace Android.Content.Res
             _root = root;
         }
 
+        public Configuration Configuration => HostDevice.Current.Configuration;
+
         internal string GetResourceEntryName(int resid)
         {
             return FindName(resid, out _) ?? throw new NotFoundException("Resource ID #0x" + resid.ToString("x"));
