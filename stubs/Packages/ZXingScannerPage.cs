@@ -16,7 +16,7 @@ namespace ZXing.Net.Mobile.Forms
 
     public class ZXingScannerPage : ContentPage
     {
-        bool _scanning;
+        public bool IsScanning { get; set; }
 
         public event ScanResultDelegate OnScanResult;
 
@@ -25,24 +25,23 @@ namespace ZXing.Net.Mobile.Forms
         {
         }
 
-        // As a camera does, frames come in while the page shows, off the main thread; the first
-        // frame with a code raises OnScanResult once.
+        // As a camera does, frames come in while the page shows, off the main thread; each frame
+        // with a code raises OnScanResult until IsScanning is turned off.
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            _scanning = true;
+            IsScanning = true;
             Task.Run(async () =>
             {
-                while (_scanning)
+                while (IsScanning)
                 {
                     await Task.Delay(200);
                     var path = Environment.GetEnvironmentVariable("VALTETO_CAMERA_IMAGE");
                     // Without the camera permission the camera gives no pictures.
                     bool camera = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Camera) == PermissionStatus.Granted;
-                    var result = _scanning && camera && File.Exists(path) ? Decode(File.ReadAllBytes(path)) : null;
+                    var result = IsScanning && camera && File.Exists(path) ? Decode(File.ReadAllBytes(path)) : null;
                     if (result != null)
                     {
-                        _scanning = false;
                         OnScanResult?.Invoke(result);
                     }
                 }
@@ -51,7 +50,7 @@ namespace ZXing.Net.Mobile.Forms
 
         protected override void OnDisappearing()
         {
-            _scanning = false;
+            IsScanning = false;
             base.OnDisappearing();
         }
 

@@ -242,8 +242,8 @@ namespace ValteTo.Tests
             {
                 Assert.Equal(password, page.Decrypt(page.Encrypt(password)));
             }
-            Assert.Equal("Not encode text", page.Decrypt("no base64!"));
-            Assert.Equal("Not encode text", page.Decrypt(""));
+            Assert.Null(page.Decrypt("no base64!"));
+            Assert.Null(page.Decrypt(""));
         }
     }
 

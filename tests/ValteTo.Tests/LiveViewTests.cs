@@ -154,6 +154,13 @@ namespace ValteTo.Tests
 
                 Assert.True(Frames(screen, 0) > 0, screen);
                 Assert.Equal(cloud.Port, ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.LiveViewInfoMap[0].Rtsp_Port);
+
+                // A recorder the account no longer has is refused by the cloud.
+                cloud.Data.Accounts[0].Nvrs.Clear();
+                foreach (var command in new[] { "tap video 1", "tap Add", "pick Office" })
+                    Step(phone, command);
+                screen = WaitFor(phone, s => s.Contains("-- dialog"));
+                Assert.Contains("-- dialog:  / " + AppStringResources.Login_Failed, screen);
                 Assert.Empty(phone.Crashes);
             }
             cloud.Stop();
@@ -172,7 +179,22 @@ namespace ValteTo.Tests
                 Assert.Contains("-- dialog:  / " + AppStringResources.Account_Password_Error, screen);
 
                 Step(phone, "answer OK");
+                // Opening it logs in again, and the refusal sends the user back.
+                foreach (var command in new[] { "tap video 0", "tap Add", "pick Lab" })
+                    Step(phone, command);
+                screen = WaitFor(phone, s => s.Contains("-- dialog"));
+                Assert.Contains("-- dialog:  / " + AppStringResources.Login_Failed, screen);
+
+                Step(phone, "answer OK");
+                WaitFor(phone, s => s.Contains("title: < Choose site"));
+                Step(phone, "back");
                 AddSite(phone, recorder, "1234", port: 9);
+                screen = WaitFor(phone, s => s.Contains("-- dialog"));
+                Assert.Contains("-- dialog:  / " + AppStringResources.Network_Connect_Error, screen);
+
+                // A site on port 443 is asked without a lookup first; nothing listens there.
+                Step(phone, "answer OK");
+                AddSite(phone, recorder, "1234", port: 443);
                 screen = WaitFor(phone, s => s.Contains("-- dialog"));
                 Assert.Contains("-- dialog:  / " + AppStringResources.Network_Connect_Error, screen);
             }

@@ -149,6 +149,7 @@ namespace ValteTo.Services
                     // unknow error
                     callback.OnInnerExceptionFindIP();
                 }
+                connection.Dispose();
             }
         }
 

@@ -35,14 +35,13 @@ namespace ValteTo.Services
         public DeviceManager.IPBCmdCallback PbCmdCallback;
         public string PbKey { get; set; }
         /// <summary>
-        /// While _instance is unset, every read builds a new DeviceManager that is not stored, so
-        /// two reads give two separate sets of sessions and maps.
+        /// The first read while _instance is unset builds the DeviceManager and keeps it.
         /// </summary>
         public DeviceManager Instance
         {
             get
             {
-                return _instance ?? new DeviceManager();
+                return _instance ?? (_instance = new DeviceManager());
             }
             set => _instance = value;
         }
@@ -260,9 +259,9 @@ namespace ValteTo.Services
 
             LoginCallback = callback;
             isLiveLogin = isLive;
-            // Setting this makes every live login go through push registration in onLoginSuccess,
-            // whatever the site's PNSSupport flag says.
-            isEditRegister = true;
+            // An ordinary login is no registering login: a live login registers for push messages
+            // only when the site's PNSSupport flag says so, and a failure reaches LoginCallback.
+            isEditRegister = false;
 
             DynaHttpCmder = new DynaHttpCommander();
             DynaHttpCmder.SetCallback(site, this);
@@ -730,6 +729,7 @@ namespace ValteTo.Services
             DynaHttpCmder = new DynaHttpCommander();
             DynaHttpCmder.SetCallback(site, this);
             DynaHttpCmder.SetPTZMovePos(PTZMoveXPos, PTZMoveYPos);
+            DynaHttpCmder.SetPTZData(action, site, ch_in_site);
             DynaHttpCmder.DomeAction(action, site_id, ch_in_site);
         }
 

@@ -164,7 +164,8 @@ namespace ValteTo.Services
 
         public void InitHttpContent(string http_data, string content_type, bool auto_redirect)
         {
-            HttpAppendData = new StringContent(String.Format(http_data));
+            HttpAppendData = new StringContent(http_data);
+            RequestAutoRedirect = auto_redirect;
 
             if (content_type != null && content_type != "")
                 HttpAppendData.Headers.ContentType = new MediaTypeHeaderValue(content_type);
@@ -302,8 +303,8 @@ namespace ValteTo.Services
                     "&token=" + ((App)Xamarin.Forms.Application.Current).GetDatabase().GetPNSTokenString() +
                     "&enable=" + enablePNS.ToString() +
                     "&client=" + detected_client +
-                    "&model=" + detected_model +
-                    "&name=" + detected_name);
+                    "&model=" + Uri.EscapeDataString(detected_model) +
+                    "&name=" + Uri.EscapeDataString(detected_name));
                 HttpAppendData.Headers.ContentType = new MediaTypeHeaderValue("application/x-www-form-urlencoded");
             }
         }
@@ -353,6 +354,7 @@ namespace ValteTo.Services
                             ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.sessions[CurrentBookmark] = session;
                             ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.csrfTokenSessions[CurrentBookmark] = csrfToken;
 
+                            connection.Dispose();
                             callback.OnCmdSuccess(CmdType, "");
                             return;
                         }
@@ -424,11 +426,16 @@ namespace ValteTo.Services
                     {
                         callback.OnFailedFindIP(17);
                     }
+                    else
+                    {
+                        callback.OnFailedFindIP(11);
+                    }
                 }
                 else
                 {
                     callback.OnCmdFailed(CmdType, 8);
                 }
+                connection.Dispose();
                 return;
             }
 
@@ -470,6 +477,10 @@ namespace ValteTo.Services
                 {
                     OnGetHttpResult("");
                 }
+                else
+                {
+                    callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_D);
+                }
             }
             catch (Exception e)
             {
@@ -486,6 +497,10 @@ namespace ValteTo.Services
                     else
                         callback.OnFailedFindIP(11);
 
+                }
+                else
+                {
+                    callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_D);
                 }
             }
             connectClient.Dispose();
@@ -666,9 +681,11 @@ namespace ValteTo.Services
                                 {
                                     callback.OnCmdFefreshCookieSuccess(CmdType, bmk, cookieText);
                                 }
+                                connectClient.Dispose();
 
                             }
                         }
+                        loginClient.Dispose();
                     }
                 }
                 catch (Exception)

@@ -13,7 +13,7 @@ namespace ValteTo.Services
         {
             task = null;
             CancelTokenSource = new CancellationTokenSource();
-            CancelToken = new CancellationToken();
+            CancelToken = CancelTokenSource.Token;
         }
     }
 }

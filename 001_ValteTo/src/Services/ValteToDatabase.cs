@@ -345,15 +345,12 @@ namespace ValteTo.Services
                 return passConfig.PNSToken;
             }
         }
-        /// <summary>
-        /// The config row is read before the lock is taken, so only the write is serialized.
-        /// </summary>
         public void SavePageCount(int pages)
         {
              
-            var config = database.Table<ValteToConfig>().First();
             lock (CollisionLock)
             {
+                var config = database.Table<ValteToConfig>().First();
                 config.TotalPageCount = pages;
                 database.Update(config);
             }
@@ -361,18 +358,18 @@ namespace ValteTo.Services
         public void SaveResumeStatus(bool bResume)
         {
 
-            var config = database.Table<ValteToConfig>().First();
             lock (CollisionLock)
             {
+                var config = database.Table<ValteToConfig>().First();
                 config.BeingResume = bResume;
                 database.Update(config);
             }
         }
         public void SavePNSTokenString(string str)
         {
-            var config = database.Table<ValteToConfig>().First();
             lock (CollisionLock)
             {
+                var config = database.Table<ValteToConfig>().First();
                 config.PNSToken = str;
                 database.Update(config);
             }

@@ -159,10 +159,8 @@ namespace ValteTo.Views
             else
             {
                 ShowLoading(false);
-                // Pops this page before showing the alert, so the alert is raised by the page that
-                // was pushed out of view.
-                await Navigation.PopAsync();
                 await DisplayAlert("", AppStringResources.Login_Failed, AppStringResources.OK);
+                await Navigation.PopAsync();
             }
         }
 

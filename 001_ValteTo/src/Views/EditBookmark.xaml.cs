@@ -186,6 +186,8 @@ namespace ValteTo.Views
 
                 scan.OnScanResult += (result) =>
                 {
+                    // The scanner goes on reporting the code it sees until it is stopped.
+                    scan.IsScanning = false;
                     Device.BeginInvokeOnMainThread(async () =>
                     {
                         await Navigation.PopAsync();
@@ -200,7 +202,7 @@ namespace ValteTo.Views
                         decodePwdString = Decrypt(m.Groups[4].Value);
                         rtspString = m.Groups[5].Value;
 
-                        if (ipString == "" || portString == "" || accountString == "" || rtspString == "")
+                        if (ipString == "" || portString == "" || accountString == "" || rtspString == "" || decodePwdString == null)
                         {
                             await DisplayAlert("", AppStringResources.Scan_QRCode_Error, AppStringResources.OK);
                         }
@@ -368,9 +370,10 @@ namespace ValteTo.Views
 
         public string Decrypt(string input)
         {
+            // A text that is not a password made by Encrypt gives null.
             if (input.CompareTo("") == 0)
             {
-                return "Not encode text";
+                return null;
             }
             byte[] inputData;
             try
@@ -379,7 +382,7 @@ namespace ValteTo.Views
             }
             catch (Exception ex)
             {
-                return "Not encode text";
+                return null;
             }
 
             Aes aes = Aes.Create();
@@ -387,14 +390,21 @@ namespace ValteTo.Views
             aes.Key = setkey("YOUR_QR_CODE_KEY");
             aes.Mode = CipherMode.ECB;
             aes.Padding = PaddingMode.None;
-            ICryptoTransform crypto = aes.CreateDecryptor();
-            byte[] plainbyte = crypto.TransformFinalBlock(inputData, 0, inputData.Length);
-            string tmp = Encoding.UTF8.GetString(plainbyte);
-            int padLen = plainbyte[plainbyte.Length - 16];
+            try
+            {
+                ICryptoTransform crypto = aes.CreateDecryptor();
+                byte[] plainbyte = crypto.TransformFinalBlock(inputData, 0, inputData.Length);
+                string tmp = Encoding.UTF8.GetString(plainbyte);
+                int padLen = plainbyte[plainbyte.Length - 16];
 
-            string opt = tmp.Substring(0, tmp.Length - padLen);
-            
-            return opt;
+                string opt = tmp.Substring(0, tmp.Length - padLen);
+
+                return opt;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         private void PNSToggled(object sender, ToggledEventArgs args)

@@ -120,6 +120,7 @@ namespace ValteTo.Views
                         await ddns_request.Run();
                         await Task.Delay(500);
                     }
+                    await liveRequestTask;
                 }
                 catch (System.Exception e)
                 {
@@ -163,6 +164,7 @@ namespace ValteTo.Views
                     await ddns_request.Run();
                     await Task.Delay(500);
                 }
+                await liveRequestTask;
             }
             catch (System.Exception e)
             {
@@ -197,11 +199,11 @@ namespace ValteTo.Views
 
                 for (int i = 0; i < allInfo.Count(); i++)
                 {
-                    if (allInfo[i].SiteIP.Contains(item.SiteIP) &&
+                    if (allInfo[i].SiteIP == item.SiteIP &&
                         allInfo[i].Rtsp_Port == item.Rtsp_Port &&
                         allInfo[i].ChInSite == item.ChInSite &&
-                        allInfo[i].Account.Contains(item.Account) &&
-                        allInfo[i].Password.Contains(item.Password))
+                        allInfo[i].Account == item.Account &&
+                        allInfo[i].Password == item.Password)
                     {
                         isMatchInfo = true;
                         break;
@@ -437,16 +439,21 @@ namespace ValteTo.Views
                         MyCameraListThread myCLT = new MyCameraListThread();
                         myCLT.cameraListStr = tmpCameraListStr;
                         myCLT.myBmk = myBmk;
-                        var UpdateCameraListThread = new System.Threading.Thread(new System.Threading.ThreadStart(myCLT.AssignListThread));
-                        UpdateCameraListThread.Start();
+                        var UpdateCameraListThread = Task.Run(new Action(myCLT.AssignListThread));
                         client.Dispose();
+                        await UpdateCameraListThread;
                     }
                 }
                 else
+                {
                     client.Dispose();
+                    checkInitBookSiteReadyOrNot();
+                }
             }
             catch (System.Exception)
             {
+                client.Dispose();
+                checkInitBookSiteReadyOrNot();
             }
         }
 
@@ -457,11 +464,13 @@ namespace ValteTo.Views
             currCheckBookSite.HttpsSupport = isHttpsSupport;
             InitLiveHttp(ip, port, XMSHttpCommand.LoginCMD
                         , currCheckBookSite.User, currCheckBookSite.Password, 1);
-            await StartLiveRequest(currCheckBookSite);
+            liveRequestTask = StartLiveRequest(currCheckBookSite);
+            await liveRequestTask;
         }
 
         public void OnFailedFindIP(int error)
         {
+            checkInitBookSiteReadyOrNot();
             switch (error)
             {
                 case 2:
@@ -477,11 +486,13 @@ namespace ValteTo.Views
 
         public void OnInnerExceptionFindIP()
         {
-
+            checkInitBookSiteReadyOrNot();
         }
 
         private IPageOperationCallback PageOperationCallback;
         private BookmarkData currCheckBookSite = null;
+        // The login and camera list request of currCheckBookSite, which the check of each site waits for.
+        private Task liveRequestTask = Task.CompletedTask;
         public int initTotalBookSite = 0;
         public int bookSiteReadyCount = 0;
         private bool isRotate = false;
@@ -2376,7 +2387,7 @@ namespace ValteTo.Views
             }
             catch (Exception)
             {
-
+                await Application.Current.MainPage.DisplayAlert("", AppStringResources.Text_Snapshot_Failed, null, "OK");
             }
         }
 
