@@ -10,19 +10,12 @@ namespace Android.Content
 {
     public class Context : Java.Lang.Object
     {
-        public const string WindowService = "window";
-
         public Context()
         {
         }
 
         protected Context(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
-        }
-
-        public Java.Lang.Object GetSystemService(string name)
-        {
-            return name == WindowService ? (Java.Lang.Object)HostDevice.Current.WindowManager : null;
         }
 
         public Permission CheckSelfPermission(string permission)

@@ -408,18 +408,4 @@ namespace Android.Views
 
         internal MotionEvent Offset(float dx, float dy) => new MotionEvent(Action, Array.ConvertAll(x, v => v + dx), Array.ConvertAll(y, v => v + dy));
     }
-
-    public interface IWindowManager : IJavaObject
-    {
-        Display DefaultDisplay { get; }
-    }
-
-    public class Display : Java.Lang.Object
-    {
-        internal Display()
-        {
-        }
-
-        public SurfaceOrientation Rotation => HostDevice.Current.Rotation;
-    }
 }

@@ -36,7 +36,6 @@ namespace AndroidHost
             }
             Resources = new Resources(resourceClass, Path.Combine(Path.GetDirectoryName(app.Location), "Resources"));
             ContentResolver = new ContentResolver();
-            WindowManager = new HostWindowManager();
             ApplicationContext = new Android.App.Application();
             // The Android id is fixed for a device; here it follows from the data folder.
             _settings[Android.Provider.Settings.Secure.AndroidId] = ((uint)DataDir.GetHashCode()).ToString("x8") + "a1d2c3e4";
@@ -50,7 +49,6 @@ namespace AndroidHost
         internal string FilesDir { get; }
         internal Resources Resources { get; }
         internal ContentResolver ContentResolver { get; }
-        internal IWindowManager WindowManager { get; }
         internal Context ApplicationContext { get; }
         internal string Model => "Host Phone";
         internal string Name => "Host's phone";
@@ -112,11 +110,6 @@ namespace AndroidHost
         {
             var name = permission.Substring(permission.LastIndexOf('.') + 1);
             return "use " + name.Replace('_', ' ').ToLowerInvariant();
-        }
-
-        sealed class HostWindowManager : Java.Lang.Object, IWindowManager
-        {
-            public Display DefaultDisplay { get; } = new Display();
         }
     }
 }

@@ -37,16 +37,6 @@ namespace Android.Runtime
         public bool DoNotGenerateAcw { get; set; }
     }
 
-    public static class Extensions
-    {
-        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject
-        {
-            if (instance == null || instance is TResult || instance.Handle == IntPtr.Zero)
-                return (TResult)instance;
-            return Java.Lang.Object.GetObject<TResult>(instance.Handle, JniHandleOwnership.DoNotTransfer);
-        }
-    }
-
     // One JNI argument (jvalue).
     [StructLayout(LayoutKind.Explicit)]
     public struct JValue
