@@ -46,7 +46,7 @@ namespace ValteTo.Droid.Android_Renderer
             resizer.InPreferredConfig = Bitmap.Config.Argb8888;
             // Decodes at ARGB_8888 and scales each side to 65%, truncated, so 200 x 101 becomes
             // 130 x 65.
-            Bitmap temp = BitmapFactory.DecodeResource(Resources, 2131165604, resizer);
+            Bitmap temp = BitmapFactory.DecodeResource(Resources, Resource.Drawable.noimage, resizer);
             return Bitmap.CreateScaledBitmap(temp, (int)(temp.Width * NoImageScale), (int)(temp.Height * NoImageScale), true);
         }
 

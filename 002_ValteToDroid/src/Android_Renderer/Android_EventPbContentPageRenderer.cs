@@ -38,7 +38,7 @@ namespace ValteTo.Droid.Android_Renderer
         {
             BitmapFactory.Options resizer = new BitmapFactory.Options();
             resizer.InPreferredConfig = Bitmap.Config.Argb8888;
-            Bitmap temp = BitmapFactory.DecodeResource(Resources, 2131165604, resizer);
+            Bitmap temp = BitmapFactory.DecodeResource(Resources, Resource.Drawable.noimage, resizer);
             return Bitmap.CreateScaledBitmap(temp, (int)(temp.Width * NoImageScale), (int)(temp.Height * NoImageScale), true);
         }
 

@@ -83,16 +83,16 @@ namespace ValteTo.Droid.Android_Renderer
                 switch (idx)
                 {
                     case 0:
-                        tab.SetIcon(2131165303);
+                        tab.SetIcon(Resource.Drawable.tab_live_bookmark_active);
                         break;
                     case 1:
-                        tab.SetIcon(2131165556);
+                        tab.SetIcon(Resource.Drawable.tab_live_view_active);
                         break;
                     case 2:
-                        tab.SetIcon(2131165629);
+                        tab.SetIcon(Resource.Drawable.tab_playback_active);
                         break;
                     case 3:
-                        tab.SetIcon(2131165278);
+                        tab.SetIcon(Resource.Drawable.tab_playback_bookmark_active);
                         break;
                 }
             }
@@ -101,16 +101,16 @@ namespace ValteTo.Droid.Android_Renderer
                 switch (idx)
                 {
                     case 0:
-                        tab.SetIcon(2131165304);
+                        tab.SetIcon(Resource.Drawable.tab_live_bookmark_idle);
                         break;
                     case 1:
-                        tab.SetIcon(2131165557);
+                        tab.SetIcon(Resource.Drawable.tab_live_view_idle);
                         break;
                     case 2:
-                        tab.SetIcon(2131165630);
+                        tab.SetIcon(Resource.Drawable.tab_playback_idle);
                         break;
                     case 3:
-                        tab.SetIcon(2131165279);
+                        tab.SetIcon(Resource.Drawable.tab_playback_bookmark_idle);
                         break;
                 }
             }
