@@ -65,7 +65,7 @@ namespace ValteTo.Droid.Android_Renderer
 
             for (int i = 0; i < tab.TabCount; i++)
             {
-                TabLayout.Tab currentTab = (TabLayout.Tab)tab.GetTabAt(i);
+                TabLayout.Tab currentTab = tab.GetTabAt(i);
                 // The tab is declared inside the loop, so each queued update gets its own tab and
                 // position.
                 Device.BeginInvokeOnMainThread(() => UpdateTab(currentTab.Position, currentTab, currentTab.IsSelected));

@@ -672,7 +672,7 @@ namespace ValteTo.Droid.Android_Services
                             // does not select the tile.
                             if (zoomScale == 1)
                             {
-                                PageController = DependencyService.Get<IChannelCollectionController>(DependencyFetchTarget.GlobalInstance).GetChannelCollectionControllerInstance((LiveViewPage)(Xamarin.Forms.Application.Current as App).LiveViewInstanse);
+                                PageController = DependencyService.Get<IChannelCollectionController>(DependencyFetchTarget.GlobalInstance).GetChannelCollectionControllerInstance((Xamarin.Forms.Application.Current as App).LiveViewInstanse);
                                 VideoView chwt = (VideoView)v;
                                 PageController.updatePopIndex(chwt.Id);
                                 (Xamarin.Forms.Application.Current as App).LiveViewInstanse.SetSelectedView(chwt);
@@ -707,7 +707,7 @@ namespace ValteTo.Droid.Android_Services
                                 if (((DateTime.Now) - longClickTimer).TotalMilliseconds > 500)
                                 {//Long Click Action
                                     isLongClickAction = true;
-                                    PageController = DependencyService.Get<IChannelCollectionController>(DependencyFetchTarget.GlobalInstance).GetChannelCollectionControllerInstance((LiveViewPage)(Xamarin.Forms.Application.Current as App).LiveViewInstanse);
+                                    PageController = DependencyService.Get<IChannelCollectionController>(DependencyFetchTarget.GlobalInstance).GetChannelCollectionControllerInstance((Xamarin.Forms.Application.Current as App).LiveViewInstanse);
                                     VideoView chwt = (VideoView)v;
                                     PageController.updatePopIndex(chwt.Id);
                                     (Xamarin.Forms.Application.Current as App).LiveViewInstanse.SetSelectedView(chwt);
