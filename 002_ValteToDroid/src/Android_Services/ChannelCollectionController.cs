@@ -402,13 +402,12 @@ namespace ValteTo.Droid.Android_Services
             contentView.SetBackgroundColor(Android.Graphics.Color.Transparent);
 
             var OriginOrientation = Live.AppOrientation;
-            var sk2 = new StackLayout()
+            var stack_layout = new StackLayout()
             {
                 BackgroundColor = Xamarin.Forms.Color.Transparent,
                 Orientation = StackOrientation.Vertical,
                 VerticalOptions = LayoutOptions.CenterAndExpand
             };
-            var stack_layout = sk2;
             stack_layout.Children.Add(contentView);
             PageItem.PageView = stack_layout;
 
