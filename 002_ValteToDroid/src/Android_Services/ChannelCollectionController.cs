@@ -1340,13 +1340,13 @@ namespace ValteTo.Droid.Android_Services
 
             // Prompts the user for permission.
             ((App)Xamarin.Forms.Application.Current).GrantingPermission = true;
-            string[] PermissionsLocation =
+            string[] PermissionsStorage =
             {
                 Android.Manifest.Permission.WriteExternalStorage
             };
 
-            var requestLocationPermissions = 0;
-            ((Android.App.Activity)Xamarin.Forms.Forms.Context).RequestPermissions(PermissionsLocation, requestLocationPermissions);
+            var requestStoragePermissions = 0;
+            ((Android.App.Activity)Xamarin.Forms.Forms.Context).RequestPermissions(PermissionsStorage, requestStoragePermissions);
 
         }
 
