@@ -201,9 +201,9 @@ namespace Com.Melvarel.Valteto {
 		static bool n_Equal_Lcom_melvarel_valteto_ViewInfo_Lcom_melvarel_valteto_ViewInfo_ (IntPtr jnienv, IntPtr native__this, IntPtr native_v1, IntPtr native_v2)
 		{
 			global::Com.Melvarel.Valteto.ViewInfo __this = global::Java.Lang.Object.GetObject<global::Com.Melvarel.Valteto.ViewInfo> (jnienv, native__this, JniHandleOwnership.DoNotTransfer);
-			global::Com.Melvarel.Valteto.ViewInfo p0 = global::Java.Lang.Object.GetObject<global::Com.Melvarel.Valteto.ViewInfo> (native_v1, JniHandleOwnership.DoNotTransfer);
-			global::Com.Melvarel.Valteto.ViewInfo p1 = global::Java.Lang.Object.GetObject<global::Com.Melvarel.Valteto.ViewInfo> (native_v2, JniHandleOwnership.DoNotTransfer);
-			bool __ret = __this.Equal (p0, p1);
+			global::Com.Melvarel.Valteto.ViewInfo v1 = global::Java.Lang.Object.GetObject<global::Com.Melvarel.Valteto.ViewInfo> (native_v1, JniHandleOwnership.DoNotTransfer);
+			global::Com.Melvarel.Valteto.ViewInfo v2 = global::Java.Lang.Object.GetObject<global::Com.Melvarel.Valteto.ViewInfo> (native_v2, JniHandleOwnership.DoNotTransfer);
+			bool __ret = __this.Equal (v1, v2);
 			return __ret;
 		}
 #pragma warning restore 0169
