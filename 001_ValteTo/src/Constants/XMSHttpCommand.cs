@@ -51,7 +51,7 @@ namespace ValteTo.Constants
             Error_N = 17,
         }
 
-        // Request types; the numbers are those of AHttpRequest, which DeviceManager uses bare.
+        // Request types; the numbers are those of AHttpRequest.
         public enum CmdType
         {
             Login = 1,

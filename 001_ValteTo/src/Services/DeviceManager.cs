@@ -316,7 +316,7 @@ namespace ValteTo.Services
 
             // 42 is the command type returned in OnCmdSuccess, which forwards it to PbCmdCallback.
             SyncHttpRequest sync_request = PbHttpCmder.CreateSyncHttpRequest(bmk.Real_Address, bmk.Real_Port, XMSHttpCommand.GetUserInfo,
-                bmk.User, bmk.Password, 42, session, csrfToken);
+                bmk.User, bmk.Password, AHttpRequest.HTTP_GET_USER_INFO, session, csrfToken);
 
             sync_request.InitHttpContent(XMSHttpCommand.GetUserInfo);
             await sync_request.StartRequest();
@@ -404,8 +404,8 @@ namespace ValteTo.Services
             int cmdType;
             // The normal and event playback paths use different command types so the reply can be
             // told apart. Of the two, only 37 is forwarded in OnCmdSuccess.
-            if (isNormalPB) cmdType = 37;
-            else cmdType = 45;
+            if (isNormalPB) cmdType = AHttpRequest.HTTP_XMS_TIMEZONE;
+            else cmdType = AHttpRequest.HTTP_EVENT_TIMEZONE;
 
             // Same precondition as GetUserInfo: a session and a CSRF token must already exist for
             // bmk.
@@ -423,7 +423,7 @@ namespace ValteTo.Services
             string csrfToken = ((App)Application.Current).DeviceManagerInstanse.csrfTokenSessions[bmk];
                         
             SyncHttpRequest sync_request = DynaHttpCmder.CreateSyncHttpRequest(bmk.Real_Address, bmk.Real_Port, 
-                XMSHttpCommand.GetCameraListInformation, bmk.User, bmk.Password, 30,
+                XMSHttpCommand.GetCameraListInformation, bmk.User, bmk.Password, AHttpRequest.HTTP_GRT_CAMERA_LIST_INFO,
                 session, csrfToken);
             sync_request.InitHttpContent( XMSHttpCommand.GetCameraListInformation );
             await sync_request.StartRequest();
@@ -673,28 +673,28 @@ namespace ValteTo.Services
         {
             switch (type)
             {
-                case 42:
-                    PbCmdCallback.onPbCmdSuccess(42, result);
+                case AHttpRequest.HTTP_GET_USER_INFO:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_GET_USER_INFO, result);
                     break;
-                case 5:
-                    PbCmdCallback.onPbCmdSuccess(5, result);
+                case AHttpRequest.HTTP_GET_PB_TIME:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_GET_PB_TIME, result);
                     break;
-                case 31:
-                    PbCmdCallback.onPbCmdSuccess(31, result);
+                case AHttpRequest.HTTP_GET_PB_KEY:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_GET_PB_KEY, result);
                     break;
-                case 47:
-                    PbCmdCallback.onPbCmdSuccess(47, result);
+                case AHttpRequest.HTTP_EVENT_GET_PB_KEY:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_EVENT_GET_PB_KEY, result);
                     break;
-                case 32:
-                    PbCmdCallback.onPbCmdSuccess(32, result);
+                case AHttpRequest.HTTP_SET_PB_SPEED:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_SET_PB_SPEED, result);
                     break;
-                case 48:
-                    PbCmdCallback.onPbCmdSuccess(48, result);
+                case AHttpRequest.HTTP_EVENT_SET_PB_SPEED:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_EVENT_SET_PB_SPEED, result);
                     break;
-                case 37:
-                    PbCmdCallback.onPbCmdSuccess(37, result);
+                case AHttpRequest.HTTP_XMS_TIMEZONE:
+                    PbCmdCallback.onPbCmdSuccess(AHttpRequest.HTTP_XMS_TIMEZONE, result);
                     break;
-                case 39:
+                case AHttpRequest.HTTP_CLOUD_NVR_LIST_INFO:
                     CloudLoginCallback.onGetCloudNVRList(result);
                     break;
             }
@@ -705,9 +705,9 @@ namespace ValteTo.Services
         /// </summary>
         public void LoginCmdAction(int type) {
             switch (type) {
-                case 31:
-                case 32:
-                case 47:
+                case AHttpRequest.HTTP_GET_PB_KEY:
+                case AHttpRequest.HTTP_SET_PB_SPEED:
+                case AHttpRequest.HTTP_EVENT_GET_PB_KEY:
                     PbCmdCallback.onPbLoginCmdAction(type);
                     break;
                 default:

@@ -330,7 +330,7 @@ namespace ValteTo.Services
                 switch (response.StatusCode)
                 {
                     case HttpStatusCode.OK:
-                        if (CmdType == 1)
+                        if (CmdType == AHttpRequest.HTTP_DYNA_CMD_LOGIN)
                         {
                             string response_string = await response.Content.ReadAsStringAsync();
 
@@ -452,7 +452,7 @@ namespace ValteTo.Services
 
         public async void StartCloudLogin(BookmarkData bmk)
         {
-            CmdType = 38;
+            CmdType = AHttpRequest.HTTP_CLOUD_LOGIN;
             var cookieText = bmk.CloudCookie;
             string cookieValue = cookieText.Replace("xms.cloud.sid=", "");
             ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.sessions[bmk] = cookieValue; //save cookie naming convention
@@ -513,7 +513,7 @@ namespace ValteTo.Services
 
             HttpAppendData = null;
 
-            CmdType = 39;
+            CmdType = AHttpRequest.HTTP_CLOUD_NVR_LIST_INFO;
             string DecryptPW = ((App)Xamarin.Forms.Application.Current).GetDatabase().AesDecrypt(password, XMSHttpCommand.EncryptionKey);
             EncodedAccount = EasyEncryption.MD5.ComputeMD5Hash(email + "%" + DecryptPW);
             HttpAppendData = new StringContent(String.Format("id=" + EncodedAccount));
@@ -571,7 +571,7 @@ namespace ValteTo.Services
         public async void GetCloudNVRCameraList(BookmarkData bmk)
         {
             string content = "";
-            CmdType = 40;
+            CmdType = AHttpRequest.HTTP_CLOUD_CAMERA_LIST_INFO;
 
             if (bmk.CloudCookie != "")
             {
@@ -624,7 +624,7 @@ namespace ValteTo.Services
 
         public async void refreshCloudCookie(BookmarkData bmk)
         {
-            CmdType = 41;
+            CmdType = AHttpRequest.HTTP_CLOUD_REFRESH_COOKIE;
             if (bmk.CloudCookie != "")
             {
                 string protocolHeader = "http://";

@@ -229,7 +229,7 @@ namespace ValteTo.Views
 
         public void onPbCmdSuccess(int cmdType, string result)
         {
-            if (cmdType != 47)
+            if (cmdType != AHttpRequest.HTTP_EVENT_GET_PB_KEY)
                 return;
             string key = Output(result, out int code)?["pbkey"]?.Value<string>();
             Device.BeginInvokeOnMainThread(() =>
@@ -295,7 +295,7 @@ namespace ValteTo.Views
         // After a new login for an ended session, the PB key is asked for again.
         public void onPbLoginCmdAction(int cmdType)
         {
-            if (cmdType == 47 && site != null)
+            if (cmdType == AHttpRequest.HTTP_EVENT_GET_PB_KEY && site != null)
                 Device.BeginInvokeOnMainThread(() => DM.GetPbKey(site, eventTime.ToString(), false, this));
         }
 

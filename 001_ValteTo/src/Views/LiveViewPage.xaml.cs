@@ -406,7 +406,7 @@ namespace ValteTo.Views
                 var status = response.StatusCode;
                 if (status == HttpStatusCode.OK)
                 {
-                    if (CmdType == 1)
+                    if (CmdType == AHttpRequest.HTTP_DYNA_CMD_LOGIN)
                     {
                         string cameraInfo = await response.Content.ReadAsStringAsync();
 
@@ -428,7 +428,7 @@ namespace ValteTo.Views
                         BookmarkData data_index = currCheckBookSite;
 
                         InitLiveHttp(data_index.Real_Address, data_index.Real_Port, XMSHttpCommand.GetCameraListInformation
-                            , data_index.User, data_index.Password, 30, _session, csrfToken);
+                            , data_index.User, data_index.Password, AHttpRequest.HTTP_GRT_CAMERA_LIST_INFO, _session, csrfToken);
 
                         await StartLiveRequest(data_index);
                     }
@@ -463,7 +463,7 @@ namespace ValteTo.Views
             currCheckBookSite.Real_Port = port;
             currCheckBookSite.HttpsSupport = isHttpsSupport;
             InitLiveHttp(ip, port, XMSHttpCommand.LoginCMD
-                        , currCheckBookSite.User, currCheckBookSite.Password, 1);
+                        , currCheckBookSite.User, currCheckBookSite.Password, AHttpRequest.HTTP_DYNA_CMD_LOGIN);
             liveRequestTask = StartLiveRequest(currCheckBookSite);
             await liveRequestTask;
         }

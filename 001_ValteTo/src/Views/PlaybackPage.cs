@@ -209,7 +209,7 @@ namespace ValteTo.Views
             JToken output = Output(result, out int code);
             switch (cmdType)
             {
-                case 42: // user info
+                case AHttpRequest.HTTP_GET_USER_INFO: // user info
                     if (code != 0 || output?["pb_authority"]?.Value<int>() != 1)
                     {
                         rangeLabel.Text = "";
@@ -218,7 +218,7 @@ namespace ValteTo.Views
                     }
                     DM.GetPbTime(site, this);
                     break;
-                case 5: // recorded time
+                case AHttpRequest.HTTP_GET_PB_TIME: // recorded time
                     JArray records = output?["record_list"] as JArray;
                     if (code != 0 || records == null || records.Count == 0)
                     {
@@ -231,11 +231,11 @@ namespace ValteTo.Views
                     recordEnd = records.Max(r => r.Value<long>("end"));
                     DM.GetPbTimeZone(site, true);
                     break;
-                case 37: // time zone
+                case AHttpRequest.HTTP_XMS_TIMEZONE: // time zone
                     timeZoneMinutes = code == 0 ? output?["offset"]?.Value<int>() ?? 0 : 0;
                     ShowRecordedRange();
                     break;
-                case 31: // PB key
+                case AHttpRequest.HTTP_GET_PB_KEY: // PB key
                     pbKey = output?["pbkey"]?.Value<string>();
                     if (code != 0 || string.IsNullOrEmpty(pbKey))
                     {
@@ -348,9 +348,9 @@ namespace ValteTo.Views
         {
             Device.BeginInvokeOnMainThread(() =>
             {
-                if (cmdType == 31)
+                if (cmdType == AHttpRequest.HTTP_GET_PB_KEY)
                     RequestPbKey();
-                else if (cmdType == 32)
+                else if (cmdType == AHttpRequest.HTTP_SET_PB_SPEED)
                     SetSpeed(pbDir, pbSpeed);
             });
         }
