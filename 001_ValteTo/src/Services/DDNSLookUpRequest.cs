@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Net.Http;
 using Xamarin.Essentials;
 using Xamarin.Forms;
+using ValteTo.Constants;
 using ValteTo.Interfaces;
 
 namespace ValteTo.Services
@@ -108,14 +109,14 @@ namespace ValteTo.Services
                             callback.OnFailedFindIP(3);
                             break;
                         case HttpStatusCode.Unauthorized:
-                            callback.OnFailedFindIP(2);
+                            callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_U);
                             break;
                         case HttpStatusCode.InternalServerError:
-                            callback.OnFailedFindIP(11);
+                            callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                             break;
                         default:
                             // error
-                            callback.OnFailedFindIP(13);
+                            callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_D);
                             break;
                     }
                 }
@@ -125,18 +126,18 @@ namespace ValteTo.Services
             {
                 if (e is TaskCanceledException)
                 {
-                    callback.OnFailedFindIP(16);
+                    callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else if (e.InnerException is WebException)
                 {
                     if (e.InnerException.Message.Contains("NameResolution"))
                     {
                         // name error
-                        callback.OnFailedFindIP(17);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     }
                     else if (e.InnerException.Message.Contains("ConnectFailure"))
                     {
-                        callback.OnFailedFindIP(11);    // server error
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);    // server error
                     }
                     else
                     {

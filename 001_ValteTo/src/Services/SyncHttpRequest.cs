@@ -377,7 +377,7 @@ namespace ValteTo.Services
                         return;
 
                     case HttpStatusCode.Unauthorized:
-                        callback.OnCmdFailed(CmdType, 2);
+                        callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_U);
                         connection.Dispose();
                         return;
 
@@ -409,7 +409,7 @@ namespace ValteTo.Services
                         return;
 
                     case HttpStatusCode.InternalServerError:
-                        callback.OnCmdFailed(CmdType, 11);
+                        callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_I);
                         connection.Dispose();
                         return;
                 }
@@ -418,17 +418,17 @@ namespace ValteTo.Services
             {
                 if (e is TaskCanceledException)
                 {
-                    callback.OnFailedFindIP(16);
+                    callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else if (e.InnerException is WebException)
                 {
                     if (e.InnerException.Message.Contains("NameResolution"))
                     {
-                        callback.OnFailedFindIP(17);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     }
                     else
                     {
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                 }
                 else
@@ -440,7 +440,7 @@ namespace ValteTo.Services
             }
 
 
-            callback.OnCmdFailed(CmdType, 13);
+            callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_D);
             connection.Dispose();
 
         }
@@ -486,16 +486,16 @@ namespace ValteTo.Services
             {
                 if (e is TaskCanceledException)
                 {
-                    callback.OnFailedFindIP(16);
+                    callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else if (e.InnerException is WebException)
                 {
                     if (e.InnerException.Message.Contains("NameResolution"))
-                        callback.OnFailedFindIP(17);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     else if (e.InnerException.Message.Contains("ConnectFailure"))
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     else
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
 
                 }
                 else

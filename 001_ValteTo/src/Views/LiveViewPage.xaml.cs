@@ -126,20 +126,20 @@ namespace ValteTo.Views
                 {
                     if (e is System.Threading.Tasks.TaskCanceledException)
                     {
-                        OnFailedFindIP(16);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                     }
                     else
                     {
                         if (e.Message.Contains("NameResolution"))
                         {
-                            OnFailedFindIP(17);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                         }
                         else if (e.Message.Contains("ConnectFailure"))
                         {
-                            OnFailedFindIP(11);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                         }
                         else
-                            OnFailedFindIP(11);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                 }
             }
@@ -170,20 +170,20 @@ namespace ValteTo.Views
             {
                 if (e is System.Threading.Tasks.TaskCanceledException)
                 {
-                    OnFailedFindIP(16);
+                    OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else
                 {
                     if (e.Message.Contains("NameResolution"))
                     {
-                        OnFailedFindIP(17);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     }
                     else if (e.Message.Contains("ConnectFailure"))
                     {
-                        OnFailedFindIP(11);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                     else
-                        OnFailedFindIP(11);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                 }
             }
             startRefreshConfig(LiveViewInitChannelList, currCheckBookSite);
@@ -473,13 +473,13 @@ namespace ValteTo.Views
             checkInitBookSiteReadyOrNot();
             switch (error)
             {
-                case 2:
+                case (int)XMSHttpCommand.ErrorCode.Error_U:
                     break;
-                case 11:
+                case (int)XMSHttpCommand.ErrorCode.Error_I:
                     break;
-                case 16:
+                case (int)XMSHttpCommand.ErrorCode.Error_T:
                     break;
-                case 17:
+                case (int)XMSHttpCommand.ErrorCode.Error_N:
                     break;
             }
         }
