@@ -64,13 +64,9 @@ namespace ValteTo.Views
         /// </summary>
         public void ShowLoading(bool isloading)
         {
-            ActivityIndicator aLoadingImage = LoadingImage;
-
-            ListView aCloudListView = CloudListView;
-
-            aCloudListView.IsVisible = !isloading;
-            aLoadingImage.IsVisible = isloading;
-            aLoadingImage.IsRunning = isloading;
+            CloudListView.IsVisible = !isloading;
+            LoadingImage.IsVisible = isloading;
+            LoadingImage.IsRunning = isloading;
         }
 
         private async void CloudListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)

@@ -394,14 +394,12 @@ namespace ValteTo.Views
                 client.DefaultRequestHeaders.TryAddWithoutValidation("Cookie", "login-already=" + CookieValue);
                 if (Method == System.Net.Http.HttpMethod.Get)
                 {
-                    HttpResponseMessage tmpAssign = await client.GetAsync(new Uri(RequestURI + HttpCMD));
-                    response = tmpAssign;
+                    response = await client.GetAsync(new Uri(RequestURI + HttpCMD));
                 }
 
                 if (Method == System.Net.Http.HttpMethod.Post)
                 {
-                    HttpResponseMessage tmpAssign = await client.PostAsync(new Uri(RequestURI + HttpCMD), HttpAppendData);
-                    response = tmpAssign;
+                    response = await client.PostAsync(new Uri(RequestURI + HttpCMD), HttpAppendData);
                 }
                 var status = response.StatusCode;
                 if (status == HttpStatusCode.OK)
@@ -1760,8 +1758,7 @@ namespace ValteTo.Views
 
         public bool AddPage()
         {
-            bool tmp = false;
-            return tmp;
+            return false;
         }
         public void SetPagePosition(int idx)
         {
@@ -2499,13 +2496,12 @@ namespace ValteTo.Views
             InitTabIcon();
             InitLiveViewParams();
 
-            RelativeLayout tmp = new RelativeLayout()
+            relativeLayout = new RelativeLayout()
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 BackgroundColor = Color.White,
             };
-            relativeLayout = tmp;
             InitCarouselPages();
             SetMainCarouselPagePosition();
             this.Content = relativeLayout;
