@@ -648,7 +648,7 @@ namespace ValteTo.Views
                 return;
             }
 
-            if (!Equals((double)_width, -1) && !Equals(width, _width))
+            if (!Equals(_width, -1) && !Equals(width, _width))
                 isRotate = true;
 
             try
@@ -706,8 +706,8 @@ namespace ValteTo.Views
                 case Device.Android:
                     ScreenWidth = DependencyService.Get<IDisplayInformation>().GetScreenWidthPixels();
                     ScreenHeight = DependencyService.Get<IDisplayInformation>().GetScreenHeightPixels();
-                    tmpHeight = this.Height * (double)(((double)ScreenWidth) / this.Width);
-                    tmpWidth = this.Width * (double)(((double)ScreenWidth) / this.Width);
+                    tmpHeight = this.Height * (((double)ScreenWidth) / this.Width);
+                    tmpWidth = this.Width * (((double)ScreenWidth) / this.Width);
                     break;
                 case Device.iOS:
                     tmpHeight = this.Height;
@@ -726,7 +726,7 @@ namespace ValteTo.Views
                     App.ValteToTab.IsHidden = true;
                     if (Device.RuntimePlatform == Device.Android)
                     {
-                        NavigationPage.SetHasNavigationBar((Page)(App.ValteToTab), false);
+                        NavigationPage.SetHasNavigationBar(App.ValteToTab, false);
                     }
                     InitCheckLandscape = true;
                     myCustomView.switchToLandscapeMultiLayout(false);
@@ -2516,7 +2516,7 @@ namespace ValteTo.Views
             {
                 if (AppOrientation == DeviceOrientation.Portrait)
                 {
-                    NavigationPage.SetHasNavigationBar((Page)(App.ValteToTab), true);
+                    NavigationPage.SetHasNavigationBar(App.ValteToTab, true);
                     App.ValteToTab.IsHidden = false;
                 }
                 appInitSuccess = true;
