@@ -186,7 +186,7 @@ namespace ValteTo
 
         public void SetMainPage()
         {
-            BookmarkPage livou = new BookmarkPage(true); //live bookmark
+            BookmarkPage liveBookmark = new BookmarkPage(true); //live bookmark
             LiveViewPage l = new LiveViewPage(CarouselLayout.IndicatorStyleEnum.None); // live view page
             PlaybackPage pb = new PlaybackPage();  //playback page
             EventPBInstanse = new EventPlaybackPage();
@@ -196,7 +196,7 @@ namespace ValteTo
             // navigation bar.
             ValteToTab = new HideableTabbedPage { Title = Tabs.Bookmark.ToString() };
 
-            ValteToTab.Children.Add(livou);
+            ValteToTab.Children.Add(liveBookmark);
             ValteToTab.Children.Add(l);
             ValteToTab.Children.Add(pb);
             ValteToTab.Children.Add(bookms);

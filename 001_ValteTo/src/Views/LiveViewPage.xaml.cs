@@ -757,11 +757,11 @@ namespace ValteTo.Views
             UpdatePages();
         }
 
-        public async void PositionChanged(object sender, PositionSelectedEventArgs __e)
+        public async void PositionChanged(object sender, PositionSelectedEventArgs e)
         {
 
         }
-        public async void LSVCarouselPositionChanged(object sender, PositionSelectedEventArgs __e)
+        public async void LSVCarouselPositionChanged(object sender, PositionSelectedEventArgs e)
         {
         }
 
