@@ -330,7 +330,7 @@ namespace ValteTo.Services
                 switch (response.StatusCode)
                 {
                     case HttpStatusCode.OK:
-                        if (CmdType == 1)
+                        if (CmdType == AHttpRequest.HTTP_DYNA_CMD_LOGIN)
                         {
                             string response_string = await response.Content.ReadAsStringAsync();
 
@@ -377,7 +377,7 @@ namespace ValteTo.Services
                         return;
 
                     case HttpStatusCode.Unauthorized:
-                        callback.OnCmdFailed(CmdType, 2);
+                        callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_U);
                         connection.Dispose();
                         return;
 
@@ -409,7 +409,7 @@ namespace ValteTo.Services
                         return;
 
                     case HttpStatusCode.InternalServerError:
-                        callback.OnCmdFailed(CmdType, 11);
+                        callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_I);
                         connection.Dispose();
                         return;
                 }
@@ -418,17 +418,17 @@ namespace ValteTo.Services
             {
                 if (e is TaskCanceledException)
                 {
-                    callback.OnFailedFindIP(16);
+                    callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else if (e.InnerException is WebException)
                 {
                     if (e.InnerException.Message.Contains("NameResolution"))
                     {
-                        callback.OnFailedFindIP(17);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     }
                     else
                     {
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                 }
                 else
@@ -440,7 +440,7 @@ namespace ValteTo.Services
             }
 
 
-            callback.OnCmdFailed(CmdType, 13);
+            callback.OnCmdFailed(CmdType, (int)XMSHttpCommand.ErrorCode.Error_D);
             connection.Dispose();
 
         }
@@ -452,7 +452,7 @@ namespace ValteTo.Services
 
         public async void StartCloudLogin(BookmarkData bmk)
         {
-            CmdType = 38;
+            CmdType = AHttpRequest.HTTP_CLOUD_LOGIN;
             var cookieText = bmk.CloudCookie;
             string cookieValue = cookieText.Replace("xms.cloud.sid=", "");
             ((App)Xamarin.Forms.Application.Current).DeviceManagerInstanse.sessions[bmk] = cookieValue; //save cookie naming convention
@@ -486,16 +486,16 @@ namespace ValteTo.Services
             {
                 if (e is TaskCanceledException)
                 {
-                    callback.OnFailedFindIP(16);
+                    callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else if (e.InnerException is WebException)
                 {
                     if (e.InnerException.Message.Contains("NameResolution"))
-                        callback.OnFailedFindIP(17);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     else if (e.InnerException.Message.Contains("ConnectFailure"))
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     else
-                        callback.OnFailedFindIP(11);
+                        callback.OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
 
                 }
                 else
@@ -513,7 +513,7 @@ namespace ValteTo.Services
 
             HttpAppendData = null;
 
-            CmdType = 39;
+            CmdType = AHttpRequest.HTTP_CLOUD_NVR_LIST_INFO;
             string DecryptPW = ((App)Xamarin.Forms.Application.Current).GetDatabase().AesDecrypt(password, XMSHttpCommand.EncryptionKey);
             EncodedAccount = EasyEncryption.MD5.ComputeMD5Hash(email + "%" + DecryptPW);
             HttpAppendData = new StringContent(String.Format("id=" + EncodedAccount));
@@ -571,7 +571,7 @@ namespace ValteTo.Services
         public async void GetCloudNVRCameraList(BookmarkData bmk)
         {
             string content = "";
-            CmdType = 40;
+            CmdType = AHttpRequest.HTTP_CLOUD_CAMERA_LIST_INFO;
 
             if (bmk.CloudCookie != "")
             {
@@ -624,7 +624,7 @@ namespace ValteTo.Services
 
         public async void refreshCloudCookie(BookmarkData bmk)
         {
-            CmdType = 41;
+            CmdType = AHttpRequest.HTTP_CLOUD_REFRESH_COOKIE;
             if (bmk.CloudCookie != "")
             {
                 string protocolHeader = "http://";

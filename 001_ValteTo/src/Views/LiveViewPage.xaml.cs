@@ -126,20 +126,20 @@ namespace ValteTo.Views
                 {
                     if (e is System.Threading.Tasks.TaskCanceledException)
                     {
-                        OnFailedFindIP(16);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                     }
                     else
                     {
                         if (e.Message.Contains("NameResolution"))
                         {
-                            OnFailedFindIP(17);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                         }
                         else if (e.Message.Contains("ConnectFailure"))
                         {
-                            OnFailedFindIP(11);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                         }
                         else
-                            OnFailedFindIP(11);
+                            OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                 }
             }
@@ -170,20 +170,20 @@ namespace ValteTo.Views
             {
                 if (e is System.Threading.Tasks.TaskCanceledException)
                 {
-                    OnFailedFindIP(16);
+                    OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_T);
                 }
                 else
                 {
                     if (e.Message.Contains("NameResolution"))
                     {
-                        OnFailedFindIP(17);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_N);
                     }
                     else if (e.Message.Contains("ConnectFailure"))
                     {
-                        OnFailedFindIP(11);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                     }
                     else
-                        OnFailedFindIP(11);
+                        OnFailedFindIP((int)XMSHttpCommand.ErrorCode.Error_I);
                 }
             }
             startRefreshConfig(LiveViewInitChannelList, currCheckBookSite);
@@ -394,19 +394,17 @@ namespace ValteTo.Views
                 client.DefaultRequestHeaders.TryAddWithoutValidation("Cookie", "login-already=" + CookieValue);
                 if (Method == System.Net.Http.HttpMethod.Get)
                 {
-                    HttpResponseMessage tmpAssign = await client.GetAsync(new Uri(RequestURI + HttpCMD));
-                    response = tmpAssign;
+                    response = await client.GetAsync(new Uri(RequestURI + HttpCMD));
                 }
 
                 if (Method == System.Net.Http.HttpMethod.Post)
                 {
-                    HttpResponseMessage tmpAssign = await client.PostAsync(new Uri(RequestURI + HttpCMD), HttpAppendData);
-                    response = tmpAssign;
+                    response = await client.PostAsync(new Uri(RequestURI + HttpCMD), HttpAppendData);
                 }
                 var status = response.StatusCode;
                 if (status == HttpStatusCode.OK)
                 {
-                    if (CmdType == 1)
+                    if (CmdType == AHttpRequest.HTTP_DYNA_CMD_LOGIN)
                     {
                         string cameraInfo = await response.Content.ReadAsStringAsync();
 
@@ -428,7 +426,7 @@ namespace ValteTo.Views
                         BookmarkData data_index = currCheckBookSite;
 
                         InitLiveHttp(data_index.Real_Address, data_index.Real_Port, XMSHttpCommand.GetCameraListInformation
-                            , data_index.User, data_index.Password, 30, _session, csrfToken);
+                            , data_index.User, data_index.Password, AHttpRequest.HTTP_GRT_CAMERA_LIST_INFO, _session, csrfToken);
 
                         await StartLiveRequest(data_index);
                     }
@@ -463,7 +461,7 @@ namespace ValteTo.Views
             currCheckBookSite.Real_Port = port;
             currCheckBookSite.HttpsSupport = isHttpsSupport;
             InitLiveHttp(ip, port, XMSHttpCommand.LoginCMD
-                        , currCheckBookSite.User, currCheckBookSite.Password, 1);
+                        , currCheckBookSite.User, currCheckBookSite.Password, AHttpRequest.HTTP_DYNA_CMD_LOGIN);
             liveRequestTask = StartLiveRequest(currCheckBookSite);
             await liveRequestTask;
         }
@@ -473,13 +471,13 @@ namespace ValteTo.Views
             checkInitBookSiteReadyOrNot();
             switch (error)
             {
-                case 2:
+                case (int)XMSHttpCommand.ErrorCode.Error_U:
                     break;
-                case 11:
+                case (int)XMSHttpCommand.ErrorCode.Error_I:
                     break;
-                case 16:
+                case (int)XMSHttpCommand.ErrorCode.Error_T:
                     break;
-                case 17:
+                case (int)XMSHttpCommand.ErrorCode.Error_N:
                     break;
             }
         }
@@ -650,7 +648,7 @@ namespace ValteTo.Views
                 return;
             }
 
-            if (!Equals((double)_width, -1) && !Equals(width, _width))
+            if (!Equals(_width, -1) && !Equals(width, _width))
                 isRotate = true;
 
             try
@@ -708,8 +706,8 @@ namespace ValteTo.Views
                 case Device.Android:
                     ScreenWidth = DependencyService.Get<IDisplayInformation>().GetScreenWidthPixels();
                     ScreenHeight = DependencyService.Get<IDisplayInformation>().GetScreenHeightPixels();
-                    tmpHeight = this.Height * (double)(((double)ScreenWidth) / this.Width);
-                    tmpWidth = this.Width * (double)(((double)ScreenWidth) / this.Width);
+                    tmpHeight = this.Height * (((double)ScreenWidth) / this.Width);
+                    tmpWidth = this.Width * (((double)ScreenWidth) / this.Width);
                     break;
                 case Device.iOS:
                     tmpHeight = this.Height;
@@ -728,7 +726,7 @@ namespace ValteTo.Views
                     App.ValteToTab.IsHidden = true;
                     if (Device.RuntimePlatform == Device.Android)
                     {
-                        NavigationPage.SetHasNavigationBar((Page)(App.ValteToTab), false);
+                        NavigationPage.SetHasNavigationBar(App.ValteToTab, false);
                     }
                     InitCheckLandscape = true;
                     myCustomView.switchToLandscapeMultiLayout(false);
@@ -759,11 +757,11 @@ namespace ValteTo.Views
             UpdatePages();
         }
 
-        public async void PositionChanged(object sender, PositionSelectedEventArgs __e)
+        public async void PositionChanged(object sender, PositionSelectedEventArgs e)
         {
 
         }
-        public async void LSVCarouselPositionChanged(object sender, PositionSelectedEventArgs __e)
+        public async void LSVCarouselPositionChanged(object sender, PositionSelectedEventArgs e)
         {
         }
 
@@ -1760,8 +1758,7 @@ namespace ValteTo.Views
 
         public bool AddPage()
         {
-            bool tmp = false;
-            return tmp;
+            return false;
         }
         public void SetPagePosition(int idx)
         {
@@ -2499,13 +2496,12 @@ namespace ValteTo.Views
             InitTabIcon();
             InitLiveViewParams();
 
-            RelativeLayout tmp = new RelativeLayout()
+            relativeLayout = new RelativeLayout()
             {
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 BackgroundColor = Color.White,
             };
-            relativeLayout = tmp;
             InitCarouselPages();
             SetMainCarouselPagePosition();
             this.Content = relativeLayout;
@@ -2520,7 +2516,7 @@ namespace ValteTo.Views
             {
                 if (AppOrientation == DeviceOrientation.Portrait)
                 {
-                    NavigationPage.SetHasNavigationBar((Page)(App.ValteToTab), true);
+                    NavigationPage.SetHasNavigationBar(App.ValteToTab, true);
                     App.ValteToTab.IsHidden = false;
                 }
                 appInitSuccess = true;
