@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using AndroidHost;
 using ValteTo.Stubs.Devices;
 using Xunit;
@@ -30,12 +31,18 @@ namespace ValteTo.Tests
             data.Events.Add(new RecorderEvent { Id = 2, Ch = 2, Type = "alarm", Time = RecordStart + 3600, Read = true });
             data.Events.Add(new RecorderEvent { Id = 3, Ch = 1, Type = "videoloss", Time = RecordStart - 3600 });
             Recorder = new Recorder(data);
+            int registrations = 0;
+            Recorder.Log = line => { if (line.StartsWith("PNS ")) Interlocked.Increment(ref registrations); };
             Recorder.Start();
             Phone = new Phone(typeof(Droid.MainActivity).Assembly, Path.Combine(Path.GetTempPath(), "valteto-test-" + Guid.NewGuid().ToString("N")));
             WaitFor(s => s.Contains("tabs:"));
             foreach (string command in new[] { "tap 1", "tap Add", "tap 1", "type Name NVR", "type Address 127.0.0.1", "type 5 " + Recorder.Port,
                 "type 6 " + Recorder.RtspPort, "type User admin", "type Password 1234", "tap Save" })
                 Phone.Do(command);
+            // Saving logs in and registers for push messages in the background; its reply reaches
+            // whichever login is current, so the tests' own logins start after it.
+            WaitFor(s => Volatile.Read(ref registrations) > 0);
+            Phone.Do("wait 300");
         }
 
         public string WaitFor(Func<string, bool> seen) => StartTests.WaitFor(Phone, seen, 20);
